@@ -9,6 +9,9 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Data.OleDb;
 using System.IO.Compression;
+using ExcelPlus;
+using CMClient = ExcelPlus.Net.CMClient;
+using Ins = ExcelPlus.Fun;
 
 namespace DrameLio
 {
@@ -622,7 +625,7 @@ namespace DrameLio
         public void Commit()
         {
             CMClient.SendMessageToServe(TcpMessageType.DataBase,
-                Datagram.SetData(UnknownTypeEnum.CommitTransaction,Encoding.UTF8.GetBytes("提交事务")));
+                Datagram.SetData((DBTypeEnum)UnknownTypeEnum.CommitTransaction,Encoding.UTF8.GetBytes("提交事务")));
         }
     }
 
@@ -708,7 +711,7 @@ namespace DrameLio
         {
             //发送 开始事务的命令
             CMClient.SendMessageToServe(TcpMessageType.DataBase, 
-                Datagram.SetData(UnknownTypeEnum.BeginTransaction, Encoding.UTF8.GetBytes("开始事务")));
+                Datagram.SetData((DBTypeEnum)UnknownTypeEnum.BeginTransaction, Encoding.UTF8.GetBytes("开始事务")));
             return new SQLiteTransaction();
         }
 
@@ -777,7 +780,7 @@ namespace DrameLio
             bf.Serialize(ms, parameters);
             parameters.Clear();
             object value = CMClient.SendMessageToServe(TcpMessageType.DataBase,
-                Datagram.SetData(UnknownTypeEnum.ExecuteScalar, ms.ToArray()));
+                Datagram.SetData((DBTypeEnum)UnknownTypeEnum.ExecuteScalar, ms.ToArray()));
             byte[] data;
             data = value as byte[];
             if (data == null || data.Length == 0)
@@ -801,7 +804,7 @@ namespace DrameLio
             bf.Serialize(ms, parameters);
             parameters.Clear();
             object value = CMClient.SendMessageToServe(TcpMessageType.DataBase,
-                Datagram.SetData(UnknownTypeEnum.ExecuteNonQuery, ms.ToArray()));
+                Datagram.SetData((DBTypeEnum)UnknownTypeEnum.ExecuteNonQuery, ms.ToArray()));
             byte[] data;
             data = value as byte[];
             if (data == null || data.Length == 0)
@@ -822,7 +825,7 @@ namespace DrameLio
             bf.Serialize(ms, parameters);
             parameters.Clear();
             object value = CMClient.SendMessageToServe(TcpMessageType.DataBase,
-                Datagram.SetData(UnknownTypeEnum.ExecuteReader, ms.ToArray()));
+                Datagram.SetData((DBTypeEnum)UnknownTypeEnum.ExecuteReader, ms.ToArray()));
             byte[] data;
             data = value as byte[];
             if (data == null || data.Length == 0)
@@ -915,17 +918,14 @@ namespace DrameLio
                 grid1.Cell(0, i + 1).Text = strHeader[i];
             }
             grid1.Column(0).Width = 30;
-            grid1.Rows = Version.settingsFiles.Count + 1;
+            grid1.Rows = Ins.settingsFiles.Count + 1;
             int iRow = 0;
             grid1.AutoRedraw = false;
-            foreach (string fileName in Version.settingsFiles.Keys)
+            foreach (string fileName in Ins.settingsFiles.Keys)
             {
                 iRow++;
                 grid1.Cell(iRow, 1).Text = fileName;
-                grid1.Cell(iRow, 2).Text = Version.settingsFiles[fileName].Version.ToString();
-                grid1.Cell(iRow, 3).Text = new DateTime(
-                    Version.settingsFiles[fileName].Time).ToString("yyyy/M/d H:mm:ss");
-                grid1.Cell(iRow, 4).Text = Version.settingsFiles[fileName].Remark;
+                grid1.Cell(iRow, 2).Text = Ins.settingsFiles[fileName].ToString();
             }
             for (int i = 0; i < strHeader.Length; i++)
             {

@@ -1,25 +1,11 @@
 namespace DrameLio
 {
     using DrameLio;
-    using DrameLio.Classe.ORC;
-    using DrameLio.CommonLib.BasicInfoLib;
-    using DrameLio.CommonLib.ClassLib;
-    using DrameLio.CommonLib.DatabaseLib;
-    using DrameLio.CommonLib.DataExchangeLib;
-    using DrameLio.CommonLib.EnumLib;
-    using DrameLio.CommonLib.GdiPlusLib;
-    using DrameLio.CommonLib.InputLib;
-    using DrameLio.CommonLib.OtherLib;
-    using DrameLio.CommonLib.ReportPrintLib;
-    using DrameLio.CommonLib.WindowsFormLib;
-    using DrameLio.CommonLib.WithdrawalOfCashLib;
-    using DrameLio.Frm;
-    using DrameLio.Properties;
-    using DrameLio.UserControls;
+    using ExcelPlus;
+    using ExcelPlus.UserControls;
+    using Resources = ExcelPlus.Properties.Resources;
+    using Ins = ExcelPlus.Fun;
     using FlexCell;
-    using haierlib;
-    using KY.Conts;
-    using ParamLibrary;
     using System;
     using System.ComponentModel;
     using System.Data;
@@ -37,21 +23,21 @@ namespace DrameLio
         private IContainer components = null;
         private Label label1;
         private Label label2;
-        private qwerd btn_xjzh;
-        private qwerx txt_xjzh;
-        private qwerd btn_fkzh;
-        private qwerx txt_fkzh;
-        private qwerd btn_shck;
-        private qwerx txt_shck;
+        private MyButtonFlat btn_xjzh;
+        private MyTextBox txt_xjzh;
+        private MyButtonFlat btn_fkzh;
+        private MyTextBox txt_fkzh;
+        private MyButtonFlat btn_shck;
+        private MyTextBox txt_shck;
         private Label label4;
-        private qwerd btn_jbr;
-        private qwerx txt_jbr;
+        private MyButtonFlat btn_jbr;
+        private MyTextBox txt_jbr;
         private Label label5;
         private CheckBox ck_tz;
-        private qwery txtJbrInput;
-        private qwery txtShckInput;
-        private qwery txtFkzhInput;
-        private qwery txtXjzhInput;
+        private MyGridInput txtJbrInput;
+        private MyGridInput txtShckInput;
+        private MyGridInput txtFkzhInput;
+        private MyGridInput txtXjzhInput;
 
         protected override void Dispose(bool disposing)
         {
@@ -68,14 +54,14 @@ namespace DrameLio
             this.label2 = new Label();
             this.label4 = new Label();
             this.label5 = new Label();
-            this.btn_jbr = new qwerd();
-            this.txt_jbr = new qwerx();
-            this.btn_xjzh = new qwerd();
-            this.btn_shck = new qwerd();
-            this.txt_shck = new qwerx();
-            this.btn_fkzh = new qwerd();
-            this.txt_fkzh = new qwerx();
-            this.txt_xjzh = new qwerx();
+            this.btn_jbr = new MyButtonFlat();
+            this.txt_jbr = new MyTextBox();
+            this.btn_xjzh = new MyButtonFlat();
+            this.btn_shck = new MyButtonFlat();
+            this.txt_shck = new MyTextBox();
+            this.btn_fkzh = new MyButtonFlat();
+            this.txt_fkzh = new MyTextBox();
+            this.txt_xjzh = new MyTextBox();
             this.ck_tz = new CheckBox();
             base.SuspendLayout();
             this.btn_ok.DialogResult = DialogResult.OK;
@@ -268,7 +254,7 @@ namespace DrameLio
             // previous values.
             Stt.cmd.Parameters.AddWithValue("@sn", selectedIds[0]);
             Stt.reader = Stt.cmd.ExecuteReader();
-            this.txt_fkzh.TextChangedEvent -= new qwerx.TextChangedEventHandler(this.txt_fkzh_TextChangedEvent);
+            this.txt_fkzh.TextChangedEvent -= new MyTextBox.TextChangedEventHandler(this.txt_fkzh_TextChangedEvent);
             // The text-changed handler is detached while Text is set, so that assigning the
             // looked-up name does not reopen the lookup list. It is attached again after the
             // reader is closed.
@@ -278,7 +264,7 @@ namespace DrameLio
                 this.txt_fkzh.Id = selectedIds[0];
             }
             Stt.reader.Close();
-            this.txt_fkzh.TextChangedEvent += new qwerx.TextChangedEventHandler(this.txt_fkzh_TextChangedEvent);
+            this.txt_fkzh.TextChangedEvent += new MyTextBox.TextChangedEventHandler(this.txt_fkzh_TextChangedEvent);
         }
 
         private void txtJbrInput_SelectItem(object sender, SelectEventArgs e)
@@ -287,14 +273,14 @@ namespace DrameLio
             Stt.cmd.CommandText = "select xm from ygzlb where id = @sn";
             Stt.cmd.Parameters.AddWithValue("@sn", selectedIds[0]);
             Stt.reader = Stt.cmd.ExecuteReader();
-            this.txt_jbr.TextChangedEvent -= new qwerx.TextChangedEventHandler(this.txt_jbr_TextChangedEvent);
+            this.txt_jbr.TextChangedEvent -= new MyTextBox.TextChangedEventHandler(this.txt_jbr_TextChangedEvent);
             if (Stt.reader.Read())
             {
                 this.txt_jbr.Text = Convert.ToString(Stt.reader.GetValue(0));
                 this.txt_jbr.Id = selectedIds[0];
             }
             Stt.reader.Close();
-            this.txt_jbr.TextChangedEvent += new qwerx.TextChangedEventHandler(this.txt_jbr_TextChangedEvent);
+            this.txt_jbr.TextChangedEvent += new MyTextBox.TextChangedEventHandler(this.txt_jbr_TextChangedEvent);
         }
 
         private void txtShckInput_SelectItem(object sender, SelectEventArgs e)
@@ -303,14 +289,14 @@ namespace DrameLio
             Stt.cmd.CommandText = "select ckmc from ckzlb where id = @sn";
             Stt.cmd.Parameters.AddWithValue("@sn", selectedIds[0]);
             Stt.reader = Stt.cmd.ExecuteReader();
-            this.txt_shck.TextChangedEvent -= new qwerx.TextChangedEventHandler(this.txt_shck_TextChangedEvent);
+            this.txt_shck.TextChangedEvent -= new MyTextBox.TextChangedEventHandler(this.txt_shck_TextChangedEvent);
             if (Stt.reader.Read())
             {
                 this.txt_shck.Text = Convert.ToString(Stt.reader.GetValue(0));
                 this.txt_shck.Id = selectedIds[0];
             }
             Stt.reader.Close();
-            this.txt_shck.TextChangedEvent += new qwerx.TextChangedEventHandler(this.txt_shck_TextChangedEvent);
+            this.txt_shck.TextChangedEvent += new MyTextBox.TextChangedEventHandler(this.txt_shck_TextChangedEvent);
         }
 
         private void txtXjzhInput_SelectItem(object sender, SelectEventArgs e)
@@ -319,14 +305,14 @@ namespace DrameLio
             Stt.cmd.CommandText = "select zhmc from yhzhb where id = @sn";
             Stt.cmd.Parameters.AddWithValue("@sn", selectedIds[0]);
             Stt.reader = Stt.cmd.ExecuteReader();
-            this.txt_xjzh.TextChangedEvent -= new qwerx.TextChangedEventHandler(this.txt_xjzh_TextChangedEvent);
+            this.txt_xjzh.TextChangedEvent -= new MyTextBox.TextChangedEventHandler(this.txt_xjzh_TextChangedEvent);
             if (Stt.reader.Read())
             {
                 this.txt_xjzh.Text = Convert.ToString(Stt.reader.GetValue(0));
                 this.txt_xjzh.Id = selectedIds[0];
             }
             Stt.reader.Close();
-            this.txt_xjzh.TextChangedEvent += new qwerx.TextChangedEventHandler(this.txt_xjzh_TextChangedEvent);
+            this.txt_xjzh.TextChangedEvent += new MyTextBox.TextChangedEventHandler(this.txt_xjzh_TextChangedEvent);
         }
 
         public qwetz()
@@ -396,34 +382,34 @@ namespace DrameLio
         /// </summary>
         public void IntelliSense()
         {
-            this.txtJbrInput = new qwery();
+            this.txtJbrInput = new MyGridInput();
             this.txtJbrInput.ResetField(this.txt_jbr, new string[] { "编号", "员工姓名", "职务" }, new short[] { 30, 80, 100 }, new string[] { "id", "xm", "zw" }, "ygzlb");
             base.Controls.Add(this.txtJbrInput);
-            this.txtJbrInput.SelectItem += new qwery.SelectEventHandler(this.txtJbrInput_SelectItem);
+            this.txtJbrInput.SelectItem += new MyGridInput.SelectEventHandler(this.txtJbrInput_SelectItem);
             this.txtJbrInput.HiddenCheckBox();
             // The lookup is brought to the front so its list draws over the other fields on the
             // dialog.
             this.txtJbrInput.BringToFront();
             // This links the textbox to its lookup list.
             this.txt_jbr.ObjectControl = this.txtJbrInput;
-            this.txtShckInput = new qwery();
+            this.txtShckInput = new MyGridInput();
             this.txtShckInput.ResetField(this.txt_shck, new string[] { "编号", "仓库名称", "仓库负责人" }, new short[] { 30, 100, 80 }, new string[] { "id", "ckmc", "fzr" }, "ckzlb");
             base.Controls.Add(this.txtShckInput);
-            this.txtShckInput.SelectItem += new qwery.SelectEventHandler(this.txtShckInput_SelectItem);
+            this.txtShckInput.SelectItem += new MyGridInput.SelectEventHandler(this.txtShckInput_SelectItem);
             this.txtShckInput.HiddenCheckBox();
             this.txtShckInput.BringToFront();
             this.txt_shck.ObjectControl = this.txtShckInput;
-            this.txtFkzhInput = new qwery();
+            this.txtFkzhInput = new MyGridInput();
             this.txtFkzhInput.ResetField(this.txt_fkzh, new string[] { "编号", "账户名称" }, new short[] { 30, 180 }, new string[] { "id", "zhmc" }, "yhzhb");
             base.Controls.Add(this.txtFkzhInput);
-            this.txtFkzhInput.SelectItem += new qwery.SelectEventHandler(this.txtFkzhInput_SelectItem);
+            this.txtFkzhInput.SelectItem += new MyGridInput.SelectEventHandler(this.txtFkzhInput_SelectItem);
             this.txtFkzhInput.HiddenCheckBox();
             this.txtFkzhInput.BringToFront();
             this.txt_fkzh.ObjectControl = this.txtFkzhInput;
-            this.txtXjzhInput = new qwery();
+            this.txtXjzhInput = new MyGridInput();
             this.txtXjzhInput.ResetField(this.txt_xjzh, new string[] { "编号", "账户名称" }, new short[] { 30, 180 }, new string[] { "id", "zhmc" }, "yhzhb");
             base.Controls.Add(this.txtXjzhInput);
-            this.txtXjzhInput.SelectItem += new qwery.SelectEventHandler(this.txtXjzhInput_SelectItem);
+            this.txtXjzhInput.SelectItem += new MyGridInput.SelectEventHandler(this.txtXjzhInput_SelectItem);
             this.txtXjzhInput.HiddenCheckBox();
             this.txtXjzhInput.BringToFront();
             this.txt_xjzh.ObjectControl = this.txtXjzhInput;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Evdador.Brick.Core;
 namespace ExcelPlus
 {
     /// <summary>

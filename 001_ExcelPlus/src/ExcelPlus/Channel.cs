@@ -1,6 +1,7 @@
 using System;
 using System.Net.Sockets;
 using System.Collections.Generic;
+using HaierLib.SocketLib;
 namespace ExcelPlus
 {
     public class Channel

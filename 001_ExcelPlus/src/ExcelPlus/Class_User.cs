@@ -204,7 +204,7 @@ namespace ExcelPlus
             {
                 Authority[] auts;
 
-                int[] buf = qwerqq.GetInt32Array(buffer);   //将byte数组转换成int数组
+                int[] buf = Common.GetInt32Array(buffer);   //将byte数组转换成int数组
 
                 //将数据权限分解为数据权限组
                 int count = buf.Length / 2;
@@ -239,7 +239,7 @@ namespace ExcelPlus
                 result[2 * i + 1] = (int)authors[i].Value;
             }
 
-            return qwerqq.GetByteArray(result);
+            return Common.GetByteArray(result);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using FlexCell;
-using ParamLibrary;
 using System.Data.SQLite;
 using System.Windows.Forms;
 /*

@@ -1,6 +1,6 @@
+using System.Windows.Forms;
 using StriveEngine;
 using FlexCell;
-using Haier.Logistic.Lib;
 
 namespace ExcelPlus
 {

@@ -1,3 +1,4 @@
+using Ins = ExcelPlus.Fun;
 namespace ExcelPlus
 {
     /// <summary>

@@ -1,9 +1,12 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using ExcelPlus;
+using DrameLio;
+using HaierLib.SocketLib;
 using System.IO;
 using System.Windows.Forms;
 using System.Threading;

@@ -174,23 +174,23 @@ namespace ExcelPlus
 
 
         /// <summary>
-        /// Derives every other colour as HSB offsets from the base colour, then pushes them into
+        /// Derives every other colour as HSLColor offsets from the base colour, then pushes them into
         /// the brushes. Colours given through the C_ setters, or to brushes assigned through the B_
         /// setters, are overwritten on the next theme change. The C_ setters alone do not recolour
         /// the brushes.
         /// </summary>
         private static void SetColor()
         {
-            HSB hsbColor = new HSB(c_主色调);
-            c_深色调 = new HSB(hsbColor.Hue - 0.226607496931024m, hsbColor.Saturation - 0.000698080279232m, hsbColor.Brightness - 0.125490196078431m).ToRGB();
-            c_A区 = new HSB(hsbColor.Hue - 1.10112359550499m, hsbColor.Saturation + 0.002781413612565m, hsbColor.Brightness + 0.249019607843137m).ToRGB();     
-            c_B区 = new HSB(hsbColor.Hue - 0.351123595505982m, hsbColor.Saturation + 0.004619648906683m, hsbColor.Brightness + 0.174509803921569m).ToRGB();       
-            c_渐变色 = new HSB(hsbColor.Hue - 1.170089112746980m, hsbColor.Saturation - 0.000727944676205m, hsbColor.Brightness + 0.007843137254902m).ToRGB();
+            HSLColor hsbColor = new HSLColor(c_主色调);
+            c_深色调 = new HSLColor(hsbColor.Hue - 0.226607496931024m, hsbColor.Saturation - 0.000698080279232m, hsbColor.Brightness - 0.125490196078431m).ToRGB();
+            c_A区 = new HSLColor(hsbColor.Hue - 1.10112359550499m, hsbColor.Saturation + 0.002781413612565m, hsbColor.Brightness + 0.249019607843137m).ToRGB();     
+            c_B区 = new HSLColor(hsbColor.Hue - 0.351123595505982m, hsbColor.Saturation + 0.004619648906683m, hsbColor.Brightness + 0.174509803921569m).ToRGB();       
+            c_渐变色 = new HSLColor(hsbColor.Hue - 1.170089112746980m, hsbColor.Saturation - 0.000727944676205m, hsbColor.Brightness + 0.007843137254902m).ToRGB();
             // Keeps hue and saturation but fixes brightness at 0.7, whatever the base brightness.
-            c_次色调 = new HSB(hsbColor.Hue, hsbColor.Saturation, (decimal)7 / 10).ToRGB();
+            c_次色调 = new HSLColor(hsbColor.Hue, hsbColor.Saturation, (decimal)7 / 10).ToRGB();
             // Saturation drops to two thirds, e.g. 0.6 becomes 0.4, and brightness is fixed at
             // 0.9.
-            c_浅色调 = new HSB(hsbColor.Hue, hsbColor.Saturation * (decimal)2 / 3, (decimal)9 / 10).ToRGB();
+            c_浅色调 = new HSLColor(hsbColor.Hue, hsbColor.Saturation * (decimal)2 / 3, (decimal)9 / 10).ToRGB();
             b_主色调.Color = c_主色调;
             b_深色调.Color = c_深色调;
             b_次色调.Color = c_次色调;

@@ -1,3 +1,4 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -14,7 +15,7 @@ namespace ExcelPlus
         const string AutoUpdate = "AutoUpdate.exe";
         static WebClient link;
         static string url;
-        static qwetagg form;
+        static frm_Main form;
         static Dictionary<string, float> serverFiles;
 
         public static Dictionary<string, float> needFiles;
@@ -184,7 +185,7 @@ namespace ExcelPlus
                             }
                         }
 
-                        qwetagg.label_Common.Text = "正在下载 " + item + "，还剩 " + (needFiles.Count - i) + " 个文件";
+                        frm_Main.label_Common.Text = "正在下载 " + item + "，还剩 " + (needFiles.Count - i) + " 个文件";
                     }
                     catch { }
                 }

@@ -1,3 +1,5 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -20,7 +22,7 @@ namespace ExcelPlus
         /// </summary>
         private readonly string stringDjNum = "JC";
         private IContainer components;
-        private MyGrid grid2;
+        private qwerh grid2;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer2;
         private MyButton btn_forward;
@@ -42,7 +44,7 @@ namespace ExcelPlus
         private ToolStripMenuItem 添加行AToolStripMenuItem;
         private ToolStripMenuItem 删除行RToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;
-        private MyGrid grid1;
+        private qwerh grid1;
         private MyButton btn_menu2;
         private MyButton btn_menu1;
         private MyButton btn_next;
@@ -310,7 +312,7 @@ namespace ExcelPlus
             // second one.
             if (!Ins.BringMdiFormToFront(FormEnum.pic借款借出, ID))
             {
-                frm_单据查看_借款借出 lform = new frm_单据查看_借款借出();
+                qwerqwo lform = new qwerqwo();
                 lform.Show();
                 lform.LoadDataTable(ID);
             }
@@ -377,9 +379,9 @@ namespace ExcelPlus
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_借出款总账));
-            this.grid2 = new ExcelPlus.UserControls.MyGrid();
+            this.grid2 = new ExcelPlus.UserControls.qwerh();
             this.splitContainer1 = new MySplitContainer();
-            this.grid1 = new ExcelPlus.UserControls.MyGrid();
+            this.grid1 = new ExcelPlus.UserControls.qwerh();
             this.splitContainer2 = new MySplitContainer();
             this.btn_menu2 = new ExcelPlus.MyButton();
             this.btn_menu1 = new ExcelPlus.MyButton();

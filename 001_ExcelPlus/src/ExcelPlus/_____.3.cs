@@ -1,3 +1,4 @@
+using Stt = DrameLio.Stt;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -59,7 +60,7 @@ namespace ExcelPlus
         /// Adds picked products with their counted quantities. A product already on the sheet only
         /// has its counted quantity updated, and it gets no new row.
         /// </summary>
-        public void InputHelper(SettleRecomendList e)
+        public void InputHelper(fgsfdgs e)
         {
             grid1.AutoRedraw = false;
             grid1.CellChanging -= grid1_CellChanging;

@@ -1,3 +1,5 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using FlexCell;
-using ParamLibrary;
 using ExcelPlus.UserControls;
 
 namespace ExcelPlus

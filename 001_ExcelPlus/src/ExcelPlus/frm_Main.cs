@@ -1,14 +1,14 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Diagnostics;
-using ExcelPlusGDI;
-using ParamLibrary;
 using System.Data.SQLite;
-using ParamLibrary.CrossService;
 using ExcelPlus.UserControls;
 using System.IO;
 using HaierLib.SocketLib;
+using CMClient = ExcelPlus.Net.CMClient;
 using System.Runtime.InteropServices;
 
 namespace ExcelPlus
@@ -47,7 +47,7 @@ namespace ExcelPlus
                     c.Size = new Size(this.Width - buttonPanel1.Width - 5, this.Height - panel_Bottom.Height - 30);
                     this.ExStyle = GetWindowLong(this.mdi.Handle, GWL_EXSTYLE);
                     ExStyle ^= WS_EX_CLIENTEDGE; 
-                    SetWindowLong(mdi.Handle, GWL_EXSTYLE, ExStyle);
+                    try { SetWindowLong(mdi.Handle, GWL_EXSTYLE, ExStyle); } catch (EntryPointNotFoundException) { } // mono has no SetWindowLong
                     SetWindowPos(mdi.Handle, IntPtr.Zero, 0, 0, 0, 0, SWP_NOMOVE | SWP_NOSIZE | SWP_NOZORDER | SWP_FRAMECHANGED);
                 }
             }
@@ -66,9 +66,9 @@ namespace ExcelPlus
 
             LoadSettings();
 
-            if (Version.CheckUpdate())
+            if (Updater.CheckUpdate())
             {
-                if ((Version.BeginUpdate() > 0))
+                if ((Updater.BeginUpdate() > 0))
                 {
                     Close();
                     Process.Start(Application.StartupPath + "//AutoUpdate.exe");
@@ -152,7 +152,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.nav资料))
             {
-                frm_picZiliao f = new frm_picZiliao();
+                qwerqj f = new qwerqj();
                 f.Show();
             }
          
@@ -336,7 +336,7 @@ namespace ExcelPlus
             return base.ProcessCmdKey(ref msg, keyData);
         }
         protected internal static BottomLabel label_Common;
-        public frm_InputHelper Frm输入小帮手
+        public qwetx Frm输入小帮手
         {
             get { return frmInputHellper; }
             set { frmInputHellper = value; }
@@ -346,7 +346,7 @@ namespace ExcelPlus
         {
             if (frmInputHellper == null || frmInputHellper.IsDisposed)
             {
-                frmInputHellper = new frm_InputHelper();
+                frmInputHellper = new qwetx();
                 frmInputHellper.Show();
             }
             else
@@ -358,6 +358,14 @@ namespace ExcelPlus
             FNetMonitor.Show();
         }
 
+        /// <summary>
+        /// 在状态栏显示与服务器的连接状态
+        /// </summary>
+        public void SetOnline(bool online)
+        {
+            label_Common.Text = online ? "已连接服务器" : "未连接服务器";
+        }
+
         private void lbl_name_Click(object sender, EventArgs e)
         {
             if (Ins.CheckNetWork()) System.Diagnostics.Process.Start("http://www.vendor-site.example/");
@@ -365,7 +373,7 @@ namespace ExcelPlus
         #endregion Event
         #region Dirty
         public frmNetMonitor FNetMonitor;
-        private frm_InputHelper frmInputHellper;
+        private qwetx frmInputHellper;
         public frm_POS销售 frm_POS销售;
         int ExStyle;
         System.Windows.Forms.MdiClient mdi;

@@ -1,6 +1,6 @@
-using ExcelPlusGDI;
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using FlexCell;
-using HaierLib.Controls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using Stt = DrameLio.Stt;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -16,11 +17,11 @@ namespace ExcelPlus
         private Label label6;
         private Label label7;
         private ComboBox cmb_zj;
-        private qwera btn_query;
+        private MyButton btn_query;
         private RadioButton rb_sx;
         private RadioButton rb_zx;
-        private qwera btn_close;
-        private qwera btn_return;
+        private MyButton btn_close;
+        private MyButton btn_return;
 
         /// <summary>
         /// Stays 0 until the day box text changes, because its initial "1" is set before
@@ -50,11 +51,11 @@ namespace ExcelPlus
         {
             this.mySplitContainer1 = new MySplitContainer();
             this.chartlet1 = new FanG.Chartlet();
-            this.btn_close = new qwera();
-            this.btn_return = new qwera();
+            this.btn_close = new MyButton();
+            this.btn_return = new MyButton();
             this.rb_sx = new RadioButton();
             this.rb_zx = new RadioButton();
-            this.btn_query = new qwera();
+            this.btn_query = new MyButton();
             this.label6 = new Label();
             this.label7 = new Label();
             this.cmb_zj = new ComboBox();

@@ -1,4 +1,3 @@
-using HaierLib.Controls;
 
 namespace ExcelPlus
 {
@@ -22,11 +21,11 @@ namespace ExcelPlus
             this.splitContainer2 = new MySplitContainer();
             this.splitContainer1 = new MySplitContainer();
             this.splitContainer4 = new MySplitContainer();
-            this.treeView1 = new ExcelPlus.UserControls.MyTreeView();
+            this.treeView1 = new ExcelPlus.UserControls.CategoryTreeView();
             this.label1 = new System.Windows.Forms.Label();
             this.cmb_ck = new System.Windows.Forms.ComboBox();
             this.splitContainer3 = new MySplitContainer();
-            this.grid1 = new ExcelPlus.UserControls.MyGrid();
+            this.grid1 = new ExcelPlus.UserControls.qwerh();
             this.btn_menu1 = new MyButton();
             this.pictureBox1 = new MyPictureBox();
             this.btn_close = new MyButton();
@@ -369,8 +368,8 @@ namespace ExcelPlus
         private MySplitContainer splitContainer2;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer3;
-        private ExcelPlus.UserControls.MyGrid grid1;
-        private ExcelPlus.UserControls.MyTreeView treeView1;
+        private ExcelPlus.UserControls.qwerh grid1;
+        private ExcelPlus.UserControls.CategoryTreeView treeView1;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox cmb_ck;
         private MyButton btn_zncg;

@@ -1,3 +1,5 @@
+using Statement = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,9 +12,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Windows.Forms;
 using System.Linq;
-using ExcelPlus.Helper;
-using HaierLib.Controls;
-using StringTable;
 using FlexCell;
 
 namespace ExcelPlus
@@ -49,7 +48,7 @@ namespace ExcelPlus
         int c_sptp;
         string clause;
 
-        public void InputHelper(CallBackArgs e)
+        public void InputHelper(fgsfdgs e)
         {
             // Redraw stays off while many cells change and is turned back on with a single
             // Refresh.

@@ -1,3 +1,6 @@
+using Stt = DrameLio.Stt;
+using SQLiteDataReader = DrameLio.SQLiteDataReader;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -826,7 +829,7 @@ namespace ExcelPlus
             grid1.CellChange -= new FlexCell.Grid.CellChangeEventHandler(this.grid1_CellChange);
             SaveHzb();
             SaveMxb();
-            SetUIState(BillState.Save);
+            SetUIState(BillState.Saved);
             grid1.CellChange += new FlexCell.Grid.CellChangeEventHandler(this.grid1_CellChange);
             return true;
         }
@@ -971,7 +974,7 @@ namespace ExcelPlus
         private bool Audit()
         {
             // An unsaved sheet is saved first.
-            if ((state & BillState.Save) == 0)
+            if ((state & BillState.Saved) == 0)
             {
                 if (Save() == false) return false;
             }
@@ -1203,7 +1206,7 @@ namespace ExcelPlus
         {
             this.state = state;
             lbl_djzt.Text = Common.GetDjState(state);
-            if (state <= BillState.Save)
+            if (state <= BillState.Saved)
             {
                 SetAuditStatus(false);
                 SetExeStatus(false);

@@ -1,10 +1,11 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
 using FlexCell;
 using System.Drawing.Printing;
 using System.Collections.Generic;
-using HaierLib.Controls;
 
 namespace ExcelPlus
 {

@@ -1,11 +1,10 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using ParamLibrary;
 using System.Data.SQLite;
 using ExcelPlus.UserControls;
-using GDILib;
 using ExcelPlus.Properties;
 
 namespace ExcelPlus
@@ -14,7 +13,7 @@ namespace ExcelPlus
     /// Ledger hub page. Each image button opens one account book or report and is enabled only when
     /// the user holds the matching operation right.
     /// </summary>
-    public class frm_picAccount : BasePicture, IAuthority
+    public class frm_picAccount : BaseForm, IAuthority
     {
         private System.ComponentModel.IContainer components = null;
         private ImageButton btn_yskzz;
@@ -88,7 +87,7 @@ namespace ExcelPlus
             // one form type.
             if (!Ins.BringMdiFormToFront(FormEnum.pic应收款总账))
             {
-                frm_picReceivableaccount frm = new frm_picReceivableaccount();
+                frm_应收款总账 frm = new frm_应收款总账();
                 frm.Show();
             }
         }
@@ -97,7 +96,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic应付款总账))
             {
-                frm_picPayableaccount frm = new frm_picPayableaccount();
+                qwetagr frm = new qwetagr();
                 frm.Show();
             }
         }
@@ -128,7 +127,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic借出款总账))
             {
-                frm_picOwedbytoOthers frm = new frm_picOwedbytoOthers();
+                frm_借出款总账 frm = new frm_借出款总账();
                 frm.Show();
             }
         }
@@ -137,7 +136,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic借入款总账))
             {
-                frm_picOwedtoOthers frm = new frm_picOwedtoOthers();
+                qwerqwz frm = new qwerqwz();
                 frm.Show();
             }
         }
@@ -155,7 +154,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic资产负债表))
             {
-                frm_picZCFZB frm = new frm_picZCFZB();
+                qwetaga frm = new qwetaga();
                 frm.Show();
             }
         }

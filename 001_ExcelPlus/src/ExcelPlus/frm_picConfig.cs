@@ -2,28 +2,25 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ParamLibrary;
-using Model;
 using ExcelPlus.UserControls;
-using DAL;
-using BLL;
-using MyTools;
+using DrameLio;
+using CMClient = ExcelPlus.Net.CMClient;
 namespace ExcelPlus
 {
-    public class frm_picConfig : frm_picBase, IAuthority
+    public class frm_picConfig : BaseForm, IAuthority
     {
         /// <summary>
         /// InitializeComponent never creates this container, so it stays null and Dispose skips it.
         /// </summary>
         private IContainer components = null;
-        private PicButton btn_gssz;
-        private PicButton btn_rjsz;
-        private PicButton btn_qxsz;
-        private PicButton btn_ycgj;
-        private PicButton btn_sjksz;
-        private PicButton btn_yjsz;
-        private PicButton btn_new;
-        private PicButton btn_about;
+        private ImageButton btn_gssz;
+        private ImageButton btn_rjsz;
+        private ImageButton btn_qxsz;
+        private ImageButton btn_ycgj;
+        private ImageButton btn_sjksz;
+        private ImageButton btn_yjsz;
+        private ImageButton btn_new;
+        private ImageButton btn_about;
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -40,14 +37,14 @@ namespace ExcelPlus
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_picConfig));
-            btn_gssz = new PicButton();
-            btn_rjsz = new PicButton();
-            btn_qxsz = new PicButton();
-            btn_ycgj = new PicButton();
-            btn_sjksz = new PicButton();
-            btn_new = new PicButton();
-            btn_about = new PicButton();
-            btn_yjsz = new PicButton();
+            btn_gssz = new ImageButton();
+            btn_rjsz = new ImageButton();
+            btn_qxsz = new ImageButton();
+            btn_ycgj = new ImageButton();
+            btn_sjksz = new ImageButton();
+            btn_new = new ImageButton();
+            btn_about = new ImageButton();
+            btn_yjsz = new ImageButton();
             SuspendLayout();
             // 
             // btn_gssz

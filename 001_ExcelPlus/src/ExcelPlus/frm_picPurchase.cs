@@ -1,8 +1,8 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Windows.Forms;
 using ExcelPlus.UserControls;
 
-using ExcelPlus.Tools;
 
 namespace ExcelPlus
 {
@@ -10,7 +10,7 @@ namespace ExcelPlus
     /// Hub screen for purchasing, registered under FormEnum.nav采购; each button opens one purchasing
     /// window.
     /// </summary>
-    public class frm_picPurchase : IBaseForm, IAuthority
+    public class frm_picPurchase : BaseForm, IAuthority
     {
         private System.ComponentModel.IContainer components = null;
         private ImageButton btn_cgdhd;
@@ -301,7 +301,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic商品库存))
             {
-                frm_ProductInventory r = new frm_ProductInventory();
+                frm_商品库存 r = new frm_商品库存();
                 r.Show();
             }
         }

@@ -8,7 +8,7 @@ namespace ExcelPlus {
         ExcelPlus.UserControls.MyDateTimePicker lbl_djbh;
         MySplitContainer splitContainer3;
         MySplitContainer splitContainer1;
-        private ExcelPlus.UserControls.qwerx txt_zy;
+        private ExcelPlus.UserControls.MyTextBox txt_zy;
         private System.Windows.Forms.Label label5;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label label3;
@@ -20,8 +20,8 @@ namespace ExcelPlus {
         private System.Windows.Forms.Button btn_sptm;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label lbl_ysk;
-        private ExcelPlus.UserControls.qwerd btn_jbr;
-        private ExcelPlus.UserControls.qwerx txt_jbr;
+        private ExcelPlus.UserControls.MyButtonFlat btn_jbr;
+        private ExcelPlus.UserControls.MyTextBox txt_jbr;
         private ExcelPlus.UserControls.qwerh grid1;
         private System.Windows.Forms.Panel panel_ysk;
         private System.Windows.Forms.Panel panel_hz;
@@ -172,7 +172,7 @@ namespace ExcelPlus {
             this.txt_sptm = new System.Windows.Forms.TextBox();
             this.splitContainer1 = new ExcelPlus.MySplitContainer();
             this.label5 = new System.Windows.Forms.Label();
-            this.btn_jbr = new ExcelPlus.UserControls.qwerd();
+            this.btn_jbr = new ExcelPlus.UserControls.MyButtonFlat();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolStripButton添加会员 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton设为赠品 = new System.Windows.Forms.ToolStripButton();
@@ -192,8 +192,8 @@ namespace ExcelPlus {
             this.toolStripButton重打小票 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton收银设置 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton退出 = new System.Windows.Forms.ToolStripButton();
-            this.txt_jbr = new ExcelPlus.UserControls.qwerx();
-            this.txt_zy = new ExcelPlus.UserControls.qwerx();
+            this.txt_jbr = new ExcelPlus.UserControls.MyTextBox();
+            this.txt_zy = new ExcelPlus.UserControls.MyTextBox();
             this.label4 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.splitContainer3.Panel1.SuspendLayout();

@@ -1,3 +1,5 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,12 +9,13 @@ using System.Windows.Forms;
 using FlexCell;
 using System.Linq;
 using ExcelPlus.Device;
+using DrameLio;
 
 namespace ExcelPlus {
     /// <summary>
     /// POS销售
     /// </summary>
-    public partial class frm_POS销售 : qweaar, IInputHelper {
+    public partial class frm_POS销售 : BaseForm, IInputHelper {
         /// <summary>
         /// Running totals of the current sale. ReSum refreshes d_num and d_zje from the grid, and
         /// d_yhe is the whole-order discount set through 整单优惠 and cleared after checkout. The
@@ -155,11 +158,11 @@ namespace ExcelPlus {
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.UserPaint, true);
             this.DoubleBuffered = true;
-            qweaar x;
+            BaseForm x;
             // Closes the first open sales-out or sales-receipt window among the MDI children. The
             // return ends the scan, so at most one window is closed.
             foreach (Form single in Ins.FMain.MdiChildren) {
-                x = single as qweaar;
+                x = single as BaseForm;
                 if (x.EnumForm == FormEnum.pic销售出库单 || x.EnumForm == FormEnum.pic销售收款单) {
                     single.Close();
                     return;
@@ -406,7 +409,7 @@ namespace ExcelPlus {
             btn_jbr.MouseClick += new MouseEventHandler(btn_jbr_MouseClick);
         }
         #region 输入帮助控件及其事件
-        qwery txtJbrInput;
+        MyGridInput txtJbrInput;
         /// <summary>
         /// 经办人输入的搜索属性事件
         /// </summary>
@@ -420,10 +423,10 @@ namespace ExcelPlus {
         /// 初始化帮助
         /// </summary>
         public void IntelliSense() {
-            txtJbrInput = new qwery();
+            txtJbrInput = new MyGridInput();
             txtJbrInput.ResetField(txt_jbr, new string[] { "编号", "员工姓名", "职务" }, new short[] { 30, 80 ,100}, new string[] { "id", "xm","zw" }, "ygzlb");
             this.Controls.Add(txtJbrInput);
-            txtJbrInput.SelectItem += new qwery.SelectEventHandler(txtJbrInput_SelectItem);
+            txtJbrInput.SelectItem += new MyGridInput.SelectEventHandler(txtJbrInput_SelectItem);
             txtJbrInput.HiddenCheckBox();
             txtJbrInput.BringToFront();
             txt_jbr.ObjectControl = txtJbrInput;
@@ -435,13 +438,13 @@ namespace ExcelPlus {
             Stt.reader = Stt.cmd.ExecuteReader();
             // Unhooked while the name is written. Otherwise the text change would call
             // btn_jbr_MouseClick and reopen the lookup list.
-            txt_jbr.TextChangedEvent -= new UserControls.qwerx.TextChangedEventHandler(txt_jbr_TextChangedEvent);
+            txt_jbr.TextChangedEvent -= new UserControls.MyTextBox.TextChangedEventHandler(txt_jbr_TextChangedEvent);
             if (Stt.reader.Read()) {
                 txt_jbr.Text = Convert.ToString(Stt.reader.GetValue(0));
                 txt_jbr.Id = e.SelectedIds[0];
             }
             Stt.reader.Close();
-            txt_jbr.TextChangedEvent += new UserControls.qwerx.TextChangedEventHandler(txt_jbr_TextChangedEvent);
+            txt_jbr.TextChangedEvent += new UserControls.MyTextBox.TextChangedEventHandler(txt_jbr_TextChangedEvent);
             // Stored under the key that InitializeSettings reads, so the next call to it picks up
             // this clerk.
             Ins.WriteSettings("syjbrid",e.SelectedIds[0]);

@@ -17,10 +17,10 @@ namespace ExcelPlus
 
         private void InitializeComponent()
         {
-            this.btn_cgbb = new ExcelPlus.UserControls.qwerf();
-            this.btn_xsbb = new ExcelPlus.UserControls.qwerf();
-            this.btn_yyybb = new ExcelPlus.UserControls.qwerf();
-            this.btn_cxpbb = new ExcelPlus.UserControls.qwerf();
+            this.btn_cgbb = new ExcelPlus.UserControls.ImageButton();
+            this.btn_xsbb = new ExcelPlus.UserControls.ImageButton();
+            this.btn_yyybb = new ExcelPlus.UserControls.ImageButton();
+            this.btn_cxpbb = new ExcelPlus.UserControls.ImageButton();
             this.SuspendLayout();
             // 
             // btn_cgbb
@@ -104,9 +104,9 @@ namespace ExcelPlus
 
         #endregion
 
-        private ExcelPlus.UserControls.qwerf btn_cgbb;
-        private ExcelPlus.UserControls.qwerf btn_xsbb;
-        private ExcelPlus.UserControls.qwerf btn_yyybb;
-        private ExcelPlus.UserControls.qwerf btn_cxpbb;
+        private ExcelPlus.UserControls.ImageButton btn_cgbb;
+        private ExcelPlus.UserControls.ImageButton btn_xsbb;
+        private ExcelPlus.UserControls.ImageButton btn_yyybb;
+        private ExcelPlus.UserControls.ImageButton btn_cxpbb;
     }
 }

@@ -1,9 +1,10 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Windows.Forms;
 
 namespace ExcelPlus
 {
-    public partial class pic_Report : qweaar, IAuthority
+    public partial class pic_Report : BaseForm, IAuthority
     {
         /// <summary>
         /// Passes FormEnum.nav报表 to the base form. The report buttons open separate windows with

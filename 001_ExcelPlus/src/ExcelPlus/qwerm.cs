@@ -1,3 +1,4 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,7 +9,7 @@ namespace ExcelPlus
     {
         public qwerm()
         {
-            Ins.MsgFilter.MouseDown += new qweri.LeftButtonDown(Mf_MouseDown);
+            Ins.MsgFilter.MouseDown += new MessageFilter.LeftButtonDown(Mf_MouseDown);
         }
         bool PanelVisible
         {

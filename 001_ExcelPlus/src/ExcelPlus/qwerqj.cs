@@ -1,3 +1,4 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Drawing;
 using System.Data.OleDb;
@@ -11,16 +12,16 @@ namespace ExcelPlus {
     /// Master-data page with eight buttons. Each opens one screen and is enabled only when the user
     /// holds the permission named by the button's caption.
     /// </summary>
-    public class qwerqj : qweaar, qwetagx {
+    public class qwerqj : BaseForm, IAuthority {
         private System.ComponentModel.IContainer components;
-        private UserControls.qwerf btn_khzl;
-        private UserControls.qwerf btn_ygzl;
-        private UserControls.qwerf btn_ckzl;
-        private UserControls.qwerf btn_spzl;
-        private UserControls.qwerf btn_srxm;
-        private UserControls.qwerf btn_zcxm;
-        private UserControls.qwerf btn_fzzl;
-        private UserControls.qwerf btn_hyzl;
+        private UserControls.ImageButton btn_khzl;
+        private UserControls.ImageButton btn_ygzl;
+        private UserControls.ImageButton btn_ckzl;
+        private UserControls.ImageButton btn_spzl;
+        private UserControls.ImageButton btn_srxm;
+        private UserControls.ImageButton btn_zcxm;
+        private UserControls.ImageButton btn_fzzl;
+        private UserControls.ImageButton btn_hyzl;
 
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null)) {
@@ -34,14 +35,14 @@ namespace ExcelPlus {
         /// </summary>
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(qwerqj));
-            this.btn_khzl = new ExcelPlus.UserControls.qwerf();
-            this.btn_ygzl = new ExcelPlus.UserControls.qwerf();
-            this.btn_ckzl = new ExcelPlus.UserControls.qwerf();
-            this.btn_hyzl = new ExcelPlus.UserControls.qwerf();
-            this.btn_fzzl = new ExcelPlus.UserControls.qwerf();
-            this.btn_srxm = new ExcelPlus.UserControls.qwerf();
-            this.btn_zcxm = new ExcelPlus.UserControls.qwerf();
-            this.btn_spzl = new ExcelPlus.UserControls.qwerf();
+            this.btn_khzl = new ExcelPlus.UserControls.ImageButton();
+            this.btn_ygzl = new ExcelPlus.UserControls.ImageButton();
+            this.btn_ckzl = new ExcelPlus.UserControls.ImageButton();
+            this.btn_hyzl = new ExcelPlus.UserControls.ImageButton();
+            this.btn_fzzl = new ExcelPlus.UserControls.ImageButton();
+            this.btn_srxm = new ExcelPlus.UserControls.ImageButton();
+            this.btn_zcxm = new ExcelPlus.UserControls.ImageButton();
+            this.btn_spzl = new ExcelPlus.UserControls.ImageButton();
             this.SuspendLayout();
             // 
             // btn_khzl
@@ -191,7 +192,7 @@ namespace ExcelPlus {
         /// Load.
         /// </summary>
         public qwerqj()
-            : base(qwerqi.nav资料) {
+            : base(FormEnum.nav资料) {
             InitializeComponent();
         }
         private void frm_picPurchase_Load(object sender, EventArgs e) {
@@ -203,43 +204,43 @@ namespace ExcelPlus {
         /// </summary>
         public void SetAuthority() {
             int index;
-            if (qwern.GetOPAuthorityIndex("商品资料", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("商品资料", out index)) {
                 this.btn_spzl.Enabled = true;
             } else {
                 this.btn_spzl.Enabled = false;
             }
-            if (qwern.GetOPAuthorityIndex("辅助资料", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("辅助资料", out index)) {
                 this.btn_fzzl.Enabled = true;
             } else {
                 this.btn_fzzl.Enabled = false;
             }
-            if (qwern.GetOPAuthorityIndex("会员资料", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("会员资料", out index)) {
                 this.btn_hyzl.Enabled = true;
             } else {
                 this.btn_hyzl.Enabled = false;
             }
             // btn_khzl maps to the 供应商资料 permission and opens qwerqm.
-            if (qwern.GetOPAuthorityIndex("供应商资料", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("供应商资料", out index)) {
                 this.btn_khzl.Enabled = true;
             } else {
                 this.btn_khzl.Enabled = false;
             }
-            if (qwern.GetOPAuthorityIndex("仓库资料", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("仓库资料", out index)) {
                 this.btn_ckzl.Enabled = true;
             } else {
                 this.btn_ckzl.Enabled = false;
             }
-            if (qwern.GetOPAuthorityIndex("员工资料", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("员工资料", out index)) {
                 this.btn_ygzl.Enabled = true;
             } else {
                 this.btn_ygzl.Enabled = false;
             }
-            if (qwern.GetOPAuthorityIndex("支出项目", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("支出项目", out index)) {
                 this.btn_zcxm.Enabled = true;
             } else {
                 this.btn_zcxm.Enabled = false;
             }
-            if (qwern.GetOPAuthorityIndex("收入项目", out index)) {
+            if (AuthorityManage.GetOPAuthorityIndex("收入项目", out index)) {
                 this.btn_srxm.Enabled = true;
             } else {
                 this.btn_srxm.Enabled = false;
@@ -251,37 +252,37 @@ namespace ExcelPlus {
         /// The key and the form class it creates must stay paired.
         /// </summary>
         private void btn_goods_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic商品资料)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic商品资料)) {
                 qweth FRM = new qweth();
                 FRM.Show();
             }
         }
         private void btn_custom_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic供应商资料)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic供应商资料)) {
                 qwerqm FRM = new qwerqm();
                 FRM.Show();
             }
         }
         private void btn_depot_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic仓库资料)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic仓库资料)) {
                 qwerqb FRM = new qwerqb();
                 FRM.Show();
             }
         }
         private void btn_employee_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic员工资料)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic员工资料)) {
                 qwetagi FRM = new qwetagi();
                 FRM.Show();
             }
         }
         private void btn_zcxm_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic支出项目)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic支出项目)) {
                 qwetago FRM = new qwetago();
                 FRM.Show();
             }
         }
         private void btn_srxm_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic收入项目)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic收入项目)) {
                 qwetk FRM = new qwetk();
                 FRM.Show();
             }
@@ -289,14 +290,14 @@ namespace ExcelPlus {
         #endregion
 
         private void btn_fzzl_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic辅助资料)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic辅助资料)) {
                 ghnchg FRM = new ghnchg();
                 FRM.Show();
             }
         }
 
         private void btn_hyzl_Click(object sender, EventArgs e) {
-            if (!Ins.BringMdiFormToFront(qwerqi.pic会员资料)) {
+            if (!Ins.BringMdiFormToFront(FormEnum.pic会员资料)) {
                 qwerqwu FRM = new qwerqwu();
                 FRM.Show();
             }

@@ -1,3 +1,6 @@
+using Stt = DrameLio.Stt;
+using SQLiteDataReader = DrameLio.SQLiteDataReader;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,11 +14,10 @@ using System.Text;
 using System.Windows.Forms;
 using ExcelPlus.Properties;
 using ExcelPlus.UserControls;
-using HaierLib.Controls;
 
 namespace ExcelPlus
 {
-	public class qwerqwo : qweaar, IAuthority
+	public class qwerqwo : BaseForm, IAuthority
 	{
 		public qwerqwo() : base(FormEnum.pic借款借出)
 		{
@@ -264,7 +266,7 @@ namespace ExcelPlus
 
 		public void IntelliSense()
 		{
-			this.txtJbrInput = new qwery();
+			this.txtJbrInput = new MyGridInput();
 			this.txtJbrInput.ResetField(this.txt_jbr, new string[]
 			{
 				"编号",
@@ -286,7 +288,7 @@ namespace ExcelPlus
 			this.txtJbrInput.HiddenCheckBox();
 			this.txtJbrInput.BringToFront();
 			this.txt_jbr.ObjectControl = this.txtJbrInput;
-			this.txtYwlxInput = new qwery();
+			this.txtYwlxInput = new MyGridInput();
 			this.txtYwlxInput.ResetField(this.txt_ywlx, new string[]
 			{
 				"编号",
@@ -305,7 +307,7 @@ namespace ExcelPlus
 			this.txtYwlxInput.HiddenCheckBox();
 			this.txtYwlxInput.BringToFront();
 			this.txt_ywlx.ObjectControl = this.txtYwlxInput;
-			this.txtDfdwInput = new qwery();
+			this.txtDfdwInput = new MyGridInput();
 			this.txtDfdwInput.ResetField(this.txt_dfdw, new string[]
 			{
 				"编号",
@@ -327,7 +329,7 @@ namespace ExcelPlus
 			this.txtDfdwInput.HiddenCheckBox();
 			this.txtDfdwInput.BringToFront();
 			this.txt_dfdw.ObjectControl = this.txtDfdwInput;
-			this.txtZrzhInput = new qwery();
+			this.txtZrzhInput = new MyGridInput();
 			this.txtZrzhInput.ResetField(this.txt_zrzh, new string[]
 			{
 				"编号",
@@ -635,14 +637,14 @@ namespace ExcelPlus
 			}
 			Stt.cmd.ExecuteNonQuery();
 			// Saving always puts the record back in draft state.
-			this.SetUIState(BillState.草稿);
+			this.SetUIState(BillState.Saved);
 			return true;
 		}
 
 		private bool Audit()
 		{
 			// A record whose state lacks the 草稿 flag is saved before it can be audited.
-			if ((BillState.草稿 & this.state) == BillState.无 && !this.Save())
+			if ((BillState.Saved & this.state) == BillState.New && !this.Save())
 			{
 				return false;
 			}
@@ -651,7 +653,7 @@ namespace ExcelPlus
 				// Cancelling returns false, which also stops Exe.
 				return false;
 			}
-			this.UpdateDocumentState(BillState.审核);
+			this.UpdateDocumentState(BillState.Audit);
 			return true;
 		}
 
@@ -659,7 +661,7 @@ namespace ExcelPlus
 		{
 			// Executing needs an audited record. An unaudited one goes through Audit first, which
 			// may in turn Save first. If the user cancels there, nothing is executed.
-			if ((BillState.审核 & this.state) == BillState.无 && !this.Audit())
+			if ((BillState.Audit & this.state) == BillState.New && !this.Audit())
 			{
 				return false;
 			}
@@ -683,7 +685,7 @@ namespace ExcelPlus
 			Stt.cmd.Parameters.AddWithValue("@s2", this.txt_zrzh.Id);
 			Stt.cmd.Parameters.AddWithValue("@je", d2);
 			Stt.cmd.ExecuteNonQuery();
-			this.UpdateDocumentState(BillState.执行);
+			this.UpdateDocumentState(BillState.Exe);
 			Stt.trans.Commit();
 			return true;
 		}
@@ -849,19 +851,19 @@ namespace ExcelPlus
 		{
 			this.state = state;
 			this.lbl_djzt.Text = Common.GetDjState(state);
-			if (state <= BillState.草稿)
+			if (state <= BillState.Saved)
 			{
 				this.SetAuditStatus(false);
 				this.SetExeStatus(false);
 				return;
 			}
-			if (state == BillState.审核)
+			if (state == BillState.Audit)
 			{
 				this.SetAuditStatus(true);
 				this.SetExeStatus(false);
 				return;
 			}
-			if (state != BillState.执行)
+			if (state != BillState.Exe)
 			{
 				return;
 			}
@@ -989,12 +991,12 @@ namespace ExcelPlus
 			{
 				return;
 			}
-			this.UpdateDocumentState(BillState.草稿);
+			this.UpdateDocumentState(BillState.Saved);
 		}
 
 		private void 查看单据VToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			qwerqn dialog = new qwerqn("jkjcb");
+			frm_单据检索 dialog = new frm_单据检索("jkjcb");
 			if (DialogResult.OK == ((Form)dialog).ShowDialog())
 			{
 				// This loads whichever id the browse dialog returns with OK.
@@ -1032,21 +1034,21 @@ namespace ExcelPlus
 			this.lbl_fsrq = new MyDateTimePicker();
 			this.lbl_djbh = new MyDateTimePicker();
 			this.splitContainer1 = new MySplitContainer();
-			this.btn_dfdw = new qwerd();
-			this.txt_dfdw = new qwerx();
-			this.btn_jbr = new qwerd();
-			this.txt_zy = new qwerx();
-			this.txt_je = new qwerx();
-			this.txt_jbr = new qwerx();
-			this.btn_ywlx = new qwerd();
-			this.txt_ywlx = new qwerx();
+			this.btn_dfdw = new MyButtonFlat();
+			this.txt_dfdw = new MyTextBox();
+			this.btn_jbr = new MyButtonFlat();
+			this.txt_zy = new MyTextBox();
+			this.txt_je = new MyTextBox();
+			this.txt_jbr = new MyTextBox();
+			this.btn_ywlx = new MyButtonFlat();
+			this.txt_ywlx = new MyTextBox();
 			this.label3 = new Label();
 			this.label12 = new Label();
 			this.lbl_je = new Label();
 			this.lbl_djzt = new MyDateTimePicker();
-			this.btn_zrzh = new qwerd();
+			this.btn_zrzh = new MyButtonFlat();
 			this.label8 = new Label();
-			this.txt_zrzh = new qwerx();
+			this.txt_zrzh = new MyTextBox();
 			this.label7 = new Label();
 			this.label6 = new Label();
 			this.label5 = new Label();
@@ -1056,15 +1058,15 @@ namespace ExcelPlus
 			this.label9 = new Label();
 			this.label10 = new Label();
 			this.splitContainer2 = new MySplitContainer();
-			this.btn_exe = new qwera();
-			this.btn_menu2 = new qwera();
-			this.btn_menu1 = new qwera();
-			this.btn_next = new qwera();
-			this.btn_forward = new qwera();
-			this.btn_save = new qwera();
-			this.btn_audit = new qwera();
-			this.btn_close = new qwera();
-			this.btn_return = new qwera();
+			this.btn_exe = new MyButton();
+			this.btn_menu2 = new MyButton();
+			this.btn_menu1 = new MyButton();
+			this.btn_next = new MyButton();
+			this.btn_forward = new MyButton();
+			this.btn_save = new MyButton();
+			this.btn_audit = new MyButton();
+			this.btn_close = new MyButton();
+			this.btn_return = new MyButton();
 			this.导出EToolStripMenuItem = new ToolStripMenuItem();
 			this.帮助HToolStripMenuItem = new ToolStripMenuItem();
 			this.导入IToolStripMenuItem = new ToolStripMenuItem();
@@ -1588,13 +1590,13 @@ namespace ExcelPlus
 		/// </summary>
 		private int selectedHzbID;
 
-		private qwery txtJbrInput;
+		private MyGridInput txtJbrInput;
 
-		private qwery txtYwlxInput;
+		private MyGridInput txtYwlxInput;
 
-		private qwery txtDfdwInput;
+		private MyGridInput txtDfdwInput;
 
-		private qwery txtZrzhInput;
+		private MyGridInput txtZrzhInput;
 
 		private IContainer components;
 
@@ -1606,17 +1608,17 @@ namespace ExcelPlus
 
 		private MyDateTimePicker lbl_djzt;
 
-		private qwerd btn_jbr;
+		private MyButtonFlat btn_jbr;
 
-		private qwerd btn_zrzh;
+		private MyButtonFlat btn_zrzh;
 
 		private Label label8;
 
-		private qwerx txt_zy;
+		private MyTextBox txt_zy;
 
-		private qwerx txt_jbr;
+		private MyTextBox txt_jbr;
 
-		private qwerx txt_zrzh;
+		private MyTextBox txt_zrzh;
 
 		private Label label7;
 
@@ -1636,21 +1638,21 @@ namespace ExcelPlus
 
 		private MySplitContainer splitContainer2;
 
-		private qwera btn_menu2;
+		private MyButton btn_menu2;
 
-		private qwera btn_menu1;
+		private MyButton btn_menu1;
 
-		private qwera btn_next;
+		private MyButton btn_next;
 
-		private qwera btn_forward;
+		private MyButton btn_forward;
 
-		private qwera btn_save;
+		private MyButton btn_save;
 
-		private qwera btn_audit;
+		private MyButton btn_audit;
 
-		private qwera btn_close;
+		private MyButton btn_close;
 
-		private qwera btn_return;
+		private MyButton btn_return;
 
 		private ToolStripMenuItem 导出EToolStripMenuItem;
 
@@ -1684,22 +1686,22 @@ namespace ExcelPlus
 
 		private ToolStripSeparator toolStripMenuItem1;
 
-		private qwerx txt_je;
+		private MyTextBox txt_je;
 
 		private Label lbl_je;
 
-		private qwerd btn_dfdw;
+		private MyButtonFlat btn_dfdw;
 
-		private qwerx txt_dfdw;
+		private MyTextBox txt_dfdw;
 
 		private Label label12;
 
-		private qwerd btn_ywlx;
+		private MyButtonFlat btn_ywlx;
 
-		private qwerx txt_ywlx;
+		private MyTextBox txt_ywlx;
 
 		private Label label3;
 
-		private qwera btn_exe;
+		private MyButton btn_exe;
 	}
 }

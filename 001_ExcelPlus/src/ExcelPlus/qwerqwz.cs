@@ -1,23 +1,19 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System.Data;
 using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using IxridexControls;
 using System.Drawing.Printing;
-using IxridexControls.Controls;
 using System.Diagnostics;
-using IxridexControls.Ports;
 using System.Drawing;
-using CNOLib;
 using FlexCell;
 using ExcelPlus.UserControls;
 using System.ComponentModel;
 using System.Collections.Generic;
-using ParamLibrary;
-using ExcelPlus.Ports;
 namespace ExcelPlus
 {
-    public class qwerqwz : qweaar, IAuthority
+    public class qwerqwz : BaseForm, IAuthority
     {
         const int zFieldCount = 8; //字段数量
         const int zForeignKeys = 2; //外键数量;
@@ -32,9 +28,9 @@ namespace ExcelPlus
         private qwerh grid2;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer2;
-        private qwera btn_forward;
-        private qwera btn_close;
-        private qwera btn_return;
+        private MyButton btn_forward;
+        private MyButton btn_close;
+        private MyButton btn_return;
         private ToolStripMenuItem 导出EToolStripMenuItem;
         private ToolStripMenuItem 帮助HToolStripMenuItem;
         private ToolStripMenuItem 导入IToolStripMenuItem;
@@ -52,11 +48,11 @@ namespace ExcelPlus
         private ToolStripMenuItem 删除行RToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;
         private qwerh grid1;
-        private qwera btn_menu2;
-        private qwera btn_menu1;
-        private qwera btn_next;
-        private qwera btn_save;
-        private qwera btn_audit;
+        private MyButton btn_menu2;
+        private MyButton btn_menu1;
+        private MyButton btn_next;
+        private MyButton btn_save;
+        private MyButton btn_audit;
         private readonly string stringDjNum = "JR";
         public qwerqwz()
             : base(FormEnum.pic借入款总账)
@@ -571,14 +567,14 @@ namespace ExcelPlus
             this.splitContainer1 = new MySplitContainer();
             this.grid1 = new qwerh();
             this.splitContainer2 = new MySplitContainer();
-            this.btn_menu2 = new qwera();
-            this.btn_menu1 = new qwera();
-            this.btn_next = new qwera();
-            this.btn_forward = new qwera();
-            this.btn_save = new qwera();
-            this.btn_audit = new qwera();
-            this.btn_close = new qwera();
-            this.btn_return = new qwera();
+            this.btn_menu2 = new MyButton();
+            this.btn_menu1 = new MyButton();
+            this.btn_next = new MyButton();
+            this.btn_forward = new MyButton();
+            this.btn_save = new MyButton();
+            this.btn_audit = new MyButton();
+            this.btn_close = new MyButton();
+            this.btn_return = new MyButton();
             this.导出EToolStripMenuItem = new ToolStripMenuItem();
             this.帮助HToolStripMenuItem = new ToolStripMenuItem();
             this.导入IToolStripMenuItem = new ToolStripMenuItem();

@@ -1,3 +1,4 @@
+using Stt = DrameLio.Stt;
 using System;
 using System.Data.SQLite;
 using System.Drawing;
@@ -8,14 +9,13 @@ using System.Resources;
 using System.Collections.Generic;
 
 using ExcelPlus.UserControls;
-using ExcelPlus.ParameterForms;
 
 namespace ExcelPlus
 {
 	/// <summary>
 	/// 资产负债表
 	/// </summary>
-	public class qwetaga : qweaar, IAuthority
+	public class qwetaga : BaseForm, IAuthority
 	{
 		private const int zFieldCount = 8;//字段数
 		private const int zForeignKeys = 2;//外键数
@@ -30,9 +30,9 @@ namespace ExcelPlus
 		private System.ComponentModel.IContainer components;
 		private MySplitContainer splitContainer1;
 		private MySplitContainer splitContainer2;
-		private qwera btn_forward;
-		private qwera btn_close;
-		private qwera btn_return;
+		private MyButton btn_forward;
+		private MyButton btn_close;
+		private MyButton btn_return;
 		private ToolStripMenuItem 导出EToolStripMenuItem;
 		private ToolStripMenuItem 帮助HToolStripMenuItem;
 		private ToolStripMenuItem 导入IToolStripMenuItem;
@@ -50,11 +50,11 @@ namespace ExcelPlus
 		private ToolStripMenuItem 删除行RToolStripMenuItem;
 		private ToolStripSeparator toolStripMenuItem1;
 		private qwerh grid1;
-		private qwera btn_menu2;
-		private qwera btn_menu1;
-		private qwera btn_next;
-		private qwera btn_save;
-		private qwera btn_audit;
+		private MyButton btn_menu2;
+		private MyButton btn_menu1;
+		private MyButton btn_next;
+		private MyButton btn_save;
+		private MyButton btn_audit;
 
 		public qwetaga() : base(FormEnum.pic资产负债表)
 		{
@@ -570,14 +570,14 @@ namespace ExcelPlus
 			this.splitContainer1 = new MySplitContainer();
 			this.grid1 = new qwerh();
 			this.splitContainer2 = new MySplitContainer();
-			this.btn_menu2 = new qwera();
-			this.btn_menu1 = new qwera();
-			this.btn_next = new qwera();
-			this.btn_forward = new qwera();
-			this.btn_save = new qwera();
-			this.btn_audit = new qwera();
-			this.btn_close = new qwera();
-			this.btn_return = new qwera();
+			this.btn_menu2 = new MyButton();
+			this.btn_menu1 = new MyButton();
+			this.btn_next = new MyButton();
+			this.btn_forward = new MyButton();
+			this.btn_save = new MyButton();
+			this.btn_audit = new MyButton();
+			this.btn_close = new MyButton();
+			this.btn_return = new MyButton();
 			this.导出EToolStripMenuItem = new ToolStripMenuItem();
 			this.帮助HToolStripMenuItem = new ToolStripMenuItem();
 			this.导入IToolStripMenuItem = new ToolStripMenuItem();

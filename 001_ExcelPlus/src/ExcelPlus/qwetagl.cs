@@ -1,4 +1,3 @@
-using HaierLib.Controls;
 using StriveEngine;
 using System.Windows.Forms;
 

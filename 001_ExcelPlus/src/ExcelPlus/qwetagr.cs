@@ -1,3 +1,5 @@
+using Ins = ExcelPlus.Fun;
+using Stt = DrameLio.Stt;
 namespace ExcelPlus
 {
     using FlexCell;
@@ -10,16 +12,16 @@ namespace ExcelPlus
     using System.Drawing.Printing;
     using System.Windows.Forms;
 
-    public class qwetagr : qweaar, IAuthority
+    public class qwetagr : BaseForm, IAuthority
     {
         private const int zFieldCount = 8;
         private const int zForeignKeys = 2;
         private Authority authority;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer2;
-        private qwera btn_forward;
-        private qwera btn_close;
-        private qwera btn_return;
+        private MyButton btn_forward;
+        private MyButton btn_close;
+        private MyButton btn_return;
         private ToolStripMenuItem 导出EToolStripMenuItem;
         private ToolStripMenuItem 帮助HToolStripMenuItem;
         private ToolStripMenuItem 导入IToolStripMenuItem;
@@ -50,11 +52,11 @@ namespace ExcelPlus
         private IContainer components;
         private ExcelPlus.UserControls.qwerh grid1;
         private ExcelPlus.UserControls.qwerh grid2;
-        private qwera btn_menu2;
-        private qwera btn_menu1;
-        private qwera btn_next;
-        private qwera btn_save;
-        private qwera btn_audit;
+        private MyButton btn_menu2;
+        private MyButton btn_menu1;
+        private MyButton btn_next;
+        private MyButton btn_save;
+        private MyButton btn_audit;
 
         public qwetagr()
             : base(FormEnum.pic应付款总账)
@@ -404,9 +406,9 @@ namespace ExcelPlus
                 // found.
                 if (!Ins.BringMdiFormToFront(FormEnum.pic采购入库单, id))
                 {
-                    qwerqx qwerqx = new qwerqx();
-                    qwerqx.Show();
-                    qwerqx.LoadDataTable(id);
+                    frm_picPurchaseInStock frm_picPurchaseInStock = new frm_picPurchaseInStock();
+                    frm_picPurchaseInStock.Show();
+                    frm_picPurchaseInStock.LoadDataTable(id);
                 }
             }
         }
@@ -419,14 +421,14 @@ namespace ExcelPlus
             this.splitContainer1 = new MySplitContainer();
             this.grid1 = new ExcelPlus.UserControls.qwerh();
             this.splitContainer2 = new MySplitContainer();
-            this.btn_menu2 = new qwera();
-            this.btn_menu1 = new qwera();
-            this.btn_next = new qwera();
-            this.btn_forward = new qwera();
-            this.btn_save = new qwera();
-            this.btn_audit = new qwera();
-            this.btn_close = new qwera();
-            this.btn_return = new qwera();
+            this.btn_menu2 = new MyButton();
+            this.btn_menu1 = new MyButton();
+            this.btn_next = new MyButton();
+            this.btn_forward = new MyButton();
+            this.btn_save = new MyButton();
+            this.btn_audit = new MyButton();
+            this.btn_close = new MyButton();
+            this.btn_return = new MyButton();
             this.导出EToolStripMenuItem = new ToolStripMenuItem();
             this.帮助HToolStripMenuItem = new ToolStripMenuItem();
             this.导入IToolStripMenuItem = new ToolStripMenuItem();

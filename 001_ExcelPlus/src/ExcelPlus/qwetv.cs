@@ -1,3 +1,5 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -64,13 +66,13 @@ namespace ExcelPlus
         private System.Windows.Forms.Label label6;
 
         private byte[] picBuffer;
-        private qwerc tv;
+        private CategoryTreeView tv;
         private object[] headValues;
         private qweth form;
 
 
         private AutoHidePanel panel1;
-        private qwery chsp_gridInput;
+        private MyGridInput chsp_gridInput;
         int sn;//序号
         /// <summary>
         /// Holds the id plus 27 data columns of spzlb. It sizes headValues and bounds both
@@ -661,7 +663,7 @@ namespace ExcelPlus
             this.PerformLayout();
         }
 
-        public qwetv(qwerc tv, qweth form)
+        public qwetv(CategoryTreeView tv, qweth form)
         {
             InitializeComponent();
             // Double-buffered painting.
@@ -723,12 +725,12 @@ namespace ExcelPlus
             this.btn_chsp.Click += new System.EventHandler(this.btn_chsp_Click);
             this.FormClosing += new FormClosingEventHandler(this.frm_添加商品资料_FormClosing);
 
-            chsp_gridInput = new qwery();
+            chsp_gridInput = new MyGridInput();
             // Pop-up grid over spzlb, with headers, column widths and field names given in
             // matching order.
             chsp_gridInput.ResetField(txt_chsp, new string[] { "编号", "品牌", "品名", "规格型号", "单位" }, new short[] { 30, 45, 45, 60 ,30}, new string[] { "id", "pp", "spmc", "ggxh", "dw" }, "spzlb");
             this.Controls.Add(chsp_gridInput);
-            chsp_gridInput.SelectItem += new qwery.SelectEventHandler(chsp_gridInput_SelectItem);
+            chsp_gridInput.SelectItem += new MyGridInput.SelectEventHandler(chsp_gridInput_SelectItem);
 
             // Keeps the grid drawn above the other controls when it is shown.
             chsp_gridInput.BringToFront();

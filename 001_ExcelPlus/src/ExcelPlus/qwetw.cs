@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Data.SQLite;
-using Stt = ExcelPlus.SQLiteTool;
+using Stt = DrameLio.Stt;
 using Ins = ExcelPlus.Fun;
 namespace ExcelPlus
 {
@@ -138,7 +138,7 @@ namespace ExcelPlus
                         Stt.StringBuilder.Append(")");
                         Stt.cmd.CommandText = Stt.StringBuilder.ToString();
                         Stt.cmd.Parameters.Clear();
-                        Stt.cmd.Parameters.Add(new SQLiteParameter("@bz", bz));
+                        Stt.cmd.Parameters.Add(new Parameter("@bz", bz));
                         Stt.cmd.ExecuteNonQuery();
                         Stt.cmd.Parameters.Clear();
                     }
@@ -166,7 +166,7 @@ namespace ExcelPlus
             Stt.StringBuilder.Append(fkdHzbId);
             Stt.cmd.CommandText = Stt.StringBuilder.ToString();
             Stt.cmd.Parameters.Clear();
-            Stt.cmd.Parameters.Add(new SQLiteParameter("@bz", s));
+            Stt.cmd.Parameters.Add(new Parameter("@bz", s));
             Stt.cmd.ExecuteNonQuery();
             Stt.cmd.Parameters.Clear();
         }

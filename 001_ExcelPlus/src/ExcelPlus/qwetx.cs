@@ -1,3 +1,5 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -6,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Data;
 using System.Collections.Generic;
 using FlexCell;
-using ParamLibrary;
 namespace ExcelPlus
 {
     public class qwetx : FixedDialogBlack
@@ -64,10 +65,9 @@ namespace ExcelPlus
 			this.Location = new Point(Ins.InputHelperLocation >> 16, (short)Ins.InputHelperLocation);
 
 			//修改表头
-			if(Ins.TopForm is qwerql || Ins.TopForm is qwerqx || Ins.TopForm is qwerqc) {
+			if(Ins.TopForm is frm_picPurchaseQuote || Ins.TopForm is frm_picPurchaseInStock || Ins.TopForm is frm_picPurchaseReturn) {
 				ReSetHeader("进价","jj");
-			} else if (Ins.TopForm is frm_POS销售 || Ins.TopForm is qwetm
-					   || Ins.TopForm is qwetn || Ins.TopForm is qwetagq) {
+			} else if (Ins.TopForm is frm_POS销售 || Ins.TopForm is frm_销售出库单) {
 				ReSetHeader("售价","sj");
 			}
 			grid1.AutoRedraw = true;

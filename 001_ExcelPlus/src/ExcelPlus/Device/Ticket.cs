@@ -1,3 +1,4 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.Text;

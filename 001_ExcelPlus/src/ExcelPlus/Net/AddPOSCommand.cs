@@ -2,7 +2,6 @@ using System.IO;
 using System.Data;
 using System.Windows.Forms;
 using StriveEngine;
-using SttLibrary;
 
 namespace ExcelPlus.Net
 {

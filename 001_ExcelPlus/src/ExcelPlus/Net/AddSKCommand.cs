@@ -1,7 +1,6 @@
 using System.IO;
 using System.Windows.Forms;
 using StriveEngine;
-using SttLibrary;
 
 namespace ExcelPlus.Net
 {

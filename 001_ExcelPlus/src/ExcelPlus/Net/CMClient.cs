@@ -1,3 +1,4 @@
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -80,7 +81,7 @@ namespace ExcelPlus.Net
         {
             try
             {
-                if (qwerqq.CheckProcess("Excel服务器"))
+                if (Common.CheckProcess("Excel服务器"))
                 {
                     ServerIP = "127.0.0.1";
                 }
@@ -431,6 +432,20 @@ namespace ExcelPlus.Net
         #region Static
 
         public static ITcpPassiveEngine TcpPassiveEngine;
+
+        /// <summary>
+        /// 与服务端的连接，Program.Main创建
+        /// </summary>
+        public static TcpClient TcpClient;
+
+        /// <summary>
+        /// 发送消息并等待服务端的回复，5秒内无回复返回null
+        /// </summary>
+        public static object SendMessageToServe(TcpMessageType type, byte[] message)
+        {
+            return TcpClient.PostMessageToServer(type, message);
+        }
+
         public static long ResultTicks;
         private static int ResultSize;
         public static object SendMessageToServe(Datagram datagram)

@@ -1,3 +1,5 @@
+using Stt = DrameLio.Stt;
+using Ins = ExcelPlus.Fun;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -153,7 +155,7 @@ namespace ExcelPlus.Net
                     //更新记录
                     Stt.cmd.CommandText = "update cgrkdhzb set fsrq = @fsrq,djzt = @djzt,jbrid = @jbrid,dwid = @dwid,ckid = @ckid,yhe = @yhe,ywje = @ywje,wcje = @wcje,bz = @bz where id = @sn";
                     Stt.cmd.Parameters.AddWithValue("@fsrq", DateTime.Now.Ticks);//本地时间戳
-                    Stt.cmd.Parameters.AddWithValue("@djzt", BillState.End);//单据状态 结束
+                    Stt.cmd.Parameters.AddWithValue("@djzt", BillState.Finished);//单据状态 结束
                     Stt.cmd.Parameters.AddWithValue("@jbrid", c.jbrid);//经办人
                     Stt.cmd.Parameters.AddWithValue("@dwid", c.dwid);//单位
                     Stt.cmd.Parameters.AddWithValue("@ckid", c.ckid);//仓库
@@ -192,7 +194,7 @@ namespace ExcelPlus.Net
             //直接插入记录
             Stt.cmd.CommandText = "insert into cgrkdhzb values(null,@fsrq,@djzt,@jbrid,@dwid,@ckid,@yhe,@ywje,@wcje,@bz)";
             Stt.cmd.Parameters.AddWithValue("@fsrq", DateTime.Now.Ticks);//本地时间戳
-            Stt.cmd.Parameters.AddWithValue("@djzt", BillState.End);//单据状态 结束
+            Stt.cmd.Parameters.AddWithValue("@djzt", BillState.Finished);//单据状态 结束
             Stt.cmd.Parameters.AddWithValue("@jbrid", c.jbrid);//经办人
             Stt.cmd.Parameters.AddWithValue("@dwid", c.dwid);//单位
             Stt.cmd.Parameters.AddWithValue("@ckid", c.ckid);//仓库

@@ -28,6 +28,10 @@ namespace ExcelPlus.UserControls
         }
         private Color backColor;
 
+        public ButtonState ButtonState { get; set; }
+
+        public int ImgMargin { get; set; }
+
         public ImageButton()
             : base()
         {

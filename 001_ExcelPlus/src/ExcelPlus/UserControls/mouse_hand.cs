@@ -12,6 +12,7 @@ namespace ExcelPlus.UserControls
     {
         Hand_Down,
         Hand_Up,
+        Wait_Leave,
     }
 
     /// <summary>

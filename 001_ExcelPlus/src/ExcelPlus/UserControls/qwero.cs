@@ -200,14 +200,14 @@ namespace ExcelPlus.UserControls
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			// Repeated clicks on a tile that is already selected do nothing. Otherwise the parent
-			// is told and can redraw its tiles. The cast expects the parent to be a qwere.
+			// is told and can redraw its tiles. The cast expects the parent to be a ButtonPanel.
 			if(buttonState != 1)
 			{
 				//更改状态为点击
 				buttonState = 1;
 				//产生重绘事件
 				this.Invalidate();
-				(this.Parent as qwere).DrawButton(this);
+				(this.Parent as ButtonPanel).DrawButton(this);
 			}
 
 

@@ -2,7 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
-using ParamLibrary;
+using ExcelPlus;
+using TcpClient = ExcelPlus.TcpClient;
 namespace HaierLib.SocketLib
 {
     /// <summary>

@@ -1,0 +1,25 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ExcelPlus.Net;
+
+namespace ExcelPlus
+{
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Fun.MsgFilter = new MessageFilter();
+            Application.AddMessageFilter(Fun.MsgFilter);
+            CMClient.TcpClient = new TcpClient();
+            CMClient.TcpClient.Initialize(4);
+            frm_Main main = new frm_Main();
+            int color = Fun.ReadInt32("ztys");
+            Theme.SetThemeColor(color == 0 ? Color.RoyalBlue : Color.FromArgb(color));
+            Application.Run(main);
+        }
+    }
+}
