@@ -382,13 +382,13 @@ namespace ExcelPlus
 
 
             channels.WorkingChannels = new Dictionary<int, Channel>(maxConnectionNum);
-            channels.FreeChannels = new Stack<Channel>(maxConnectionNum);
+            channels.FreeChannels = new Queue<Channel>(maxConnectionNum);
 
             for (int i = 0; i < maxConnectionNum; i++)
             {
                 Channel channel = new Channel(this);
                 channel.ID = i;
-                channels.FreeChannels.Push(channel);
+                channels.FreeChannels.Enqueue(channel);
                 sendBufferBlock.GetBlock(ref channel.sendBufferOffset);
                 receiveBufferBlock.GetBlock(ref channel.receiveBufferOffset);
 

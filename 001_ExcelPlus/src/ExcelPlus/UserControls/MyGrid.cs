@@ -48,8 +48,8 @@ namespace ExcelPlus.UserControls
             CheckForIllegalCrossThreadCalls = false;
         }
 
-        [DllImport("user32.dll")]
-        static extern bool GetKeyboardState(byte[] keys);
+        // mono has no user32 GetKeyboardState: only the Ctrl key (0x11) that the callers read is filled in.
+        static bool GetKeyboardState(byte[] keys) { keys[0x11] = (byte)((Control.ModifierKeys & Keys.Control) != 0 ? 128 : 0); return true; }
         byte[] bytes = new byte[256];
 
         private void MyScrollGrid_OwnerDrawCell(object Sender, FlexCell.Grid.OwnerDrawCellEventArgs e)

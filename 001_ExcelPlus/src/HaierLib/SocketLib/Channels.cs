@@ -39,7 +39,7 @@ namespace HaierLib.SocketLib
             set { msgLengthBuffer = value; }
         }
 
-        internal Stack<Channel> FreeChannels { get; set; }
+        internal Queue<Channel> FreeChannels { get; set; }
         internal Dictionary<int, Channel> WorkingChannels { get; set; }
         #endregion
         #region Methods
@@ -55,7 +55,7 @@ namespace HaierLib.SocketLib
             }
             lock (this.FreeChannels)
             {
-                Channel channel =  FreeChannels.Pop();
+                Channel channel =  FreeChannels.Dequeue();
                 channel.AcceptSocket = acceptSocket;
                 WorkingChannels.Add(channel.ID, channel);
                 return channel;
@@ -70,7 +70,7 @@ namespace HaierLib.SocketLib
             lock (this.FreeChannels)
             {
                 WorkingChannels.Remove(channel.ID);
-                FreeChannels.Push(channel);
+                FreeChannels.Enqueue(channel);
             }
         }
         #endregion
