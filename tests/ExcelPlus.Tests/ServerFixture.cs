@@ -6,19 +6,19 @@ using System.Threading;
 using ExcelPlus;
 using ExcelPlus.Net;
 using Xunit;
-using TcpClient = ExcelPlus.TcpClient;
 
 namespace ExcelPlus.Tests
 {
     /// <summary>
-    /// Starts the server stand-in on a fresh database, joins the client's TcpClient to it as Program.Main does and signs in
-    /// with the seeded account. Under mono another process sees the server by its host binary's name, so a copy of mono
-    /// named Excel服务端 runs it.
+    /// Starts the server stand-in on a fresh database, starts the client as Program.Main does (main window and client.ini in
+    /// a fresh folder, not shown) and signs in with the seeded account as the login dialog does. Under mono another process
+    /// sees the server by its host binary's name, so a copy of mono named Excel服务端 runs it.
     /// </summary>
     public class ServerFixture : IDisposable
     {
         public const string Company = "demo", User = "admin", Password = "123456";
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "excelplus-tests-" + Guid.NewGuid().ToString("N"));
+        public readonly frm_Main Main;
         Process server;
 
         public ServerFixture()
@@ -39,8 +39,8 @@ namespace ExcelPlus.Tests
             server.OutputDataReceived += (s, e) => { };
             server.BeginOutputReadLine();
             WaitForPort();
-            CMClient.TcpClient = new TcpClient();
-            CMClient.TcpClient.Initialize(4);
+            Directory.SetCurrentDirectory(Dir);
+            Main = Program.Start();
             byte[] authority = null;
             int gsid, grid;
             Assert.Equal(1, CMClient.TcpClient.Login(Company, User, Password, out gsid, out grid, ref authority));
@@ -65,8 +65,11 @@ namespace ExcelPlus.Tests
 
         public void Dispose()
         {
+            Main.Dispose();
             server.Kill();
             server.WaitForExit();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            Directory.Delete(Dir, true);
         }
     }
 

@@ -12,6 +12,14 @@ namespace ExcelPlus
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(Start());
+        }
+
+        /// <summary>
+        /// 消息过滤器、与服务端的连接、主窗体(读取client.ini)与主题色
+        /// </summary>
+        internal static frm_Main Start()
+        {
             Fun.MsgFilter = new MessageFilter();
             Application.AddMessageFilter(Fun.MsgFilter);
             CMClient.TcpClient = new TcpClient();
@@ -19,7 +27,7 @@ namespace ExcelPlus
             frm_Main main = new frm_Main();
             int color = Fun.ReadInt32("ztys");
             Theme.SetThemeColor(color == 0 ? Color.RoyalBlue : Color.FromArgb(color));
-            Application.Run(main);
+            return main;
         }
     }
 }
