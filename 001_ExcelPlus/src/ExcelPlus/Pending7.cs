@@ -3,6 +3,7 @@ using System.Windows.Forms;
 namespace ExcelPlus
 {
     // Issue 7: windows whose working forms come with that issue; here only their callers' members.
+    public class frm_picSale : BaseForm { public frm_picSale() : base(FormEnum.nav销售) { } }
     public class qwetg : Form { public qwetg(frm_POS销售 owner) { } }
     public class frm_会员浏览 : Form { public int HYID; }
     public class frm_添加会员资料 : Form { }
