@@ -127,7 +127,7 @@ namespace ExcelPlus
             int firstRow = this.rowNum;
             // lastRow is capped at Rows - 2. It is raised to firstRow when nothing remains, so one
             // row is always drawn.
-            int lastRow = ((this.rowNum + rowsCountPerPage) + 2) < this.grid.Rows ? (this.rowNum + rowsCountPerPage) : (this.grid.Rows - 2);
+            int lastRow = ((this.rowNum + rowsCountPerPage) + 1) < this.grid.Rows ? (this.rowNum + rowsCountPerPage - 1) : (this.grid.Rows - 2);
             if (lastRow < firstRow)
             {
                 lastRow = firstRow;
@@ -333,7 +333,7 @@ namespace ExcelPlus
                 pageCount = 1;
             }
             int firstRow = this.rowNum;
-            int lastRow = ((this.rowNum + rowsCountPerPage) + 2) < this.grid.Rows ? (this.rowNum + rowsCountPerPage) : (this.grid.Rows - 2);
+            int lastRow = ((this.rowNum + rowsCountPerPage) + 1) < this.grid.Rows ? (this.rowNum + rowsCountPerPage - 1) : (this.grid.Rows - 2);
             if (lastRow < firstRow)
             {
                 lastRow = firstRow;

@@ -210,9 +210,9 @@ namespace ExcelPlus
             if (pageCount == 0)
                 pageCount = 1;
             int startRow = rowNum;
-            // Takes rows rowNum through rowNum+pageRows when enough rows remain; otherwise stops
-            // at grid.Rows-2, the last data row.
-            int endRow = rowNum + pageRows + 2 < grid.Rows ? rowNum + pageRows : grid.Rows - 2;
+            // Takes the pageRows rows from rowNum on when enough rows remain; otherwise stops at
+            // grid.Rows-2, the last data row.
+            int endRow = rowNum + pageRows + 1 < grid.Rows ? rowNum + pageRows - 1 : grid.Rows - 2;
             // With no data rows left, a single row is still drawn, so the page always has a table.
             if (endRow < startRow)
                 endRow = startRow;
@@ -386,7 +386,7 @@ namespace ExcelPlus
             if (pageCount == 0)
                 pageCount = 1;
             int startRow = rowNum;
-            int endRow = rowNum + pageRows + 2 < grid.Rows ? rowNum + pageRows : grid.Rows - 2;
+            int endRow = rowNum + pageRows + 1 < grid.Rows ? rowNum + pageRows - 1 : grid.Rows - 2;
             if (endRow < startRow)
                 endRow = startRow;
             int rows = endRow - startRow + 1;

@@ -1519,7 +1519,7 @@ namespace ExcelPlus
 
         private void 查看单据VToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frm_单据检索 f = new frm_单据检索("kcpdhhzb");
+            frm_单据检索 f = new frm_单据检索("kcpddhzb");
             if (DialogResult.OK == f.ShowDialog())
             {
                 LoadDataTable(f.SelectedId);
