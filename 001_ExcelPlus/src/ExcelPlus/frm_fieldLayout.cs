@@ -22,8 +22,8 @@ namespace ExcelPlus
             this.key = key;
             this.owner = owner;
             Text = "布局";
-            ClientSize = new Size(330, 380);
-            grid1.Bounds = new Rectangle(10, 10, 220, 360);
+            ClientSize = new Size(350, 380);
+            grid1.Bounds = new Rectangle(10, 10, 240, 360);
             grid1.Cols = 4;
             grid1.Rows = headNames.Length + 1;
             grid1.Cell(0, 1).Text = "字段";
@@ -46,10 +46,10 @@ namespace ExcelPlus
             }
             btn_up.Text = "上移";
             btn_down.Text = "下移";
-            btn_up.Bounds = new Rectangle(245, 10, 75, 23);
-            btn_down.Bounds = new Rectangle(245, 40, 75, 23);
-            btn_ok.Location = new Point(245, 317);
-            btn_cancel.Location = new Point(245, 347);
+            btn_up.Bounds = new Rectangle(265, 10, 75, 23);
+            btn_down.Bounds = new Rectangle(265, 40, 75, 23);
+            btn_ok.Location = new Point(265, 317);
+            btn_cancel.Location = new Point(265, 347);
             btn_cancel.DialogResult = DialogResult.Cancel;
             CancelButton = btn_cancel;
             btn_up.Click += (s, e) => Move(-1);
