@@ -552,6 +552,8 @@ namespace ExcelPlus.UserControls
             DisplayRowArrow = true;
             this.AllowUserResizing = FlexCell.ResizeEnum.Rows;
             this.KeyPress += new FlexCell.Grid.KeyPressEventHandler(MyGridDB_KeyPress);
+            //不允许复制时菜单也不能复制
+            ContextMenuStrip.Opening += (s, e) => ContextMenuStrip.Items["复制ToolStripMenuItem"].Enabled = CanCopy;
         }
 
         void MyGridDB_KeyPress(object Sender, KeyPressEventArgs e)
@@ -645,7 +647,7 @@ namespace ExcelPlus.UserControls
         /// <returns></returns>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (Locked)
+            if (Locked && keyData != (Keys.C | Keys.Control))
             {
                 return base.ProcessCmdKey(ref msg, keyData);
             }
