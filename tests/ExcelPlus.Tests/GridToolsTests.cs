@@ -108,22 +108,27 @@ namespace ExcelPlus.Tests
             return f;
         }
 
-        static frm_库存盘点单 OpenSheet() => Open<frm_库存盘点单>();
-
-        static void Close(frm_库存盘点单 f)
+        // Runs a test on a newly opened 库存盘点单 and closes it without the save prompt.
+        static void WithSheet(Action<frm_库存盘点单, qwerh> test)
         {
-            Get<List<int>>(f, "changedRows").Clear();
-            f.Close();
+            frm_库存盘点单 f = Open<frm_库存盘点单>();
+            try
+            {
+                test(f, Get<qwerh>(f, "grid1"));
+            }
+            finally
+            {
+                Get<List<int>>(f, "changedRows").Clear();
+                f.Close();
+            }
         }
 
         [Fact]
         public void TypingInTheCountSheetLooksUpGoodsAddsRowsAndSums()
         {
             int id = AddGoods("网格测试品", "WGCS", 7);
-            frm_库存盘点单 f = OpenSheet();
-            try
+            WithSheet((f, g) =>
             {
-                qwerh g = Get<qwerh>(f, "grid1");
                 Call(f, "txtPdckInput_SelectItem", null, new SelectEventArgs(new[] { 1 }));
                 int cPy = Get<int>(f, "c_pybm"), cSl = Get<int>(f, "c_pdsl");
                 Assert.Equal(2, g.Rows);
@@ -153,20 +158,14 @@ namespace ExcelPlus.Tests
                 Assert.Equal(100m, decimal.Parse(g.Cell(1, cSl).Text));
                 Assert.Equal(1, g.Position(Get<int>(f, "c_spid"), id.ToString()));
                 Assert.Equal(0, g.Position(Get<int>(f, "c_spid"), "-1"));
-            }
-            finally
-            {
-                Close(f);
-            }
+            });
         }
 
         [Fact]
         public void TheGridKeysCopyPasteUndoRedoAndClearButCopyOnlyWhereAllowed()
         {
-            frm_库存盘点单 f = OpenSheet();
-            try
+            WithSheet((f, g) =>
             {
-                qwerh g = Get<qwerh>(f, "grid1");
                 int c = Get<int>(f, "c_bz");
                 g.Rows = 4;
                 g.Cell(1, c).Text = "甲";
@@ -202,11 +201,7 @@ namespace ExcelPlus.Tests
                 Assert.False(g.ContextMenuStrip.Items["复制ToolStripMenuItem"].Enabled);
                 Key(g, Keys.Control | Keys.V);
                 Assert.Equal("甲", g.Cell(1, c).Text);
-            }
-            finally
-            {
-                Close(f);
-            }
+            });
         }
 
         [Fact]
@@ -253,11 +248,9 @@ namespace ExcelPlus.Tests
         public void PrintPagesHoldTheRowsTheirPageTotalCounts()
         {
             int[] goods = Enumerable.Range(0, 99).Select(i => AddGoods("打印品" + i, "DY" + i, i)).ToArray();
-            frm_库存盘点单 f = OpenSheet();
-            try
+            WithSheet((f, g) =>
             {
                 f.LoadDataTable(AddSheet(goods));
-                qwerh g = Get<qwerh>(f, "grid1");
                 Assert.Equal(101, g.Rows);
                 PaperPrint print = new PaperPrint("库存盘点单", new string[,] { { "单据编号：", "KP", "制单日期：", "" }, { "盘点仓库：", "", "经办人员：", "" } },
                     new short[] { 80, 300, 80, 120 }, null, new[] { "序号", "商品名称", "盘点数量" },
@@ -282,30 +275,26 @@ namespace ExcelPlus.Tests
                     while (e.HasMorePages);
                 }
                 Assert.Equal(pages, printed);
-            }
-            finally
-            {
-                Close(f);
-            }
+            });
         }
 
         [Fact]
         public void TheLayoutDialogStoresShownFieldsOrderAndWidthAndRelaysTheSheet()
         {
-            frm_库存盘点单 f = OpenSheet();
             try
             {
-                qwerh g = Get<qwerh>(f, "grid1");
-                string[] names = Get<string[]>(f, "headNames");
-                Assert.Equal(names, Enumerable.Range(1, names.Length).Select(c => g.Cell(0, c).Text));
-                WhenShown<frm_fieldLayout>(d =>
+                WithSheet((f, g) =>
                 {
-                    FlexCell.Grid list = Get<FlexCell.Grid>(d, "grid1");
-                    list.Cell(1, 2).Text = "0";                  // 编号 hidden
-                    list.Cell(7, 3).Text = "150";                // 商品名称 150 wide ...
-                    list.Cell(7, 1).SetFocus();
-                    for (int i = 0; i < 6; i++) Get<Button>(d, "btn_up").PerformClick();   // ... and first
-                    Get<Button>(d, "btn_ok").PerformClick();
+                    string[] names = Get<string[]>(f, "headNames");
+                    Assert.Equal(names, Enumerable.Range(1, names.Length).Select(c => g.Cell(0, c).Text));
+                    WhenShown<frm_fieldLayout>(d =>
+                    {
+                        FlexCell.Grid list = Get<FlexCell.Grid>(d, "grid1");
+                        list.Cell(1, 2).Text = "0";                  // 编号 hidden
+                        list.Cell(7, 3).Text = "150";                // 商品名称 150 wide ...
+                        list.Cell(7, 1).SetFocus();
+                        for (int i = 0; i < 6; i++) Get<Button>(d, "btn_up").PerformClick();   // ... and first
+                        Get<Button>(d, "btn_ok").PerformClick();
                 });
                 Call(f, "布局LToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal("商品名称", g.Cell(0, 1).Text);
@@ -324,12 +313,12 @@ namespace ExcelPlus.Tests
                 frm_fieldLayout.LayoutField("kcpdd", other, names.Take(5).ToArray(), out order);
                 Assert.Equal(new[] { 0, 1, 2, 3, 4 }, order);
                 Assert.True(other.Column(1).Visible);
+                });
             }
             finally
             {
                 Stt.cmd.CommandText = "delete from zdbjb where bmc = 'kcpdd'";
                 Stt.cmd.ExecuteNonQuery();
-                Close(f);
             }
         }
 
@@ -338,8 +327,7 @@ namespace ExcelPlus.Tests
         {
             int goods = AddGoods("检索品", "JSP", 4);
             int id = AddSheet(goods, goods);
-            frm_库存盘点单 f = OpenSheet();
-            try
+            WithSheet((f, g) =>
             {
                 Assert.NotEqual(f.GetDjNum(id.ToString()), Get<Control>(f, "lbl_djbh").Text);
                 WhenShown<frm_单据检索>(d => d.Close());
@@ -354,15 +342,11 @@ namespace ExcelPlus.Tests
                     Assert.Equal("管理员", list.Cell(row, 4).Text);
                     list.Cell(row, 2).SetFocus();
                     Get<Button>(d, "btn_ok").PerformClick();
-                });
-                Call(f, "查看单据VToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Equal(f.GetDjNum(id.ToString()), Get<Control>(f, "lbl_djbh").Text);
-                Assert.Equal(4, Get<qwerh>(f, "grid1").Rows);
-            }
-            finally
-            {
-                Close(f);
-            }
+            });
+            Call(f, "查看单据VToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal(f.GetDjNum(id.ToString()), Get<Control>(f, "lbl_djbh").Text);
+            Assert.Equal(4, g.Rows);
+            });
         }
     }
 }
