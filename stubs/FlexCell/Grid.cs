@@ -853,11 +853,12 @@ namespace FlexCell
             e.Handled = e.SuppressKeyPress = true;
         }
 
-        // The shortcut keys of the grid's context menu (cut, copy, paste ...), also while the editor has the focus: mono's
-        // ToolStripManager knows a menu item's shortcut only when it was set before the item joined its menu.
+        // The shortcut keys of the grid's context menu (cut, copy, paste ...), the Ctrl ones also while the editor has the focus
+        // (Delete there deletes in the editor): mono's ToolStripManager knows a menu item's shortcut only when it was set before
+        // the item joined its menu.
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (ContextMenuStrip != null)
+            if (ContextMenuStrip != null && !(editing && (keyData & Keys.Modifiers) == 0))
                 foreach (ToolStripItem item in ContextMenuStrip.Items)
                     if (item is ToolStripMenuItem m && m.Enabled && m.ShortcutKeys == keyData) { m.PerformClick(); return true; }
             return base.ProcessCmdKey(ref msg, keyData);
