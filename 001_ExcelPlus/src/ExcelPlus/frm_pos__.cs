@@ -158,6 +158,8 @@ namespace ExcelPlus {
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.SetStyle(ControlStyles.UserPaint, true);
             this.DoubleBuffered = true;
+            Ins.FMain.frm_POS销售 = this;
+            this.FormClosed += delegate { Ins.FMain.frm_POS销售 = null; };
             BaseForm x;
             // Closes the first open sales-out or sales-receipt window among the MDI children. The
             // return ends the scan, so at most one window is closed.
@@ -244,21 +246,23 @@ namespace ExcelPlus {
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
             // Returning true consumes the key before the focused control sees it. The numpad *, /
             // and + keys and Delete therefore act on the sale even while the barcode box has
-            // focus. Delete there removes the selected grid row, not text.
+            // focus. Delete there removes the selected grid row, not text. In the other text boxes
+            // they stay keys of that box.
+            bool inText = txt_zy.Focused || txt_jbr.Focused || txt_hytm.Focused;
             switch (keyData) {
                 case Keys.F8:           //全场优惠
                     toolStripButton整单优惠_Click(null, null);
                     return true;
-                case Keys.Multiply:     //开始结算
+                case Keys.Multiply when !inText:     //开始结算
                     toolStripButton开始结算_Click(null, null);
                     return true;
-                case Keys.Divide:       //全部清除
+                case Keys.Divide when !inText:       //全部清除
                     toolStripButton全部清除_Click(null, null);
                     return true;
-                case Keys.Add:          //修改数量
+                case Keys.Add when !inText:          //修改数量
                     toolStripButton修改数量_Click(null, null);
                     return true;
-                case Keys.Delete:       //删除行
+                case Keys.Delete when !inText:       //删除行
                     toolStripButton删除行_Click(null, null);
                     return true;
                 case (Keys.Alt | Keys.Q):
@@ -377,7 +381,7 @@ namespace ExcelPlus {
                 card_mark_use = 0;
                 for (int r = 1; r < grid1.Rows - 1; r++) {
                     if ((decimal.Parse(grid1.Cell(r, c_je).Text) == 0)) {
-                        card_mark_use += int.Parse(grid1.Cell(r, c_sxjf).Text);
+                        card_mark_use += (int)Ins.ToDecimal(grid1.Cell(r, c_sxjf).Text);
                     }
                 }
 
@@ -445,8 +449,8 @@ namespace ExcelPlus {
             }
             Stt.reader.Close();
             txt_jbr.TextChangedEvent += new UserControls.MyTextBox.TextChangedEventHandler(txt_jbr_TextChangedEvent);
-            // Stored under the key that InitializeSettings reads, so the next call to it picks up
-            // this clerk.
+            // Used for this sale and stored under the key that InitializeSettings reads.
+            jbrid = e.SelectedIds[0];
             Ins.WriteSettings("syjbrid",e.SelectedIds[0]);
         }
         void txt_jbr_TextChangedEvent(object sender, EventArgs e) {
@@ -740,13 +744,14 @@ namespace ExcelPlus {
             Stt.StringBuilder.Append("insert into xsskdhzb(fsrq,djzt,jbrid,hyid,je,ywlx,syjyk,bz)values(");
             Stt.StringBuilder.Append(DateTime.Now.Ticks);
             Stt.StringBuilder.Append(",4,");
+            Stt.StringBuilder.Append(jbrid);
+            Stt.StringBuilder.Append(",");
             Stt.StringBuilder.Append(hyid);
-            Stt.StringBuilder.Append(",0,");//往来金额＝０
+            Stt.StringBuilder.Append(",0,0,");//往来金额＝０
             Stt.StringBuilder.Append(je);
             Stt.StringBuilder.Append(",'");
             Stt.StringBuilder.Append(bz);
-            Stt.StringBuilder.Append("') where id = ");
-            Stt.StringBuilder.Append(skdhzb_id);
+            Stt.StringBuilder.Append("')");
 
             Stt.cmd.CommandText = Stt.StringBuilder.ToString();
             Stt.cmd.ExecuteNonQuery();
@@ -764,12 +769,6 @@ namespace ExcelPlus {
             Stt.cmd.ExecuteNonQuery();
 
             Stt.ClearStringBuider();
-            Stt.StringBuilder.Append("insert into xsskdhzb(fsrq,djzt,xt,ywlx)values(");
-            Stt.StringBuilder.Append(DateTime.Now.Ticks);
-            Stt.StringBuilder.Append(",0,0,0)");
-            Stt.cmd.CommandText = Stt.StringBuilder.ToString();
-            Stt.cmd.ExecuteNonQuery();
-            Stt.ClearStringBuider();
             Stt.StringBuilder.Append("select wcje from xsckdhzb where id = ");
             Stt.StringBuilder.Append(ckdhzb_id);
             Stt.cmd.CommandText = Stt.StringBuilder.ToString();
@@ -786,6 +785,49 @@ namespace ExcelPlus {
             Stt.cmd.CommandText = Stt.StringBuilder.ToString();
             Stt.cmd.ExecuteNonQuery();
             Stt.trans.Commit();
+        }
+
+        /// <summary>
+        /// 推送来的POS销售，如结算一样记账：出库、出库单、现金和刷卡收款、会员积分和消费额。
+        /// Values 的行同 xsckdmxb：列2至7为 spid, dj, sl, je, zke, bz。
+        /// </summary>
+        public void POS销售命令(Net.AddPOSCommand cmd) {
+            int j = jbrid, h = hyid;    //收款记在命令的经办人和会员名下
+            jbrid = cmd.jbrid;
+            hyid = cmd.hyid;
+            Stt.trans = Stt.conn.BeginTransaction();
+            Stt.cmd.CommandText = "insert into xsckdhzb(fsrq,djzt,jbrid,hyid,ckid,yhe,ywje,wcje,bz)values(@fsrq,4,@jbrid,@hyid,@ckid,@yhe,@ywje,0,@bz)";
+            Stt.cmd.Parameters.AddWithValue("@fsrq", DateTime.Now.Ticks);
+            Stt.cmd.Parameters.AddWithValue("@jbrid", cmd.jbrid);
+            Stt.cmd.Parameters.AddWithValue("@hyid", cmd.hyid);
+            Stt.cmd.Parameters.AddWithValue("@ckid", cmd.ckid);
+            Stt.cmd.Parameters.AddWithValue("@yhe", cmd.yhje);
+            Stt.cmd.Parameters.AddWithValue("@ywje", cmd.ywje);
+            Stt.cmd.Parameters.AddWithValue("@bz", cmd.bz + "POS销售");
+            Stt.cmd.ExecuteNonQuery();
+            ckdhzb_id = Stt.Last_Insert_RowID();
+            for (int i = 0; i < cmd.Values.GetLength(0); i++) {
+                Stt.SPCK(cmd.ckid, Ins.ToInt32(cmd.Values[i, 2]), Ins.ToDecimal(cmd.Values[i, 4]));
+                Stt.cmd.CommandText = "insert into xsckdmxb values(null,@hid,@v2,@v3,@v4,@v5,@v6,@v7)";
+                Stt.cmd.Parameters.AddWithValue("@hid", ckdhzb_id);
+                for (int c = 2; c < xFieldCount; c++)
+                    Stt.cmd.Parameters.AddWithValue("@v" + c, cmd.Values[i, c]);
+                Stt.cmd.ExecuteNonQuery();
+            }
+            Stt.trans.Commit();
+            if (cmd.xjskje != 0)
+                Pay((decimal)cmd.xjskje, cmd.xjzhid);
+            if (cmd.yhskje != 0)
+                Pay((decimal)cmd.yhskje, cmd.yhzhid);
+            if (cmd.hyid > 1) {
+                Stt.cmd.CommandText = "update hyzlb set jf = jf + @jf, xfje = xfje + @je where id = @id";
+                Stt.cmd.Parameters.AddWithValue("@jf", cmd.hyjf);
+                Stt.cmd.Parameters.AddWithValue("@je", cmd.ywje);
+                Stt.cmd.Parameters.AddWithValue("@id", cmd.hyid);
+                Stt.cmd.ExecuteNonQuery();
+            }
+            jbrid = j;
+            hyid = h;
         }
 
         /// <summary>
@@ -823,9 +865,9 @@ namespace ExcelPlus {
                 string str = txt_sptm.Text.Trim(); //去头尾空格
                 // r is the empty entry row, taken before any lookup.
                 int r = grid1.Rows - 1;
-                // A 13-character entry is treated as a barcode. Any other non-empty entry is a
-                // product id, and an empty entry opens the search dialog.
-                if (str.Length == 13) {    //认为是编码
+                // An entry of 8 characters or more (EAN-8 to EAN-13) is treated as a barcode. Any
+                // other non-empty entry is a product id, and an empty entry opens the search dialog.
+                if (str.Length >= 8) {    //认为是编码
                     // A positive row means the barcode is already listed and its quantity has been
                     // raised by 1, so no row is added.
                     int row = grid1.UpdateQuantity(c_sptm, str, c_dhl, 1);
@@ -905,7 +947,9 @@ namespace ExcelPlus {
                 if (!long.TryParse(str, out hykh)) {
                     return;
                 } else {
-                    RefreshByHYID(hykh);
+                    Stt.cmd.CommandText = "select id from hyzlb where hykh = @hykh";
+                    Stt.cmd.Parameters.AddWithValue("@hykh", hykh);
+                    RefreshByHYID(Ins.ToInt32(Stt.cmd.ExecuteScalar()));
                     txt_hytm.Clear();
                     e.Handled = true;
                 }
@@ -913,7 +957,7 @@ namespace ExcelPlus {
         }
 
         /// <summary>
-        /// The parameter shadows the hyid field and is used only for the two queries.
+        /// Shows the member of row id hyid and makes it the member of this sale.
         /// </summary>
         private void RefreshByHYID(long hyid) {
             bool success = false;
@@ -921,6 +965,7 @@ namespace ExcelPlus {
             Stt.cmd.Parameters.AddWithValue("@hyid", hyid);
             Stt.reader = Stt.cmd.ExecuteReader();
             if (Stt.reader.Read()) {
+                this.hyid = (int)hyid;
                 pan_hyxx.Visible = true;
                 btn_clearHY.Visible = true;
                 // hykh is replaced by the card number stored on the member row.
@@ -1141,8 +1186,7 @@ namespace ExcelPlus {
         private void toolStripButton设为赠品_Click(object sender, EventArgs e) {
             // Gifts are paid for with points, so only a valid card can set them.
             if (IsAvailCard && grid1.ActiveCell.Row > 0) {
-                int jf;
-                int.TryParse(grid1.Cell(grid1.ActiveCell.Row, c_sxjf).Text, out jf);
+                int jf = (int)Ins.ToDecimal(grid1.Cell(grid1.ActiveCell.Row, c_sxjf).Text);
                 if (jf == 0) {
                     Ins.MessageBox("该商品不参与积分兑换！");
                     return;
@@ -1238,6 +1282,9 @@ namespace ExcelPlus {
                 grid1.Rows = 2;
                 grid1.AutoRedraw = true;
                 grid1.Refresh();
+                changedRows.Clear();
+                Reset_Car();
+                d_yhe = 0;
                 ReSum();
             }
         }
@@ -1321,6 +1368,7 @@ namespace ExcelPlus {
                     }
 
                     //如果采用会员卡，记录会员卡卡交易
+                    card_use = frm.d_car_use;
                     if (IsAvailCard) {
                         // New points = points held + points earned − points spent on gifts, e.g.
                         // 300 + 16 − 150 = 166. The balance gets the top-up taken at checkout
@@ -1329,13 +1377,13 @@ namespace ExcelPlus {
                         UpdateJF(hyid, hyjf + hybcjf - card_mark_use, hyjyk + frm.d_car_in-frm.d_car_use, card_xfje + d_zje - d_yhe - hyyh);   //更新会员的积分
                     }
 
-                    // Printed before the reset below, because the ticket reads the totals and
-                    // member fields.
+                    // Printed after the number is shown and before the reset below, because the
+                    // ticket reads the number, the totals and the member fields.
+                    lbl_djbh.Text = GetDjNum(ckdhzb_id.ToString());
                     if (posPrint > 0)
                         PrintTicket(frm.d_cash, frm.d_bank, frm.d_zl);
                     Stt.ClearStringBuider();
 
-                    lbl_djbh.Text = GetDjNum(ckdhzb_id.ToString());
                     grid1.AutoRedraw = false;
                     this.grid1.Rows = 1; //这里是为了删除多余的行
                     grid1.Rows = 2;
@@ -1372,15 +1420,17 @@ namespace ExcelPlus {
             else
                 ticket.recv_bank = string.Empty;
             ticket.ret_cash = zlje.ToString("f2");
-            // The member section is filled only for a valid card.
+            // The member section is filled only for a valid card, and dropped otherwise.
             if (hysfsx && hyid > 1) {
                 ticket.card_id_ = hyid;
                 ticket.card_no_ = hykh.ToString();
                 ticket.card_yh = hyyh.ToString("f2");
                 ticket.card_use_ = card_use.ToString("f2");
-                ticket.card_available_ = hyjyk.ToString("f2");
-                ticket.card_mark_available_ = (hybcjf+hyjf).ToString();
+                ticket.card_available_ = (hyjyk - card_use).ToString("f2");
+                ticket.card_mark_available_ = (hybcjf+hyjf-card_mark_use).ToString();
                 ticket.card_mark_in_ = hybcjf.ToString();
+            } else {
+                ticket.card_id_ = 0;
             }
             datas_.Clear();
             // Item lines come from the saved detail rows of ckdhzb_id, not from the grid.

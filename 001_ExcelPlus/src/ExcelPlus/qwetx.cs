@@ -12,8 +12,6 @@ namespace ExcelPlus
 {
     public class qwetx : FixedDialogBlack
     {
-        [DllImport("user32", EntryPoint = "PostMessage")]
-		public static extern int PostMessage(nint hwnd, int msg, nint wp, nint lp);
 		public qwetx()
 		{
 			InitializeComponent();
@@ -64,18 +62,26 @@ namespace ExcelPlus
 			// gives 300, and casting to short gives 200.
 			this.Location = new Point(Ins.InputHelperLocation >> 16, (short)Ins.InputHelperLocation);
 
-			//修改表头
-			if(Ins.TopForm is frm_picPurchaseQuote || Ins.TopForm is frm_picPurchaseInStock || Ins.TopForm is frm_picPurchaseReturn) {
-				ReSetHeader("进价","jj");
-			} else if (Ins.TopForm is frm_POS销售 || Ins.TopForm is frm_销售出库单) {
-				ReSetHeader("售价","sj");
-			}
+			qwetx_Activated(null, null);
 			grid1.AutoRedraw = true;
 			grid2.AutoRedraw = true;
 			grid1.Refresh();
 			grid2.Refresh();
 		}
 		
+		/// <summary>
+		/// The price column follows the window in front, checked whenever the helper is used again.
+		/// </summary>
+		void qwetx_Activated(object sender, EventArgs e)
+		{
+			//修改表头
+			if(Ins.TopForm is frm_picPurchaseQuote || Ins.TopForm is frm_picPurchaseInStock || Ins.TopForm is frm_picPurchaseReturn) {
+				if (fieldName != "jj") ReSetHeader("进价","jj");
+			} else if (Ins.TopForm is frm_POS销售 || Ins.TopForm is frm_销售出库单) {
+				if (fieldName != "sj") ReSetHeader("售价","sj");
+			}
+		}
+
 		public void Theme_ColorChanged(object sender, EventArgs e)
 		{
 		}
@@ -303,11 +309,11 @@ namespace ExcelPlus
 					Decimal.TryParse(grid2.Cell(intValue, 4).Text,out doubleValue);
 					grid2.Cell(intValue, 4).Text = (--doubleValue).ToString();
 					return true;
-				// Delete is always swallowed here and is forwarded to the POS form as the same
-				// window message.
+				// Delete is always swallowed here and is handed to the POS form as the same
+				// key message.
 				case Keys.Delete:
 					if (Ins.TopForm is frm_POS销售) {
-						PostMessage(Ins.TopForm.Handle, msg.Msg, msg.WParam, msg.LParam);
+						Ins.TopForm.PreProcessMessage(ref msg);
 					}
 					return true;
 				// Escape switches focus between the key box and the first quantity cell.
@@ -586,6 +592,7 @@ namespace ExcelPlus
 			this.Text = "快速输入商品";
 			this.TopMost = true;
 			this.Load += Main_Load;
+			this.Activated += qwetx_Activated;
 			this.FormClosing += main_fxsrpf_FormClosing;
 			this.mySplitContainer1.Panel1.ResumeLayout(false);
 			this.mySplitContainer1.Panel1.PerformLayout();

@@ -106,12 +106,11 @@ namespace ExcelPlus.Net
 
         private static void InsertPOS(AddPOSCommand cmd)
         {
-            Ins.FMain.frm_POS销售.POS销售命令(cmd);
             MethodInvoker inv = new MethodInvoker
                 (
                     delegate()
                     {
-                        return;
+                        Ins.FMain.frm_POS销售.POS销售命令(cmd);
                     }
                 );
             if (Ins.FMain.IsDisposed)

@@ -1,0 +1,27 @@
+namespace ExcelPlus
+{
+    /// <summary>
+    /// 查找商品(按品名、拼音编码或条码)，选定的商品以数量1加入收银单
+    /// </summary>
+    public class qwetg : SearchDialog
+    {
+        frm_POS销售 owner;
+
+        public qwetg(frm_POS销售 owner)
+            : base("查找商品", "select id,sptm,spmc,ggxh,dw,sj from spzlb where spmc like @key or pybm like @key or sptm like @key",
+                   "编号", "商品条码", "商品名称", "规格型号", "单位", "售价")
+        {
+            this.owner = owner;
+        }
+
+        protected override bool Accept()
+        {
+            if (!base.Accept())
+            {
+                return false;
+            }
+            owner.AddGoods(SelectedId, 1);
+            return true;
+        }
+    }
+}
