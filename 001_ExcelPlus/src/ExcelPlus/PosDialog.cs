@@ -72,6 +72,7 @@ namespace ExcelPlus
             : base(title)
         {
             txt_value = AddText(caption, text);
+            ActiveControl = txt_value;
         }
 
         protected override bool Accept()
@@ -108,6 +109,7 @@ namespace ExcelPlus
             grid.Locked = true;
             grid.DoubleClick += delegate { btn_ok.PerformClick(); };
             txt_key.TextChanged += delegate { Query(); };
+            ActiveControl = txt_key;
             Query();
         }
 

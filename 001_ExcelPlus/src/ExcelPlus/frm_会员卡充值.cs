@@ -20,6 +20,7 @@ namespace ExcelPlus
             AddText("会员：", Fun.QueryFieldById("hyzlb", "hymc", hyid) as string).ReadOnly = true;
             AddText("结余款：", jyk.ToString("f2")).ReadOnly = true;
             txt_je = AddText("充值金额：", "");
+            ActiveControl = txt_je;
             cb_fkfs = Add("付款方式：", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
             cb_fkfs.Items.AddRange(new object[] { "现金", "刷卡" });
             cb_fkfs.SelectedIndex = 0;

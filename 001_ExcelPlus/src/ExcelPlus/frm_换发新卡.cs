@@ -14,6 +14,7 @@ namespace ExcelPlus
             : base("换发新卡")
         {
             txt_old = AddText("旧卡号：", "");
+            ActiveControl = txt_old;
             txt_new = AddText("新卡号：", "");
         }
 

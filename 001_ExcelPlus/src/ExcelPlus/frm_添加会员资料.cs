@@ -17,6 +17,7 @@ namespace ExcelPlus
             : base("添加会员")
         {
             txt_hykh = AddText("会员卡号：", "");
+            ActiveControl = txt_hykh;
             txt_hymc = AddText("会员名称：", "");
             cb_hylx = Add("会员类型：", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList });
             txt_sjhm = AddText("手机号码：", "");

@@ -26,6 +26,7 @@ namespace ExcelPlus
             this.due = due;
             AddText("应收金额：", due.ToString("f2")).ReadOnly = true;
             txt_cash = AddText("现金：", due.ToString("f2"));
+            ActiveControl = txt_cash;
             txt_bank = AddText("刷卡：", "0");
             txt_card = AddText("会员卡：", "0");
             AddText("卡结余款：", hyjyk.ToString("f2")).ReadOnly = true;
