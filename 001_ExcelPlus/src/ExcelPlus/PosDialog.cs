@@ -1,6 +1,7 @@
 using Stt = DrameLio.Stt;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace ExcelPlus
@@ -82,32 +83,31 @@ namespace ExcelPlus
     }
 
     /// <summary>
-    /// 查找对话框：按输入的文字列出 sql 查到的行(@key 为 %文字%)，第1列为编号；双击或“确定”选定当前行
+    /// 查找对话框：按输入的文字在查找列表中列出 table 中满足 where 的行(@key 为 %文字%)，第一个字段为编号；
+    /// 双击或“确定”选定当前行，交给 Pick
     /// </summary>
     public class SearchDialog : PosDialog
     {
-        protected FlexCell.Grid grid = new FlexCell.Grid();
+        MyGridInput list = new MyGridInput();
         TextBox txt_key;
-        string sql;
+        string where;
 
-        public SearchDialog(string title, string sql, params string[] captions)
+        public SearchDialog(string title, string table, string where, string[] captions, string[] fields)
             : base(title)
         {
-            this.sql = sql;
+            this.where = where;
             ClientSize = new Size(600, 60);
             txt_key = AddText("查找：", "");
-            grid.Height = 300;
-            Add("", grid).Left = 15;
-            grid.Width = 570;
-            grid.Cols = captions.Length + 1;
-            grid.Rows = 1;
-            for (int i = 0; i < captions.Length; i++)
+            list.ResetField(txt_key, captions, captions.Select(c => (short)80).ToArray(), fields, table);
+            list.HiddenCheckBox();
+            list.Height = 300;
+            Add("", list).Left = 15;
+            list.Width = 570;
+            list.SelectItem += delegate(object sender, SelectEventArgs e)
             {
-                grid.Cell(0, i + 1).Text = captions[i];
-            }
-            grid.SelectionMode = FlexCell.SelectionModeEnum.ByRow;
-            grid.Locked = true;
-            grid.DoubleClick += delegate { btn_ok.PerformClick(); };
+                Pick(e.SelectedIds[0]);
+                DialogResult = DialogResult.OK;
+            };
             txt_key.TextChanged += delegate { Query(); };
             ActiveControl = txt_key;
             Query();
@@ -115,35 +115,18 @@ namespace ExcelPlus
 
         void Query()
         {
-            Stt.cmd.CommandText = sql;
             Stt.cmd.Parameters.AddWithValue("@key", "%" + txt_key.Text.Trim() + "%");
-            Stt.reader = Stt.cmd.ExecuteReader();
-            grid.AutoRedraw = false;
-            grid.Rows = 1;
-            while (Stt.reader.Read())
-            {
-                grid.Rows++;
-                for (int i = 1; i < grid.Cols; i++)
-                {
-                    grid.Cell(grid.Rows - 1, i).Text = Convert.ToString(Stt.reader.GetValue(i - 1));
-                }
-            }
-            Stt.reader.Close();
-            grid.AutoRedraw = true;
-            grid.Refresh();
+            list.LoadWord(where, list.Location);
         }
 
-        /// <summary>
-        /// 当前行的编号，无行时为0
-        /// </summary>
-        protected int SelectedId
+        protected virtual void Pick(int id)
         {
-            get { return grid.ActiveCell.Row > 0 ? Fun.ToInt32(grid.Cell(grid.ActiveCell.Row, 1).Text) : 0; }
         }
 
         protected override bool Accept()
         {
-            return SelectedId > 0;
+            list.PerformClick();
+            return false;
         }
     }
 }

@@ -8,20 +8,15 @@ namespace ExcelPlus
         frm_POS销售 owner;
 
         public qwetg(frm_POS销售 owner)
-            : base("查找商品", "select id,sptm,spmc,ggxh,dw,sj from spzlb where spmc like @key or pybm like @key or sptm like @key",
-                   "编号", "商品条码", "商品名称", "规格型号", "单位", "售价")
+            : base("查找商品", "spzlb", "spmc like @key or pybm like @key or sptm like @key",
+                   new[] { "编号", "商品条码", "商品名称", "规格型号", "单位", "售价" }, new[] { "id", "sptm", "spmc", "ggxh", "dw", "sj" })
         {
             this.owner = owner;
         }
 
-        protected override bool Accept()
+        protected override void Pick(int id)
         {
-            if (!base.Accept())
-            {
-                return false;
-            }
-            owner.AddGoods(SelectedId, 1);
-            return true;
+            owner.AddGoods(id, 1);
         }
     }
 }
