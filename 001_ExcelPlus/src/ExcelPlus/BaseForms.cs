@@ -5,7 +5,8 @@ using System.Windows.Forms;
 namespace ExcelPlus
 {
     /// <summary>
-    /// 主窗体中的MDI子窗体，以FormEnum区分种类
+    /// 主窗体中的MDI子窗体，以FormEnum区分种类；无边框，填满MDI区
+    /// (不用最大化：mono 会为最大化的子窗体在主窗体顶上加一条菜单栏)
     /// </summary>
     public class BaseForm : Form
     {
@@ -19,7 +20,7 @@ namespace ExcelPlus
             if (Fun.FMain != null)
             {
                 MdiParent = Fun.FMain;
-                WindowState = FormWindowState.Maximized;
+                Dock = DockStyle.Fill;
             }
         }
 
@@ -155,6 +156,17 @@ namespace ExcelPlus
         {
             base.OnResize(e);
             Invalidate();
+        }
+
+        /// <summary>
+        /// 按字体缩放后可能大于屏幕：限制在工作区内并居中
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            Rectangle r = Screen.PrimaryScreen.WorkingArea;
+            Size = new Size(Math.Min(Width, r.Width), Math.Min(Height, r.Height));
+            Location = new Point(r.X + (r.Width - Width) / 2, r.Y + (r.Height - Height) / 2);
         }
     }
 

@@ -148,7 +148,8 @@ namespace ExcelPlus
 
         static object ReadValue(string key)
         {
-            cmd.CommandText = "select value from pzb where key=@key";
+            // value列声明为blob，直接读出的都是byte[]；+value按存入时的类型读出
+            cmd.CommandText = "select +value from pzb where key=@key";
             cmd.Parameters.Clear();
             cmd.Parameters.AddWithValue("@key", key);
             object o = cmd.ExecuteScalar();

@@ -304,8 +304,8 @@ namespace ExcelPlus
         private static bool IsUnderDirectory(string baseDir, string path)
         {
             string baseFull = Path.GetFullPath(baseDir);
-            if (!baseFull.EndsWith("\\"))
-                baseFull += "\\";
+            if (!baseFull.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                baseFull += Path.DirectorySeparatorChar;
             string full = Path.GetFullPath(path);
             return full.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase);
         }
