@@ -106,12 +106,14 @@ namespace ExcelPlus.Tests
             string server = Path.Combine(fixture.Dir, "update") + "/";
             string temp = Path.Combine(Application.StartupPath, "temp");
             Directory.CreateDirectory(server);
-            File.WriteAllText(server + "AutoUpdate.txt", "pack.zip/2.0\rnote.txt/1.0\rsame.txt/1.0");
+            File.WriteAllText(server + "AutoUpdate.txt", "pack.zip/2.0\rnote.txt/1.0\rsame.txt/1.0\r..\\out.txt/1.0");
             File.WriteAllText(server + "note.txt", "说明");
+            File.WriteAllText(server + "../out.txt", "outside");
             using (var zip = new ZipOutputStream(File.Create(server + "pack.zip")))
             {
                 zip.PutNextEntry(new ZipEntry("sub/a.txt"));
                 zip.Write(new byte[] { 65, 66 }, 0, 2);
+                zip.PutNextEntry(new ZipEntry("../zipped.txt"));
             }
             Dictionary<string, float> before = Fun.settingsFiles;
             Fun.settingsFiles = new Dictionary<string, float> { { "pack.zip", 1.0f }, { "same.txt", 1.0f } };
@@ -119,13 +121,16 @@ namespace ExcelPlus.Tests
             try
             {
                 Assert.True(Updater.CheckUpdate());
-                Assert.Equal(new[] { "note.txt", "pack.zip" }, Updater.needFiles.Keys.OrderBy(k => k));
+                Assert.Equal(new[] { "..\\out.txt", "note.txt", "pack.zip" }, Updater.needFiles.Keys.OrderBy(k => k));
                 Assert.Equal(2, Updater.BeginUpdate());
+                Assert.False(File.Exists(Path.Combine(Application.StartupPath, "out.txt")));
+                Assert.False(File.Exists(Path.Combine(Application.StartupPath, "zipped.txt")));
                 Assert.Equal("AB", File.ReadAllText(Path.Combine(temp, "sub", "a.txt")));
                 Assert.Equal("说明", File.ReadAllText(Path.Combine(temp, "note.txt")));
                 Assert.False(File.Exists(Path.Combine(temp, "pack.zip")));
                 Assert.Equal(2.0f, Fun.settingsFiles["pack.zip"]);
-                Assert.False(Updater.CheckUpdate());
+                Assert.True(Updater.CheckUpdate());
+                Assert.Equal(new[] { "..\\out.txt" }, Updater.needFiles.Keys);
             }
             finally
             {

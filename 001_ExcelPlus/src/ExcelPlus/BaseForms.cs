@@ -168,6 +168,17 @@ namespace ExcelPlus
             Size = new Size(Math.Min(Width, r.Width), Math.Min(Height, r.Height));
             Location = new Point(r.X + (r.Width - Width) / 2, r.Y + (r.Height - Height) / 2);
         }
+
+        /// <summary>
+        /// mono 在 Load 中 Application.Exit() 关闭窗体后仍引发 Shown：已关闭的窗体不再引发
+        /// </summary>
+        protected override void OnShown(EventArgs e)
+        {
+            if (!IsDisposed)
+            {
+                base.OnShown(e);
+            }
+        }
     }
 
     /// <summary>

@@ -12,7 +12,11 @@ namespace ExcelPlus
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(Start());
+            frm_Main main = Start();
+            if (!main.IsDisposed) // 升级后主窗体已关闭，由AutoUpdate.exe接手
+            {
+                Application.Run(main);
+            }
         }
 
         /// <summary>
