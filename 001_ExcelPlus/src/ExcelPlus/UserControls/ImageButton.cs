@@ -200,6 +200,8 @@ namespace ExcelPlus.UserControls
                     // ColorMatrix.
                     e.Graphics.DrawImage(GrayImage(new Bitmap(img)), new Rectangle(2, 2, img.Width, img.Height), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, imgAttr);
                 }
+                // The caption sits under the picture, ImgMargin below it.
+                TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(0, img.Height + 2 * ImgMargin, Width, Height - img.Height - 2 * ImgMargin), Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter);
             }
             else
             {
