@@ -148,7 +148,9 @@ namespace ExcelPlus
 
         static object ReadValue(string key)
         {
-            cmd.CommandText = "select value from pzb where key=@key";
+            // value is declared blob, which System.Data.SQLite returns as byte[]; "+value" has no declared type,
+            // so ints and strings come back as stored
+            cmd.CommandText = "select +value from pzb where key=@key";
             cmd.Parameters.Clear();
             cmd.Parameters.AddWithValue("@key", key);
             object o = cmd.ExecuteScalar();

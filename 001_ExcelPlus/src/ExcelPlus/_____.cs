@@ -62,6 +62,7 @@ namespace ExcelPlus
             // 
             // btn_ok
             // 
+            this.btn_ok.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btn_ok.Location = new System.Drawing.Point(693, 365);
             this.btn_ok.Click += new System.EventHandler(this.btn_ok_Click);
             // 
@@ -263,9 +264,10 @@ namespace ExcelPlus
                     // writes nothing.
                     if (ywje > 0)
                     {
-                        // An opening record with a zero amount is reused for this unit before a
+                        // This unit's own opening record with a zero amount is reused before a
                         // new one is inserted. This includes a record set to 0 by an earlier save.
-                        Stt.cmd.CommandText = "select cgrkdhzb.id,cgrkdmxb.id from cgrkdmxb left join cgrkdhzb on cgrkdhzb.id = cgrkdmxb.hid where ywje = 0 and fsrq = 0";
+                        Stt.cmd.CommandText = "select cgrkdhzb.id,cgrkdmxb.id from cgrkdmxb left join cgrkdhzb on cgrkdhzb.id = cgrkdmxb.hid where ywje = 0 and fsrq = 0 and dwid = @dwid";
+                        Stt.cmd.Parameters.AddWithValue("@dwid", dwid);
                         Stt.reader = Stt.cmd.ExecuteReader();
                         if (Stt.reader.Read())
                         {

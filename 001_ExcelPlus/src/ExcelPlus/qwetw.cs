@@ -62,8 +62,9 @@ namespace ExcelPlus
             grid1.Column(c_bz).Locked = false;
             // Column order must match headNames and c_hid/c_dwid/c_je/c_bz. Every partner is
             // listed; with no opening record (fsrq = 0), the jkjcb fields come back null and show
-            // as empty text.
-            Stt.cmd.CommandText = "select jkjcb.id, dwhzb.id, dwmc,dwlxb.mc,jkjcb.je,jkjcb.bz from dwhzb left join dwlxb on dwlxb.id = dwhzb.dwlxid left join jkjcb on jkjcb.dwid = dwhzb.id and jkjcb.fsrq = 0 order by dwlxid";
+            // as empty text. jkjcb keeps money lent as a negative je, as the 借出 ledger reads it,
+            // so the amount is shown and saved with its sign turned.
+            Stt.cmd.CommandText = "select jkjcb.id, dwhzb.id, dwmc,dwlxb.mc,-jkjcb.je,jkjcb.bz from dwhzb left join dwlxb on dwlxb.id = dwhzb.dwlxid left join jkjcb on jkjcb.dwid = dwhzb.id and jkjcb.fsrq = 0 order by dwlxid";
             Stt.reader = Stt.cmd.ExecuteReader();
             
             int r = 1;
@@ -107,9 +108,10 @@ namespace ExcelPlus
                 }
                 else if (je > 0)
                 {
-                    // An existing zero-amount opening record of any partner is reused and
-                    // rewritten before a new one is inserted.
-                    Stt.cmd.CommandText = "select jkjcb.id from jkjcb where je = 0 and fsrq = 0";
+                    // This partner's own zero-amount opening record is reused and rewritten
+                    // before a new one is inserted.
+                    Stt.cmd.CommandText = "select jkjcb.id from jkjcb where je = 0 and fsrq = 0 and dwid = @dwid";
+                    Stt.cmd.Parameters.AddWithValue("@dwid", dwid);
                     Stt.reader = Stt.cmd.ExecuteReader();
                     if (Stt.reader.Read())
                     {
@@ -130,7 +132,7 @@ namespace ExcelPlus
                         Stt.StringBuilder.Append(",");
                         Stt.StringBuilder.Append(dwid);
                         Stt.StringBuilder.Append(",");
-                        Stt.StringBuilder.Append(je);
+                        Stt.StringBuilder.Append(-je);
                         Stt.StringBuilder.Append(",");
                         // The free-text remark goes in as a parameter, while the numbers are
                         // appended directly.
@@ -159,7 +161,7 @@ namespace ExcelPlus
             Stt.StringBuilder.Append(",dwid = ");
             Stt.StringBuilder.Append(dwid);
             Stt.StringBuilder.Append(",je = ");
-            Stt.StringBuilder.Append(je);
+            Stt.StringBuilder.Append(-je);
             Stt.StringBuilder.Append(",bz = ");
             Stt.StringBuilder.Append("@bz");
             Stt.StringBuilder.Append(" where id = ");
@@ -200,6 +202,7 @@ namespace ExcelPlus
             // 
             // btn_ok
             // 
+            this.btn_ok.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btn_ok.Location = new System.Drawing.Point(598, 352);
             this.btn_ok.Click += new System.EventHandler(this.btn_ok_Click);
             // 
