@@ -148,7 +148,8 @@ namespace ExcelPlus
 
         static object ReadValue(string key)
         {
-            // value列声明为blob，直接读出的都是byte[]；+value按存入时的类型读出
+            // value is declared blob, which System.Data.SQLite returns as byte[]; "+value" has no declared type,
+            // so ints and strings come back as stored
             cmd.CommandText = "select +value from pzb where key=@key";
             cmd.Parameters.Clear();
             cmd.Parameters.AddWithValue("@key", key);
