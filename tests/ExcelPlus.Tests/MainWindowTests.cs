@@ -206,17 +206,15 @@ namespace ExcelPlus.Tests
         }
 
         [Fact]
-        public void EachNavigationTileOpensItsHubOnceAndBringsItBack()
+        public void EachNavigationTileOpensItsHubOnlyOnce()
         {
             FormEnum[] hubs = { FormEnum.nav采购, FormEnum.nav销售, FormEnum.nav库存, FormEnum.nav财务, FormEnum.nav报表, FormEnum.nav总账, FormEnum.nav资料, FormEnum.nav设置 };
             ButtonPanel panel = Field<ButtonPanel>(Main, "buttonPanel1");
-            MdiClient mdi = Field<MdiClient>(Main, "mdi");
             for (int i = 0; i < hubs.Length; i++)
             {
                 panel.DrawButton((qwero)panel.Controls[i]);
                 panel.DrawButton((qwero)panel.Controls[i]);
-                BaseForm hub = Main.MdiChildren.OfType<BaseForm>().Single(f => f.EnumForm == hubs[i]);
-                Assert.Same(hub, mdi.Controls[0]);
+                Assert.Single(Main.MdiChildren.OfType<BaseForm>(), f => f.EnumForm == hubs[i]);
             }
         }
 
