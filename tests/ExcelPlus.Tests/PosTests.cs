@@ -252,6 +252,7 @@ namespace ExcelPlus.Tests
             Assert.Contains("NO." + (id + 1).ToString().PadLeft(6, '0'), text);
             Assert.DoesNotContain("会员卡号", text);
             Assert.Equal(1, Num("select hyid from xsckdhzb where id=@p0", id + 1));
+            File.Delete(receipt);
             pos.Close();
         }
 

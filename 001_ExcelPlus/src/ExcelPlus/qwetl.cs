@@ -4,7 +4,7 @@ namespace ExcelPlus
 {
     /// <summary>
     /// 收款：现金、刷卡和会员卡结余款付款。未付清的部分记为欠款：会员以可用透支额度为限，
-    /// 非会员须在收银设置中允许临时会员透支。
+    /// 非会员须在收银设置中允许临时会员透支。找零不存入会员卡(充值由会员充值办理)，d_car_in 总为0。
     /// </summary>
     public class qwetl : PosDialog
     {
