@@ -12,11 +12,19 @@ namespace ExcelPlus
         public FormEnum EnumForm { get; private set; }
 
         public BaseForm(FormEnum formEnum)
+            : this(formEnum, true)
+        {
+        }
+
+        /// <summary>
+        /// mdiChild为false时不进主窗体，可作对话框打开(ShowDialog)
+        /// </summary>
+        public BaseForm(FormEnum formEnum, bool mdiChild)
         {
             EnumForm = formEnum;
             FormBorderStyle = FormBorderStyle.None;
             ShowIcon = false;
-            if (Fun.FMain != null)
+            if (Fun.FMain != null && mdiChild)
             {
                 MdiParent = Fun.FMain;
                 WindowState = FormWindowState.Maximized;

@@ -855,7 +855,7 @@ namespace ExcelPlus
         /// <summary>
         /// 排序组数据中允许出现的类型
         /// </summary>
-        private sealed class TreeNodeBinder : SerializationBinder
+        internal sealed class TreeNodeBinder : SerializationBinder
         {
             /// <summary>
             /// Only these types may be created while reading the stored tree. They are what a

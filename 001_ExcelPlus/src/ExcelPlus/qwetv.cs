@@ -601,7 +601,7 @@ namespace ExcelPlus
             // qwetv
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.BackColor = System.Drawing.SystemColors.Control;
             this.CancelButton = this.btn_cancel;
             this.ClientSize = new System.Drawing.Size(762, 535);

@@ -1,6 +1,10 @@
+using Stt = DrameLio.Stt;
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
 namespace ExcelPlus.UserControls
@@ -125,6 +129,81 @@ namespace ExcelPlus.UserControls
         public void ExpandTree()
         {
             ExpandAll();
+        }
+
+        /// <summary>
+        /// mono的TreeView不引发MouseDoubleClick，第二次按下时补上
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Clicks == 2)
+            {
+                OnMouseDoubleClick(e);
+            }
+        }
+
+        /// <summary>
+        /// 从nv表的spfls行载入，读法同frm_商品库存.LoadTreeView：Int32(最大分类编号，存于Tag)，其后是根节点的ArrayList
+        /// </summary>
+        public void LoadTree()
+        {
+            Nodes.Clear();
+            Stt.cmd.CommandText = "select value from nv where name = 'spfls'";
+            byte[] value = Stt.cmd.ExecuteScalar() as byte[];
+            if (value == null)
+            {
+                return;
+            }
+            MemoryStream ms = new MemoryStream(value);
+            Tag = new BinaryReader(ms).ReadInt32();
+            BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new frm_商品库存.TreeNodeBinder();
+            foreach (TreeNode node in (ArrayList)formatter.Deserialize(ms))
+            {
+                Nodes.Add(node);
+            }
+            ExpandTree();
+        }
+
+        public void SaveTree()
+        {
+            MemoryStream ms = new MemoryStream();
+            new BinaryWriter(ms).Write(Convert.ToInt32(Tag));
+            new BinaryFormatter().Serialize(ms, new ArrayList(Nodes));
+            Stt.cmd.CommandText = "delete from nv where name = 'spfls'";
+            Stt.cmd.ExecuteNonQuery();
+            Stt.cmd.CommandText = "insert into nv(name, value) values('spfls', @value)";
+            Stt.cmd.Parameters.AddWithValue("@value", ms.ToArray());
+            Stt.cmd.ExecuteNonQuery();
+        }
+    }
+
+    /// <summary>
+    /// 商品分类节点，Tag为分类编号。mono的TreeNode反序列化时丢掉子节点，这里从序列化数据中补回
+    /// </summary>
+    [Serializable]
+    public class CategoryNode : TreeNode
+    {
+        public CategoryNode(string text, int id)
+            : base(text)
+        {
+            Tag = id;
+        }
+
+        protected CategoryNode(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            if (Nodes.Count == 0)
+            {
+                foreach (SerializationEntry e in info)
+                {
+                    if (e.Value is TreeNode)
+                    {
+                        Nodes.Add((TreeNode)e.Value);
+                    }
+                }
+            }
         }
     }
 }

@@ -1,0 +1,13 @@
+namespace ExcelPlus
+{
+    /// <summary>
+    /// 员工资料
+    /// </summary>
+    public class qwetagi : MasterForm
+    {
+        public qwetagi()
+            : base(FormEnum.pic员工资料, "员工资料", new MasterGrid("ygzlb", "xm:姓名", "zw:职务"), null)
+        {
+        }
+    }
+}
