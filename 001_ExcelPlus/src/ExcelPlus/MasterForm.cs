@@ -83,7 +83,7 @@ namespace ExcelPlus
     /// </summary>
     public class MasterForm : BaseForm, IAuthority
     {
-        internal MasterGrid grid;
+        MasterGrid grid;
         protected Panel panel;
         protected MyButton btn_add, btn_edit, btn_delete, btn_save, btn_close, btn_open, btn_clear;
         MyPictureBox pictureBox;
@@ -104,7 +104,7 @@ namespace ExcelPlus
             panel.Dock = DockStyle.Right;
             panel.Width = 160;
             btn_add = AddButton("新增", Properties.Resources.添加行, (s, e) => Add());
-            btn_edit = AddButton("修改", Properties.Resources.常规, (s, e) => { this.grid.Locked = false; this.grid.Focus(); });
+            btn_edit = AddButton("修改", Properties.Resources.常规, (s, e) => { Grid.Locked = false; Grid.Focus(); });
             btn_delete = AddButton("删除", Properties.Resources.删除行, (s, e) => Delete());
             btn_save = AddButton("保存", Properties.Resources.保存, (s, e) => Save());
             btn_close = AddButton("关闭", Properties.Resources.关闭, (s, e) => Close());
@@ -145,6 +145,14 @@ namespace ExcelPlus
             return b;
         }
 
+        /// <summary>
+        /// 按钮作用的表格
+        /// </summary>
+        internal virtual MasterGrid Grid
+        {
+            get { return grid; }
+        }
+
         public virtual void SetAuthority()
         {
             Authority authority = AuthorityManage.GetOPAuthority(authorityName);
@@ -153,7 +161,7 @@ namespace ExcelPlus
             {
                 c.Enabled = write || c == btn_close;
             }
-            grid.CanCopy = authority != null && authority.CanCopy;
+            Grid.CanCopy = authority != null && authority.CanCopy;
         }
 
         #region 读写
@@ -185,7 +193,7 @@ namespace ExcelPlus
         }
 
         /// <summary>
-        /// 表格中的文字存入数据库的值；空文字为null(新增时不写，由表的默认值填)
+        /// 表格中的文字存入数据库的值；空文字为null(新增时不写，由表的默认值填)，日期为0
         /// </summary>
         internal virtual object CellValue(MasterGrid g, int row, int i)
         {
@@ -193,7 +201,7 @@ namespace ExcelPlus
             switch (g.Kinds[i])
             {
                 case "n":
-                    return Ins.ToDecimal(text);
+                    return text == "" ? null : (object)Ins.ToDecimal(text);
                 case "d":
                     return text == "" ? 0 : (int)DateTime.Parse(text).ToOADate();
             }
@@ -202,7 +210,7 @@ namespace ExcelPlus
 
         public void LoadDataTable()
         {
-            LoadDataTable(grid);
+            LoadDataTable(Grid);
         }
 
         internal void LoadDataTable(MasterGrid g)
@@ -235,7 +243,7 @@ namespace ExcelPlus
             g.Refresh();
             g.Locked = true;
             g.Changed.Clear();
-            if (g == grid && pictureBox != null)
+            if (g == Grid && pictureBox != null)
             {
                 ShowPicture(g.Rows > 1 ? 1 : 0);
             }
@@ -243,19 +251,29 @@ namespace ExcelPlus
 
         public void SelectLastRow()
         {
-            if (grid.Rows > 1)
+            if (Grid.Rows > 1)
             {
-                grid.Range(grid.Rows - 1, 0, grid.Rows - 1, 0).SelectCells();
-                grid.Cell(grid.Rows - 1, 1).EnsureVisible();
+                Grid.Range(Grid.Rows - 1, 0, Grid.Rows - 1, 0).SelectCells();
+                Grid.Cell(Grid.Rows - 1, 1).EnsureVisible();
             }
         }
 
         protected virtual void Add()
         {
-            grid.Locked = false;
-            grid.Rows++;
-            grid.Cell(grid.Rows - 1, 2).SetFocus();
-            grid.Focus();
+            Grid.Locked = false;
+            Grid.Rows++;
+            // 名称列先填所指表的第一个名称(如会员类型"普通会员")
+            for (int i = 0; i < Grid.Fields.Length; i++)
+            {
+                string[] s = Grid.Kinds[i].Split('.');
+                if (s.Length == 2)
+                {
+                    Stt.cmd.CommandText = "select " + s[1] + " from " + s[0] + " order by id limit 1";
+                    Grid.Cell(Grid.Rows - 1, i + 2).Text = Convert.ToString(Stt.cmd.ExecuteScalar());
+                }
+            }
+            Grid.Cell(Grid.Rows - 1, 2).SetFocus();
+            Grid.Focus();
         }
 
         /// <summary>
@@ -263,19 +281,19 @@ namespace ExcelPlus
         /// </summary>
         protected void Save()
         {
-            foreach (int row in grid.Changed.Where(r => r < grid.Rows))
+            foreach (int row in Grid.Changed.Where(r => r < Grid.Rows))
             {
-                int id = grid.Id(row);
+                int id = Grid.Id(row);
                 List<string> fields = new List<string>(), values = new List<string>();
-                for (int i = 0; i < grid.Fields.Length; i++)
+                for (int i = 0; i < Grid.Fields.Length; i++)
                 {
-                    object value = grid.Kinds[i] == "r" ? null : CellValue(grid, row, i);
-                    if (value == null && (id == 0 || grid.Kinds[i] == "r"))
+                    object value = Grid.Kinds[i] == "r" ? null : CellValue(Grid, row, i);
+                    if (value == null && (id == 0 || Grid.Kinds[i] == "r"))
                     {
                         continue;
                     }
-                    fields.Add(grid.Fields[i]);
-                    values.Add(WriteSql(grid, i));
+                    fields.Add(Grid.Fields[i]);
+                    values.Add(WriteSql(Grid, i));
                     Stt.cmd.Parameters.AddWithValue("@p" + i, value);
                 }
                 if (fields.Count == 0)
@@ -284,12 +302,12 @@ namespace ExcelPlus
                 }
                 if (id > 0)
                 {
-                    Stt.cmd.CommandText = "update " + grid.Table + " set " + string.Join(",", fields.Select((f, k) => f + " = " + values[k])) + " where id = @id";
+                    Stt.cmd.CommandText = "update " + Grid.Table + " set " + string.Join(",", fields.Select((f, k) => f + " = " + values[k])) + " where id = @id";
                     Stt.cmd.Parameters.AddWithValue("@id", id);
                 }
                 else
                 {
-                    Stt.cmd.CommandText = "insert into " + grid.Table + "(" + string.Join(",", fields) + ") values(" + string.Join(",", values) + ")";
+                    Stt.cmd.CommandText = "insert into " + Grid.Table + "(" + string.Join(",", fields) + ") values(" + string.Join(",", values) + ")";
                 }
                 Stt.cmd.ExecuteNonQuery();
             }
@@ -298,19 +316,19 @@ namespace ExcelPlus
 
         protected void Delete()
         {
-            int row = grid.Selection.FirstRow;
+            int row = Grid.Selection.FirstRow;
             if (row < 1 || MessageBox.Show("删除后不可恢复，确定要删除选择的行吗？", "Excel进销存 V3.5旗舰版", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
             {
                 return;
             }
-            if (grid.Id(row) > 0)
+            if (Grid.Id(row) > 0)
             {
-                Stt.cmd.CommandText = "delete from " + grid.Table + " where id = @id";
-                Stt.cmd.Parameters.AddWithValue("@id", grid.Id(row));
+                Stt.cmd.CommandText = "delete from " + Grid.Table + " where id = @id";
+                Stt.cmd.Parameters.AddWithValue("@id", Grid.Id(row));
                 Stt.cmd.ExecuteNonQuery();
             }
-            grid.Row(row).Delete();
-            grid.Changed = new SortedSet<int>(grid.Changed.Where(r => r != row).Select(r => r > row ? r - 1 : r));
+            Grid.Row(row).Delete();
+            Grid.Changed = new SortedSet<int>(Grid.Changed.Where(r => r != row).Select(r => r > row ? r - 1 : r));
         }
         #endregion
 
@@ -318,10 +336,10 @@ namespace ExcelPlus
         void ShowPicture(int row)
         {
             byte[] buffer = null;
-            if (row > 0 && grid.Id(row) > 0)
+            if (row > 0 && Grid.Id(row) > 0)
             {
-                Stt.cmd.CommandText = "select " + grid.Picture + " from " + grid.Table + " where id = @id";
-                Stt.cmd.Parameters.AddWithValue("@id", grid.Id(row));
+                Stt.cmd.CommandText = "select " + Grid.Picture + " from " + Grid.Table + " where id = @id";
+                Stt.cmd.Parameters.AddWithValue("@id", Grid.Id(row));
                 buffer = Stt.cmd.ExecuteScalar() as byte[];
             }
             pictureBox.SetImage(buffer);
@@ -341,14 +359,14 @@ namespace ExcelPlus
         /// </summary>
         void SetPicture(byte[] buffer)
         {
-            int row = grid.Selection.FirstRow;
-            if (row < 1 || grid.Id(row) == 0)
+            int row = Grid.Selection.FirstRow;
+            if (row < 1 || Grid.Id(row) == 0)
             {
                 return;
             }
-            Stt.cmd.CommandText = "update " + grid.Table + " set " + grid.Picture + " = @p where id = @id";
+            Stt.cmd.CommandText = "update " + Grid.Table + " set " + Grid.Picture + " = @p where id = @id";
             Stt.cmd.Parameters.AddWithValue("@p", buffer);
-            Stt.cmd.Parameters.AddWithValue("@id", grid.Id(row));
+            Stt.cmd.Parameters.AddWithValue("@id", Grid.Id(row));
             Stt.cmd.ExecuteNonQuery();
             pictureBox.SetImage(buffer);
         }

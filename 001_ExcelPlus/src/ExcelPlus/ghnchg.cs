@@ -30,7 +30,7 @@ namespace ExcelPlus
             AddPage(tabs, "计量单位", new MasterGrid("jldwzlb", "mc:计量单位"));
             AddPage(tabs, "会员类型", new MasterGrid("hylxb", "mc:会员类型", "jfbl:每积1分金额:n", "zk:折扣:n"));
             tabs.Dock = DockStyle.Fill;
-            tabs.SelectedIndexChanged += (s, e) => { grid = Sheet(); SetAuthority(); };
+            tabs.SelectedIndexChanged += (s, e) => SetAuthority();
         }
 
         static MasterGrid AddPage(TabStrip tabs, string text, MasterGrid sheet)
@@ -41,9 +41,9 @@ namespace ExcelPlus
             return sheet;
         }
 
-        MasterGrid Sheet()
+        internal override MasterGrid Grid
         {
-            return (MasterGrid)TabControl.SelectedTab.Controls[0];
+            get { return (MasterGrid)TabControl.SelectedTab.Controls[0]; }
         }
 
         protected override void OnLoad(EventArgs e)
@@ -52,7 +52,6 @@ namespace ExcelPlus
             {
                 LoadDataTable((MasterGrid)page.Controls[0]);
             }
-            grid = Sheet();
             base.OnLoad(e);
         }
     }

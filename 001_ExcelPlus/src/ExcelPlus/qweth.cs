@@ -110,7 +110,7 @@ namespace ExcelPlus
         /// </summary>
         void Filter()
         {
-            grid.Where = tree.SelectedNode == null ? null : "spfl in (" + string.Join(",", Descendants(tree.SelectedNode).Select(n => Ins.ToInt32(n.Tag))) + ")";
+            Grid.Where = tree.SelectedNode == null ? null : "spfl in (" + string.Join(",", Descendants(tree.SelectedNode).Select(n => Ins.ToInt32(n.Tag))) + ")";
             LoadDataTable();
         }
 
