@@ -251,6 +251,9 @@ namespace ExcelPlus.Tests
         public void GoodsDialogSavesGoodsRowsAndItsButtonsAddBrandsAndSuppliers()
         {
             Exec("insert into jldwzlb(mc) values('瓶')");
+            System.IO.MemoryStream ms = new System.IO.MemoryStream();
+            new System.Drawing.Bitmap(2, 2).Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+            byte[] png = ms.ToArray();
             qweth form = Open<qweth>("btn_goods_Click");
             CategoryTreeView tree = (CategoryTreeView)Get(form, "tree");
             int before = Convert.ToInt32(Scalar("select count(*) from spzlb"));
@@ -279,6 +282,7 @@ namespace ExcelPlus.Tests
                 ((TextBox)Get(dialog, "txt_sj")).Text = "2";
                 ((TextBox)Get(dialog, "txt_bzsl")).Text = "24";
                 ((CheckBox)Get(dialog, "ck_cydz")).Checked = true;
+                typeof(qwetv).GetField("picBuffer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, png);
                 Click(dialog, "btn_save");
                 Assert.Equal("矿泉水", ((ComboBox)Get(dialog, "cmb_spmc")).Text);
                 Assert.Equal("", ((TextBox)Get(dialog, "txt_bzsl")).Text);
@@ -297,6 +301,12 @@ namespace ExcelPlus.Tests
             Assert.Equal(new object[] { (long)gysid, 1.2, 2.0 }, row.Skip(12).Take(3).ToArray());
             Assert.Equal(1L, row[23]);
             Assert.Equal(id, form.Grid.Id(form.Grid.Selection.FirstRow));
+            Assert.Equal(png, row[10]);
+            MyPictureBox picture = (MyPictureBox)Get(form, "pictureBox");
+            Assert.NotNull(picture.Image);
+            Click(form, "btn_clear");
+            Assert.Null(picture.Image);
+            Assert.Equal(DBNull.Value, Scalar("select sptp from spzlb where id = @id", id));
             Assert.Equal(0.0, Scalar("select chsl from spzlb where id = @id", id));
 
             MasterGrid g = form.Grid;

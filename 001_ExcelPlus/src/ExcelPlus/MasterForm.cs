@@ -84,8 +84,9 @@ namespace ExcelPlus
     public class MasterForm : BaseForm, IAuthority
     {
         MasterGrid grid;
-        protected Panel panel;
-        protected MyButton btn_add, btn_edit, btn_delete, btn_save, btn_close, btn_open, btn_clear;
+        Panel panel;
+        protected MyButton btn_add;
+        MyButton btn_edit, btn_delete, btn_save, btn_close, btn_open, btn_clear;
         MyPictureBox pictureBox;
         string authorityName;
         int top;

@@ -601,7 +601,7 @@ namespace ExcelPlus
             // qwetv
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None; // mono的字体缩放会使输入框错开qweaas画出的各行
             this.BackColor = System.Drawing.SystemColors.Control;
             this.CancelButton = this.btn_cancel;
             this.ClientSize = new System.Drawing.Size(762, 535);
