@@ -17,7 +17,7 @@ using ExcelPlus.UserControls;
 
 namespace ExcelPlus
 {
-	public class qwerqwo : BaseForm, IAuthority
+	public class qwerqwo : BaseForm, IAuthority, ISelectBill
 	{
 		public qwerqwo() : base(FormEnum.pic借款借出)
 		{
@@ -661,6 +661,11 @@ namespace ExcelPlus
 		{
 			// Executing needs an audited record. An unaudited one goes through Audit first, which
 			// may in turn Save first. If the user cancels there, nothing is executed.
+			if (this.txt_zrzh.Id == 0)
+			{
+				MessageBox.Show("请选择账户！", "Excel进销存 V3.5旗舰版", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				return false;
+			}
 			if ((BillState.Audit & this.state) == BillState.New && !this.Audit())
 			{
 				return false;
@@ -824,11 +829,11 @@ namespace ExcelPlus
 			Stt.StringBuilder.Append(id);
 			Stt.cmd.CommandText = Stt.StringBuilder.ToString();
 			Stt.reader = Stt.cmd.ExecuteReader();
-			if (!Stt.reader.HasRows)
+			if (Stt.reader.HasRows)
 			{
-				return;
+				this.HzbToUI(Stt.reader);
 			}
-			this.HzbToUI(Stt.reader);
+			Stt.reader.Close();
 			Stt.trans.Commit();
 			this.AddTxtEvent();
 		}

@@ -84,6 +84,12 @@ namespace ExcelPlus.UserControls
         public bool CancelValidateText { get; set; }
         public long DateTime { get; set; }
 
+        // The bill windows' designers give it a transparent background.
+        public MyTextBox()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
