@@ -9,7 +9,7 @@ using System.Data.SQLite;
 
 namespace ExcelPlus
 {
-    public class frm_采购报表 : Form
+    public class frm_采购报表 : BaseForm
     {
         private IContainer components = null;
         private FanG.Chartlet chartlet1;
@@ -24,14 +24,15 @@ namespace ExcelPlus
         private MyButton btn_return;
 
         /// <summary>
-        /// Stays 0 until the day box text changes, because its initial "1" is set before
-        /// TextChanged is subscribed; the query then filters on fsrq &gt; 0.
+        /// Set from the day box's text, the initial "1" included.
         /// </summary>
         long longDate;
 
         public frm_采购报表()
+            : base(FormEnum.pic采购报表)
         {
             InitializeComponent();
+            cmb_zj_TextChanged(null, null);
 
             chartlet1.ChartTitle.Text = "采购报表";
             chartlet1.XLabels.UnitText = "供应商";

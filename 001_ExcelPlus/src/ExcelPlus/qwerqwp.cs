@@ -59,6 +59,7 @@ namespace ExcelPlus
             删除单据D = new ToolStripMenuItem("删除单据(&D)", Resources.删除单据, 删除单据D_Click);
             menu2.Items.AddRange(new ToolStripItem[] { 反向审核K, 查看单据V, 删除单据D });
 
+            panel.Size = new Size(900, 629);
             panel.Dock = DockStyle.Fill;
             Label title = AddLabel("借款（借入）", 376, 9);
             title.Font = new Font("宋体", 15f, FontStyle.Bold);
@@ -86,6 +87,8 @@ namespace ExcelPlus
             lbl_djbh = values[0];
             lbl_fsrq = values[1];
             lbl_djzt = values[2];
+            AutoScaleDimensions = new SizeF(6f, 12f);
+            AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(1062, 629);
             Controls.Add(panel);
             Controls.Add(right);
@@ -93,7 +96,10 @@ namespace ExcelPlus
             Text = "frm_借贷";
         }
 
-        MyButton AddButton(Panel parent, string text, Image image, int y, EventHandler click)
+        /// <summary>
+        /// 右侧按钮列的一个按钮(156×56)，账簿与报表窗口也用
+        /// </summary>
+        internal static MyButton AddButton(Control parent, string text, Image image, int y, EventHandler click)
         {
             MyButton b = new MyButton();
             b.Font = new Font("宋体", 12f);
@@ -237,7 +243,14 @@ namespace ExcelPlus
                 return;
             }
             bool draft = state <= BillState.Saved, audited = state == BillState.Audit;
-            btn_save.Enabled = 删除单据D.Enabled = panel.Enabled = authority.CanWrite && draft;
+            btn_save.Enabled = 删除单据D.Enabled = authority.CanWrite && draft;
+            foreach (Control c in panel.Controls)
+            {
+                if (c is MyTextBox || c is MyButtonFlat)
+                {
+                    c.Enabled = btn_save.Enabled;
+                }
+            }
             btn_audit.Enabled = authority.CanAudit && draft;
             反向审核K.Enabled = authority.CanReAudit && audited;
             btn_exe.Enabled = authority.CanExe && (draft || audited);

@@ -215,7 +215,7 @@ namespace ExcelPlus
             this.btn_return.Enabled = true;
             this.btn_menu1.Enabled = true;
             this.btn_menu2.Enabled = true;
-            this.authority = AuthorityManage.GetOPAuthority("应收款总账");
+            this.authority = AuthorityManage.GetOPAuthority("应付款总账");
             // With no permission record, the screen stays read-locked and copying, export and
             // print stay disabled.
             if (this.authority == null)
@@ -706,7 +706,7 @@ namespace ExcelPlus
             base.ClientSize = new Size(0x426, 0x275);
             base.Controls.Add(this.splitContainer2);
             base.Name = "qwetagr";
-            this.Text = "frm_应收款总账";
+            this.Text = "frm_应付款总账";
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             this.splitContainer1.ResumeLayout(false);
