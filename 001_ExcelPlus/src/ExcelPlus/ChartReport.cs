@@ -33,11 +33,13 @@ namespace ExcelPlus
             qwerqwp.AddButton(right, "关闭(Q)   ", Resources.关闭, 2, delegate { Close(); });
             qwerqwp.AddButton(right, "查询(Q)   ", Resources._48, 321, btn_query_Click);
             Label label7 = new Label();
+            label7.AutoSize = true;
             label7.Text = "最近";
-            label7.Bounds = new Rectangle(5, 233, 35, 12);
+            label7.Location = new Point(5, 233);
             Label label6 = new Label();
+            label6.AutoSize = true;
             label6.Text = "天";
-            label6.Bounds = new Rectangle(131, 233, 17, 12);
+            label6.Location = new Point(131, 233);
             cmb_zj.Items.AddRange(new object[] { "15", "30", "60", "180", "365" });
             cmb_zj.Bounds = new Rectangle(40, 230, 85, 20);
             cmb_zj.Text = "1";

@@ -87,8 +87,6 @@ namespace ExcelPlus
             lbl_djbh = values[0];
             lbl_fsrq = values[1];
             lbl_djzt = values[2];
-            AutoScaleDimensions = new SizeF(6f, 12f);
-            AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(1062, 629);
             Controls.Add(panel);
             Controls.Add(right);
