@@ -299,18 +299,19 @@ namespace ExcelPlus.Tests
         public void PayableLedgerReadsItsOwnRight()
         {
             Authority[] rights = AuthorityManage.Authorities;
+            Form ledger = null;
             try
             {
                 AuthorityManage.Authorities = new[] { new Authority(502, AuthorityEnum.Read | AuthorityEnum.Copy) };
                 frm_picAccount hub = Hub<frm_picAccount>(Fun.FMain.G_总账);
                 Assert.False(Get<Control>(hub, "btn_yskzz").Enabled);
-                Form ledger = Open<qwetagr>(hub, "btn_yfkzz_Click");
+                ledger = Open<qwetagr>(hub, "btn_yfkzz_Click");
                 Assert.True(Get<qwerh>(ledger, "grid1").CanCopy);
                 Assert.Equal("frm_应付款总账", ledger.Text);
-                ledger.Close();
             }
             finally
             {
+                if (ledger != null) ledger.Close();
                 AuthorityManage.Authorities = rights;
                 foreach (Form f in Fun.FMain.MdiChildren.OfType<IAuthority>()) ((IAuthority)f).SetAuthority();
             }
