@@ -197,8 +197,11 @@ namespace ExcelPlus
                 sentMessageCount += args.BytesTransferred;
                 if (RestSendMessageSize == 0)
                 {
-                    isSendBusy = false;
-                    Send(0);
+                    lock (sendMessageQueue)
+                    {
+                        isSendBusy = false;
+                        Send(0);
+                    }
                     return;
                 }
                 if (RestSendMessageSize > ExcelPlus.TcpClient.SocketBufferSize)
@@ -296,14 +299,15 @@ namespace ExcelPlus
         /// <param name="message"></param> 
         public void PostMessage(TcpMessageType messageType, byte[] message)
         {
-            if (!isSendBusy && sendMessageQueue.Count == 0)
+            // under the lock ProcessSend frees the channel with: a message queued just as the last send completed would wait forever
+            lock (sendMessageQueue)
             {
-                SendMessage = new TcpMessage((byte)messageType, message);
-                QuickSend();
-            }
-            else
-            {
-                lock (sendMessageQueue)
+                if (!isSendBusy && sendMessageQueue.Count == 0)
+                {
+                    SendMessage = new TcpMessage((byte)messageType, message);
+                    QuickSend();
+                }
+                else
                 {
                     sendMessageQueue.Enqueue(new TcpMessage((byte)messageType, message));
                 }
