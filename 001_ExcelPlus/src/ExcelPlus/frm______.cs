@@ -322,7 +322,7 @@ namespace ExcelPlus
         //双击单元格打开浏览窗口
         private void grid2_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (grid2.MouseRow < 2)
+            if (grid2.MouseRow < 1)
             {
                 return;
             }

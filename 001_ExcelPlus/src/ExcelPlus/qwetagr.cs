@@ -389,7 +389,7 @@ namespace ExcelPlus
         private void grid2_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             int id;
-            if (2 <= this.grid2.MouseRow)
+            if (1 <= this.grid2.MouseRow)
             {
                 try
                 {
