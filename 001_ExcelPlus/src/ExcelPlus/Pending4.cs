@@ -7,6 +7,16 @@ namespace ExcelPlus
     public class frm_fieldLayout : Form
     {
         public frm_fieldLayout(string key, string[] headNames, FlexCell.Grid grid, int[] headArray, IRelayoutField owner) { }
-        public static void LayoutField(string key, FlexCell.Grid grid, string[] headNames, out int[] headArray) { headArray = new int[0]; }
+        // Until issue 4 lands: the default layout, every field in its own order (the stock windows need one).
+        public static void LayoutField(string key, FlexCell.Grid grid, string[] headNames, out int[] headArray)
+        {
+            headArray = new int[headNames.Length];
+            grid.Cols = headNames.Length + 1;
+            for (int i = 0; i < headNames.Length; i++)
+            {
+                headArray[i] = i;
+                grid.Cell(0, i + 1).Text = headNames[i];
+            }
+        }
     }
 }

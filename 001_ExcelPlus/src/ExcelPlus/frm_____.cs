@@ -185,9 +185,9 @@ namespace ExcelPlus
             btn_return.Enabled = true;
             btn_menu1.Enabled = true;
             
-            // The permissions come from the 采购入库单 entry; with no entry, only the three buttons
+            // The permissions come from the 商品库存 entry; with no entry, only the three buttons
             // above stay usable.
-            authority = AuthorityManage.GetOPAuthority("采购入库单");
+            authority = AuthorityManage.GetOPAuthority("商品库存");
             if (authority != null)
             {
                 if (authority.CanRead)
@@ -725,32 +725,15 @@ namespace ExcelPlus
         public void SearchSales( )
         {
             int zjid;
-            int zh = 0;
-            Statement.ClearStringBuider( );
+            // fsrq holds DateTime ticks.
+            long zh = DateTime.Now.AddDays(-30).Ticks;
             Statement.trans = Statement.conn.BeginTransaction();
-            // fsrq is compared as an OLE Automation date, a day count such as 45000.5, which is
-            // why ToOADate is appended. ExecuteScalar returns the id of the first matching header.
-            Statement.StringBuilder.Append("select id from xsckdhzb where fsrq >");
-            Statement.StringBuilder.Append(DateTime.Now.AddDays(-30).ToOADate());
-            Statement.cmd.CommandText = 
-                 Statement.StringBuilder.ToString( );
-            try
-            {
-                // When no header is in the window, or the conversion fails, zh stays 0, and the
-                // sum below then covers every detail line of the product.
-                zh = Convert.ToInt32(Statement.cmd.ExecuteScalar( ));
-            }
-            catch
-            {
-            }
-            
             for (int i = 1; i < grid1.Rows ;i++ )
             {
                 zjid = Convert.ToInt32 (grid1.Cell(i, c_spid).Text);
 
-                // A detail line counts as recent when its header id is at least zh. That only
-                // matches the 30-day window if header ids rise with fsrq.
-                Statement.cmd.CommandText = "select sum(sl) from xsckdmxb where spid = @spid and hid>=@hzbid ";
+                // A detail line counts as recent when its header is dated after zh.
+                Statement.cmd.CommandText = "select sum(sl) from xsckdmxb where spid = @spid and hid in (select id from xsckdhzb where fsrq > @hzbid)";
                 Statement.cmd.Parameters.AddWithValue("@spid", zjid);
                 Statement.cmd.Parameters.AddWithValue("@hzbid", zh);
                 // SUM over no rows is NULL, so a product with no recent sales shows an empty cell

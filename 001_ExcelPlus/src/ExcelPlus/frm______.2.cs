@@ -89,7 +89,7 @@ namespace ExcelPlus
             btn_menu1.Enabled = true;
             btn_menu2.Enabled = true;
 
-            authority = AuthorityManage.GetOPAuthority("采购入库单");
+            authority = AuthorityManage.GetOPAuthority("库存盘点单");
             if (authority == null) return;//如果连查询权限都没有就退出
             if (authority.CanRead)
             {
@@ -812,7 +812,7 @@ namespace ExcelPlus
             // Set before Save because SaveHzb writes the state parsed back from this label's text.
             lbl_djzt.Text = Common.GetDjState(BillState.Audit);
             Save();
-            SetAuditStatus(true);
+            SetUIState(BillState.Audit);
         }
 
 
@@ -1014,13 +1014,18 @@ namespace ExcelPlus
             int spid;
             decimal zmsl;
             decimal pdsl;
-            // Skips the fixed row 0 and the trailing blank row. A cell that fails to parse counts
-            // as 0.
+            // Skips the fixed row 0, the trailing blank row and rows without goods or count. A
+            // blank book quantity is read from the warehouse's stock now.
             for (int i = 1; i < grid1.Rows - 1; i++)
             {
-                int.TryParse(grid1.Cell(i, c_spid).Text, out spid);//ID
-                decimal.TryParse(grid1.Cell(i, c_pdsl).Text, out pdsl);//盘点数量
-                decimal.TryParse(grid1.Cell(i, c_zmsl).Text, out zmsl);//账面数量
+                if (!int.TryParse(grid1.Cell(i, c_spid).Text, out spid) || !decimal.TryParse(grid1.Cell(i, c_pdsl).Text, out pdsl)) continue;
+                if (!decimal.TryParse(grid1.Cell(i, c_zmsl).Text, out zmsl))
+                {
+                    Stt.cmd.CommandText = "select sl from spkcb where ckid = @ckid and spid = @spid";
+                    Stt.cmd.Parameters.AddWithValue("@ckid", txt_pdck.Id);
+                    Stt.cmd.Parameters.AddWithValue("@spid", spid);
+                    zmsl = Ins.ToDecimal(Stt.cmd.ExecuteScalar());
+                }
                 // Passes book minus counted for the chosen warehouse. Book 10 and counted 7 pass
                 // 3, and book 5 and counted 8 pass -3.
                 Stt.SPCK(txt_pdck.Id, spid, zmsl - pdsl);
@@ -1110,19 +1115,9 @@ namespace ExcelPlus
 
             try
             {
-                // Declares a local. The state field is set only by SetUIState.
-                BillState state = (BillState)Convert.ToInt32(hzbValues[2]);
-                lbl_djzt.Text = Common.GetDjState(state);
-                // Only a New sheet is editable after loading. Any other state locks editing and
-                // audit.
-                if (state == BillState.New)
-                {
-                    SetAuditStatus(false);
-                }
-                else
-                {
-                    SetAuditStatus(true);
-                }
+                // The state field, label and buttons follow the loaded state, so an executed sheet
+                // cannot be executed again.
+                SetUIState((BillState)Convert.ToInt32(hzbValues[2]));
             }
             catch { }
             dr.Close();
@@ -1146,6 +1141,11 @@ namespace ExcelPlus
             // For an unknown id the grid keeps its current sheet.
             if (!Stt.reader.HasRows)
             {
+                Stt.reader.Close();
+                Stt.trans.Commit();
+                grid1.CellChange += new FlexCell.Grid.CellChangeEventHandler(this.grid1_CellChange);
+                grid1.CellChanging += new FlexCell.Grid.CellChangingEventHandler(this.grid1_CellChanging);
+                AddTxtEvent();
                 return;
             }
             grid1.AutoRedraw = false;
@@ -1492,6 +1492,11 @@ namespace ExcelPlus
                     Stt.DeleteFromTable("kcpddmxb", id);
                 }
             }
+            // Rows below the deleted ones move up, and so do their entries in changedRows.
+            for (int i = 0; i < changedRows.Count; i++)
+            {
+                if (changedRows[i] > grid1.Selection.LastRow) changedRows[i] -= grid1.Selection.LastRow - grid1.Selection.FirstRow + 1;
+            }
             grid1.AutoRedraw = false;
             grid1.Selection.DeleteByRow();
             ReSum();
@@ -1513,8 +1518,7 @@ namespace ExcelPlus
             Stt.cmd.Parameters.AddWithValue("@djzt", (int)BillState.New);
             Stt.cmd.Parameters.AddWithValue("@hzbid", this.selectedHzbID);
             Stt.cmd.ExecuteNonQuery();
-            lbl_djzt.Text = Common.GetDjState(BillState.New);
-            SetAuditStatus(false);
+            SetUIState(BillState.New);
         }
 
         private void 查看单据VToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1531,10 +1535,15 @@ namespace ExcelPlus
             if (MessageBox.Show("删除后不可恢复，确定要删除当前单据吗？", "Excel进销存 V3.5旗舰版", MessageBoxButtons.OKCancel, MessageBoxIcon.Error) == DialogResult.Cancel) return;
             // Closes the shared reader before running another command on the same connection.
             Stt.reader.Close();
-            // Only the head row is removed by this statement, and the form then closes.
+            // The head row and its detail rows are removed, and the form then closes without a save
+            // prompt.
             Stt.cmd.CommandText = "delete from kcpddhzb where id = @hzbid";
             Stt.cmd.Parameters.AddWithValue("@hzbid", selectedHzbID);
             Stt.cmd.ExecuteNonQuery();
+            Stt.cmd.CommandText = "delete from kcpddmxb where hid = @hzbid";
+            Stt.cmd.Parameters.AddWithValue("@hzbid", selectedHzbID);
+            Stt.cmd.ExecuteNonQuery();
+            changedRows.Clear();
             this.Close();
         }
     }

@@ -84,6 +84,11 @@ namespace ExcelPlus.UserControls
         public bool CancelValidateText { get; set; }
         public long DateTime { get; set; }
 
+        public MyTextBox()
+        {
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
