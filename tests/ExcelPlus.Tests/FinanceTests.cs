@@ -72,10 +72,16 @@ namespace ExcelPlus.Tests
             return n;
         }
 
-        /// <summary>Clicks a hub button and returns the window it opened, loaded.</summary>
+        static Control Tile(Form hub, string text)
+        {
+            return hub.Controls.Cast<Control>().Single(c => c.Text == text);
+        }
+
+        /// <summary>Clicks a hub button (its handler, or its caption on a HubForm) and returns the window it opened, loaded.</summary>
         static T Open<T>(Form hub, string handler) where T : Form
         {
-            Call(hub, handler, null, EventArgs.Empty);
+            if (hub is HubForm) Call(Tile(hub, handler), "OnClick", EventArgs.Empty);
+            else Call(hub, handler, null, EventArgs.Empty);
             T f = Fun.FMain.MdiChildren.OfType<T>().Last();
             Call(f, "OnLoad", EventArgs.Empty);
             return f;
@@ -140,17 +146,17 @@ namespace ExcelPlus.Tests
         public void LoanBillsExecutedMoveTheAccountBothWays()
         {
             frm_picCaiwu hub = Hub<frm_picCaiwu>(Fun.FMain.G_财务);
-            Assert.True(Get<Control>(hub, "btn_jkjc").Enabled && Get<Control>(hub, "btn_jkjr").Enabled);
+            Assert.True(Tile(hub, "借款借出").Enabled && Tile(hub, "借款借入").Enabled);
             decimal balance = Num("select zhye from yhzhb where id=@p0", account);
 
-            qwerqwo lent = Open<qwerqwo>(hub, "btn_jkjc_Click");
+            qwerqwo lent = Open<qwerqwo>(hub, "借款借出");
             Fill(lent, "借出", "测试工行", "400");
             Assert.Equal(1, Answer(() => Click(lent, "btn_exe")));
             Assert.Equal(-400m, Num("select je from jkjcb where id=@p0 and djzt=4", Bill(lent)));
             Assert.Equal(balance - 400, Num("select zhye from yhzhb where id=@p0", account));
             lent.Close();
 
-            qwerqwp borrowed = Open<qwerqwp>(hub, "btn_jkjr_Click");
+            qwerqwp borrowed = Open<qwerqwp>(hub, "借款借入");
             Fill(borrowed, "借入", "测试工行", "250");
             Answer(() => Click(borrowed, "btn_exe"));
             Assert.Equal(250m, Num("select je from jkjrb where id=@p0 and djzt=4", Bill(borrowed)));
@@ -164,7 +170,7 @@ namespace ExcelPlus.Tests
         public void BorrowBillAuditsReversesBrowsesAndDeletes()
         {
             frm_picCaiwu hub = Hub<frm_picCaiwu>(Fun.FMain.G_财务);
-            qwerqwp first = Open<qwerqwp>(hub, "btn_jkjr_Click");
+            qwerqwp first = Open<qwerqwp>(hub, "借款借入");
             Fill(first, "归还借款", "测试工行", "1,234.50");
             Click(first, "btn_save");
             Assert.Equal(-1234.5m, Num("select je from jkjrb where id=@p0 and djzt=1", Bill(first)));
@@ -177,7 +183,7 @@ namespace ExcelPlus.Tests
             first.Close();
 
             // a new window starts a new bill; 前单 goes back to the saved one, 后单 forward again
-            qwerqwp bill = Open<qwerqwp>(hub, "btn_jkjr_Click");
+            qwerqwp bill = Open<qwerqwp>(hub, "借款借入");
             int blank = Bill(bill);
             Assert.True(blank > id);
             Click(bill, "btn_forward");
@@ -196,7 +202,7 @@ namespace ExcelPlus.Tests
         public void LoanNeedsAnAccountToExecuteAndAMissingBillKeepsTheLookups()
         {
             frm_picCaiwu hub = Hub<frm_picCaiwu>(Fun.FMain.G_财务);
-            foreach (Form bill in new Form[] { Open<qwerqwo>(hub, "btn_jkjc_Click"), Open<qwerqwp>(hub, "btn_jkjr_Click") })
+            foreach (Form bill in new Form[] { Open<qwerqwo>(hub, "借款借出"), Open<qwerqwp>(hub, "借款借入") })
             {
                 string table = bill is qwerqwo ? "jkjcb" : "jkjrb";
                 Fill(bill, bill is qwerqwo ? "收回借款" : "借入", null, "80");

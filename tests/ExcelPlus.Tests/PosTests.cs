@@ -75,6 +75,11 @@ namespace ExcelPlus.Tests
             return o.GetType().GetMethod(name, Any).Invoke(o, args);
         }
 
+        static Control Tile(Form hub, string text)
+        {
+            return hub.Controls.Cast<Control>().Single(c => c.Text == text);
+        }
+
         static T Get<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)
@@ -121,7 +126,7 @@ namespace ExcelPlus.Tests
         {
             Fun.FMain.G_销售();
             frm_picSale hub = Fun.FMain.MdiChildren.OfType<frm_picSale>().Single();
-            Call(hub, "btn_sy_Click", null, null);
+            Call(Tile(hub, "收银"), "OnClick", EventArgs.Empty);
             frm_POS销售 pos = Fun.FMain.frm_POS销售;
             Call(pos, "OnLoad", EventArgs.Empty);
             if (pos.headArray.Length == 0)
@@ -161,9 +166,9 @@ namespace ExcelPlus.Tests
         {
             frm_POS销售 pos = Open();
             frm_picSale hub = Fun.FMain.MdiChildren.OfType<frm_picSale>().Single();
-            Call(hub, "frm_picSale_Load", null, EventArgs.Empty);
-            Assert.True(Get<Control>(hub, "btn_xsckd").Enabled && Get<Control>(hub, "btn_sy").Enabled);
-            Call(hub, "btn_sy_Click", null, null);
+            Call(hub, "OnLoad", EventArgs.Empty);
+            Assert.True(Tile(hub, "销售出库单").Enabled && Tile(hub, "收银").Enabled);
+            Call(Tile(hub, "收银"), "OnClick", EventArgs.Empty);
             Assert.Same(pos, Fun.FMain.MdiChildren.OfType<frm_POS销售>().Single());
             Call(pos, "OnFormClosed", new FormClosedEventArgs(CloseReason.UserClosing));   // a window never shown closes without it
             pos.Close();

@@ -10,8 +10,9 @@ using ExcelPlus.UserControls;
 namespace ExcelPlus
 {
     /// <summary>
-    /// 单据窗体：表头(单据编号、发生日期、单据状态、查找输入的往来单位/经办人等、摘要)与右侧按钮(关闭、返回、新增、前单、后单、保存、审核、执行)。
-    /// 状态按BillState：0 新建、1 草稿、2 审核、4 执行；权限按单据名称。子类加入自己的字段与执行的账务
+    /// 单据窗体：表头(单据编号、发生日期、单据状态、查找输入的往来单位/经办人等、摘要)与右侧按钮(关闭、返回、新增、前单、后单、保存、审核、执行)，
+    /// 子类可再打开“更多”(反向审核、查看单据、删除单据)。状态按BillState：0 新建、1 草稿、2 审核、4 执行；权限按单据名称。
+    /// 子类加入自己的字段与执行的账务
     /// </summary>
     public class BillForm : BaseForm, IAuthority, ISelectBill
     {
@@ -27,7 +28,9 @@ namespace ExcelPlus
         Panel buttons = new Panel();
         Label lbl_djbh, lbl_fsrq, lbl_djzt;
         protected MyTextBox txt_zy;
-        MyButton btn_new, btn_forward, btn_next, btn_save, btn_audit, btn_exe;
+        MyButton btn_new, btn_forward, btn_next, btn_save, btn_audit, btn_exe, btn_menu2;
+        ContextMenuStrip menu2;
+        ToolStripMenuItem 反向审核K, 查看单据V, 删除单据D;
         // 查找输入框，Tag = { 表头字段, 表, 名称字段, 标题 }
         List<MyTextBox> lookups = new List<MyTextBox>();
 
@@ -81,17 +84,53 @@ namespace ExcelPlus
 
         MyButton AddButton(string text, Image img, EventHandler click)
         {
+            return AddButton(buttons, text, img, 2 + 57 * buttons.Controls.Count, click);
+        }
+
+        /// <summary>
+        /// 右侧按钮列的一个按钮(156×56)，账簿与报表窗口也用
+        /// </summary>
+        internal static MyButton AddButton(Control parent, string text, Image img, int y, EventHandler click)
+        {
             MyButton b = new MyButton();
             b.Font = buttonFont;
             b.Image = img;
             b.ImageAlign = ContentAlignment.MiddleLeft;
             b.Text = text;
             b.TextAlign = ContentAlignment.MiddleRight;
-            b.Size = new Size(156, 56);
-            b.Location = new Point(1, 2 + 57 * buttons.Controls.Count);
+            b.Bounds = new Rectangle(1, y, 156, 56);
             b.Click += click;
-            buttons.Controls.Add(b);
+            parent.Controls.Add(b);
             return b;
+        }
+
+        /// <summary>
+        /// 加上“更多”按钮及其菜单：反向审核(审核后恢复为草稿)、查看单据(frm_单据检索)、删除单据(删除后关闭窗口)
+        /// </summary>
+        protected void AddMoreActions()
+        {
+            menu2 = new ContextMenuStrip();
+            menu2.Font = new Font("微软雅黑", 12f);
+            menu2.ImageScalingSize = new Size(40, 40);
+            反向审核K = new ToolStripMenuItem("反向审核(&K)", Resources.反向审核, delegate
+            {
+                if (MessageBox.Show("反审后单据将恢复为草稿状态，您确定要反审该单据吗？", caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK) UpdateDocumentState(BillState.Saved);
+            });
+            查看单据V = new ToolStripMenuItem("查看单据(&V)", Resources.查看单据, delegate
+            {
+                frm_单据检索 dialog = new frm_单据检索(hzb);
+                if (dialog.ShowDialog() == DialogResult.OK) LoadDataTable(dialog.SelectedId);
+            });
+            删除单据D = new ToolStripMenuItem("删除单据(&D)", Resources.删除单据, delegate
+            {
+                if (MessageBox.Show("删除后不可恢复，确定要删除当前单据吗？", caption, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.Cancel) return;
+                Stt.cmd.CommandText = "delete from " + hzb + " where id = @id";
+                Stt.cmd.Parameters.AddWithValue("@id", selectedHzbID);
+                Stt.cmd.ExecuteNonQuery();
+                Close();
+            });
+            menu2.Items.AddRange(new ToolStripItem[] { 反向审核K, 查看单据V, 删除单据D });
+            btn_menu2 = AddButton("更多(M)   ", Resources.更多, delegate { menu2.Show(btn_menu2, new Point(0, btn_menu2.Height - 1)); });
         }
 
         protected MyTextBox AddField(string name, int x, int y, int width)
@@ -109,7 +148,8 @@ namespace ExcelPlus
         }
 
         /// <summary>
-        /// 表头的查找输入：输入文字或点箭头列出 table 中名称含该文字的行，选中后文本框记下编号(Id)；fields 以 id、名称开头
+        /// 表头的查找输入：输入文字或点箭头列出 table 中名称含该文字的行，选中后文本框记下编号(Id)；fields 以 id、名称开头。
+        /// column 为 null 时不对应表头字段(不随单据读写，审核也不要求)
         /// </summary>
         protected MyTextBox AddLookup(string name, int x, int y, int width, string column, string table, string captions, string fields)
         {
@@ -135,14 +175,19 @@ namespace ExcelPlus
             arrow.Location = new Point(t.Right + 2, y + 3);
             arrow.Click += delegate { if (t.Enabled) ShowLookup(t); };
             head.Controls.Add(arrow);
-            lookups.Add(t);
+            if (column != null) lookups.Add(t);
             return t;
         }
 
         void ShowLookup(MyTextBox t)
         {
             t.Focus();
-            ((MyGridInput)t.ObjectControl).LoadWord(((string[])t.Tag)[2], t.Text, PointToClient(head.PointToScreen(new Point(t.Left, t.Bottom))));
+            ListLookup(t, (MyGridInput)t.ObjectControl, PointToClient(head.PointToScreen(new Point(t.Left, t.Bottom))));
+        }
+
+        protected virtual void ListLookup(MyTextBox t, MyGridInput input, Point at)
+        {
+            input.LoadWord(((string[])t.Tag)[2], t.Text, at);
         }
 
         public void SetAuthority()
@@ -275,7 +320,7 @@ namespace ExcelPlus
         }
 
         /// <summary>
-        /// 草稿以前可改、可审核；审核后只能执行；执行后只能查看
+        /// 草稿以前可改、可审核、可删除；审核后只能执行或反审；执行后只能查看
         /// </summary>
         void SetUIState(BillState s)
         {
@@ -289,6 +334,12 @@ namespace ExcelPlus
             btn_audit.Enabled = a.CanAudit && s <= BillState.Saved;
             btn_exe.Enabled = a.CanExe && s < BillState.Exe;
             txt_zy.Enabled = write;
+            if (menu2 != null)
+            {
+                反向审核K.Enabled = a.CanReAudit && s == BillState.Audit;
+                查看单据V.Enabled = a.CanRead;
+                删除单据D.Enabled = write;
+            }
             foreach (MyTextBox t in lookups)
             {
                 t.Enabled = write;
