@@ -30,8 +30,8 @@ namespace ExcelPlus
             Panel right = new Panel();
             right.Dock = DockStyle.Right;
             right.Width = 162;
-            qwerqwp.AddButton(right, "关闭(Q)   ", Resources.关闭, 2, delegate { Close(); });
-            qwerqwp.AddButton(right, "查询(Q)   ", Resources._48, 321, btn_query_Click);
+            BillForm.AddButton(right, "关闭(Q)   ", Resources.关闭, 2, delegate { Close(); });
+            BillForm.AddButton(right, "查询(Q)   ", Resources._48, 321, btn_query_Click);
             Label label7 = new Label();
             label7.AutoSize = true;
             label7.Text = "最近";

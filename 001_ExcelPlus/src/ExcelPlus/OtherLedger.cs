@@ -30,8 +30,8 @@ namespace ExcelPlus
             Panel right = new Panel();
             right.Dock = DockStyle.Right;
             right.Width = 162;
-            qwerqwp.AddButton(right, "关闭(Q)   ", Resources.关闭, 2, delegate { Close(); });
-            qwerqwp.AddButton(right, "返回(R)   ", Resources.返回, 59, delegate { SendToBack(); });
+            BillForm.AddButton(right, "关闭(Q)   ", Resources.关闭, 2, delegate { Close(); });
+            BillForm.AddButton(right, "返回(R)   ", Resources.返回, 59, delegate { SendToBack(); });
             MySplitContainer split = new MySplitContainer();
             split.Dock = DockStyle.Fill;
             split.Orientation = Orientation.Horizontal;

@@ -32,8 +32,8 @@ namespace ExcelPlus
             Panel right = new Panel();
             right.Dock = DockStyle.Right;
             right.Width = 162;
-            qwerqwp.AddButton(right, "关闭(Q)   ", Resources.关闭, 2, delegate { Close(); });
-            qwerqwp.AddButton(right, "返回(R)   ", Resources.返回, 59, delegate { SendToBack(); });
+            BillForm.AddButton(right, "关闭(Q)   ", Resources.关闭, 2, delegate { Close(); });
+            BillForm.AddButton(right, "返回(R)   ", Resources.返回, 59, delegate { SendToBack(); });
             grid1.Dock = DockStyle.Fill;
             Controls.Add(grid1);
             Controls.Add(right);
