@@ -39,6 +39,7 @@ namespace FlexCell
             public int Row { get; }
             public int Col { get; }
             public bool Cancel { get; set; }
+            public List<string> Items { get; } = new List<string>();   // what the drop-down offers, filled by the handler
         }
         public class LeaveCellEventArgs : EventArgs
         {
@@ -792,9 +793,8 @@ namespace FlexCell
             ComboDropDown?.Invoke(this, e);
             if (e.Cancel) return;
             EndEdit(true);
-            // Nothing in the client fills a list, so the drop-down offers the texts already in the column.
             dropList.Items.Clear();
-            dropList.Items.AddRange(Enumerable.Range(1, Rows - 1).Select(r => GetText(r, actC)).Where(t => t.Length > 0).Distinct().Cast<object>().ToArray());
+            dropList.Items.AddRange(e.Items.ToArray());
             Rectangle b = CellRect(actR, actC);
             dropList.Font = CellFont(actR, actC, false);
             dropList.IntegralHeight = false;

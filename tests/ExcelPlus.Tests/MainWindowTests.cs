@@ -249,7 +249,8 @@ namespace ExcelPlus.Tests
             Assert.Same(helper, Main.Frm输入小帮手);
             Assert.True(helper.Visible);
             helper.Close();
-            Key(Keys.F1);
+            Key(Keys.F1);   // mono hands no document to a viewer: the help file ships beside the program
+            Assert.StartsWith("ITSF", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "help.chm")));
 
             Main.SetOnline(true);
             Assert.Equal("已连接服务器", frm_Main.label_Common.Text);

@@ -228,6 +228,38 @@ namespace ExcelPlus.Tests
         }
 
         [Fact]
+        public void ABirthdayThatIsNoDateIsRefusedAndNothingIsWritten()
+        {
+            qwerqwu form = Open<qwerqwu>("btn_hyzl_Click");
+            MasterGrid g = form.Grid;
+            object count = Scalar("select count(*) from hyzlb");
+            Click(form, "btn_add");
+            g.Cell(g.Rows - 1, 3).Text = "赵六";
+            Click(form, "btn_add");
+            g.Cell(g.Rows - 1, 10).Text = "2001-13-45";
+            string message = null;
+            Modal<Form>(() => Click(form, "btn_save"), box => message = (string)Get(box, "msgbox_text"));
+            Assert.Contains("生日", message);
+            Assert.Equal(count, Scalar("select count(*) from hyzlb"));
+            form.Close();
+        }
+
+        [Fact]
+        public void ALookupColumnOffersTheNamesOfTheTableItPointsTo()
+        {
+            Exec("insert into hylxb(mc) values('未用类型')");
+            qwerqwu form = Open<qwerqwu>("btn_hyzl_Click");
+            MasterGrid g = form.Grid;
+            Click(form, "btn_add");
+            g.Cell(g.Rows - 1, 4).SetFocus();
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g, new object[] { new KeyEventArgs(Keys.F4) });
+            ListBox list = (ListBox)Get(g, "dropList");
+            Assert.Equal(Scalar("select count(*) from hylxb"), (long)list.Items.Count);
+            Assert.Contains("未用类型", list.Items.Cast<string>());
+            form.Close();
+        }
+
+        [Fact]
         public void AuxiliaryDataEditsBrandsUnitsAndMemberTypesOnTheirTabs()
         {
             ghnchg form = Open<ghnchg>("btn_fzzl_Click");

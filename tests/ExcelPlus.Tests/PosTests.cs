@@ -262,6 +262,26 @@ namespace ExcelPlus.Tests
         }
 
         [Fact]
+        public void ReprintRepeatsThisWindowsLastReceiptAndNothingBeforeOne()
+        {
+            frm_POS销售 pos = Open();
+            Call(pos, "OnFormClosed", new FormClosedEventArgs(CloseReason.UserClosing));
+            pos.Close();
+            pos = Open();                               // a new window has printed nothing yet
+            File.Delete(receipt);
+            Click(pos, "重打小票");
+            Assert.False(File.Exists(receipt));
+            Scan(pos, "txt_sptm", "69700001");
+            When<qwetl>(f => Fill(f, "6"));
+            Click(pos, "开始结算");
+            File.Delete(receipt);
+            Click(pos, "重打小票");
+            Assert.Contains("NO." + LastSale().ToString().PadLeft(6, '0'), File.ReadAllText(receipt));
+            File.Delete(receipt);
+            pos.Close();
+        }
+
+        [Fact]
         public void PaymentAndNumberDialogsRefuseWhatCannotBePaid()
         {
             qwetl pay = new qwetl(0, 1, false, 0, 0, 10);

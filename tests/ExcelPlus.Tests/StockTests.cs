@@ -201,12 +201,16 @@ namespace ExcelPlus.Tests
         public void SmartPurchaseListsGoodsBelowTheLowerLimitWithTheQuantityUpToTheUpperLimit()
         {
             int[] s = SeedStock();
+            int never = Insert("insert into spzlb(spmc, kcxx, kcsx) values('丙', 5, 12)");
             frm_商品库存 list = Open<frm_商品库存>("商品库存");
             Click(list, "btn_zncg");
             Grid grid = Field<Grid>(Loaded(fixture.Main.MdiChildren.OfType<frm_智能采购>().Single()), "grid1");
-            string[] row = Enumerable.Range(1, grid.Rows - 1).Select(r => Enumerable.Range(1, grid.Cols - 1)
-                .Select(c => grid.Cell(r, c).Text)).Single(r => r.First() == s[1].ToString()).ToArray();
+            Func<int, string[]> rowOf = id => Enumerable.Range(1, grid.Rows - 1).Select(r => Enumerable.Range(1, grid.Cols - 1)
+                .Select(c => grid.Cell(r, c).Text)).Single(r => r.First() == id.ToString()).ToArray();
+            string[] row = rowOf(s[1]);
             Assert.Equal(new[] { "甲", "库存测试仓", "4", "10", "50", "46" }, new[] { row[1], row[4], row[5], row[6], row[7], row[8] });
+            row = rowOf(never);    // never bought: no stock row
+            Assert.Equal(new[] { "丙", "", "0", "5", "12", "12" }, new[] { row[1], row[4], row[5], row[6], row[7], row[8] });
             Assert.DoesNotContain(Enumerable.Range(1, grid.Rows - 1), r => grid.Cell(r, 1).Text == s[2].ToString());
         }
 

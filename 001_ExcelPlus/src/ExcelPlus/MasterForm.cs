@@ -64,6 +64,18 @@ namespace ExcelPlus
                 }
             }
             CellChange += (sender, e) => Changed.Add(e.Row);
+            // 名称列的下拉列出所指表的全部名称
+            ComboDropDown += (sender, e) =>
+            {
+                string[] s = Kinds[e.Col - 2].Split('.');
+                Stt.cmd.CommandText = "select " + s[1] + " from " + s[0] + " order by id";
+                Stt.reader = Stt.cmd.ExecuteReader();
+                while (Stt.reader.Read())
+                {
+                    e.Items.Add(Convert.ToString(Stt.reader.GetValue(0)));
+                }
+                Stt.reader.Close();
+            };
         }
 
         public string Text(int row, string field)
@@ -282,6 +294,18 @@ namespace ExcelPlus
         /// </summary>
         protected void Save()
         {
+            foreach (int row in Grid.Changed.Where(r => r < Grid.Rows))
+            {
+                for (int i = 0; i < Grid.Fields.Length; i++)
+                {
+                    string text = Grid.Cell(row, i + 2).Text;
+                    if (Grid.Kinds[i] == "d" && text != "" && !DateTime.TryParse(text, out DateTime _))
+                    {
+                        MessageBox.Show(Grid.Cell(0, i + 2).Text + "“" + text + "”不是日期，请重新输入！", "Excel进销存 V3.5旗舰版", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                    }
+                }
+            }
             foreach (int row in Grid.Changed.Where(r => r < Grid.Rows))
             {
                 int id = Grid.Id(row);

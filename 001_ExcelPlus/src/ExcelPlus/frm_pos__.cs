@@ -1456,8 +1456,9 @@ namespace ExcelPlus {
         }
 
         private void toolStripButton重打小票_Click(object sender, EventArgs e) {
-
-
+            // 重打本窗口打印的最后一张小票，未打印过时不打印
+            if (ticket.datas_ != null)
+                PrintBill();
         }
 
         private void toolStripButton收银设置_Click(object sender, EventArgs e) {

@@ -55,7 +55,9 @@ namespace ExcelPlus
         public void LoadDataTable()
         {
             Stt.cmd.CommandText = "select spzlb.id, spzlb.spmc, spzlb.ggxh, spzlb.dw, ckzlb.ckmc, spkcb.sl, spzlb.kcxx, spzlb.kcsx, spzlb.kcsx - spkcb.sl"
-                + " from spkcb join spzlb on spzlb.id = spkcb.spid left join ckzlb on ckzlb.id = spkcb.ckid where spkcb.sl < spzlb.kcxx";
+                + " from spkcb join spzlb on spzlb.id = spkcb.spid left join ckzlb on ckzlb.id = spkcb.ckid where spkcb.sl < spzlb.kcxx"
+                // 没有库存行(从未入库)的商品库存量为0
+                + " union all select id, spmc, ggxh, dw, '', 0, kcxx, kcsx, kcsx from spzlb where 0 < kcxx and id not in (select spid from spkcb)";
             Stt.reader = Stt.cmd.ExecuteReader();
             grid1.AutoRedraw = false;
             grid1.Rows = 1;
