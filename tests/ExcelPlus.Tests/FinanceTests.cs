@@ -370,8 +370,6 @@ namespace ExcelPlus.Tests
         {
             frm_短信群发 sms = new frm_短信群发();
             sms.Show();
-            // its sending thread makes a first, empty pass and then rests its 3-second interval before it waits for 开始发送
-            Pump(4000);
             Get<TextBox>(sms, "txt_code").Text = "13900000001";
             Get<TextBox>(sms, "txt_msg").Text = "周末会员日";
             Click(sms, "btn_send");

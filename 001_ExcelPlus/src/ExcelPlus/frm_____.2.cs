@@ -194,6 +194,10 @@ namespace ExcelPlus
         {
             while (true)
             {
+                // Each pass waits for a send or resume first, then resets the event, so a Set that
+                // came before the wait is kept.
+                this.mreset.WaitOne();
+                this.mreset.Reset();
                 int result;
                 // If the interval is not a number, result is 0 and messages go out with no pause.
                 int.TryParse(this.txt_speed.Text.Trim(), out result);
@@ -216,10 +220,6 @@ namespace ExcelPlus
                     else
                         break;
                 }
-                // After a pass or a pause, the thread resets the event and waits for the next send
-                // or resume.
-                this.mreset.Reset();
-                this.mreset.WaitOne();
             }
         }
 
