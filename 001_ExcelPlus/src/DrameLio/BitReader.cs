@@ -77,7 +77,7 @@ namespace DrameLio
                     position += offset;
                     break;
                 case SeekOrigin.End:
-                    position = array.Length - offset - 1;
+                    position = array.Length - Math.Abs(offset);
                     break;
             }
         }
