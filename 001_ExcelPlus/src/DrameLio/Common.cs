@@ -499,7 +499,7 @@ namespace DrameLio
                 decimal useless = Ins.ToDecimal(reader.GetValue(1));
                 decimal olje = Ins.ToDecimal(reader.GetValue(2));
                 Stt.ClearStringBuider();
-                if (useless != 0)
+                if (change != 0)
                 {
                     Stt.stringBuilder.Append("update spkcb set sl = ");
                     Stt.stringBuilder.Append(useless + change);
