@@ -191,6 +191,7 @@ namespace ExcelPlus.Net
             MethodInvoker action = () =>
             {
                 Ins.cmd.CommandText = "delete from rzb where jssj < @v1";
+                Ins.cmd.Parameters.Clear();
                 Ins.cmd.Parameters.AddWithValue("@v1", DateTime.Now.AddDays(-30).Ticks);
                 num = Ins.cmd.ExecuteNonQuery();
             };
@@ -205,12 +206,14 @@ namespace ExcelPlus.Net
             MethodInvoker action = () =>
                 {
                     Ins.cmd.CommandText = "select count(*) from rzb where userid = @v1 and ticks = @v2 limit 1";
+                    Ins.cmd.Parameters.Clear();
                     Ins.cmd.Parameters.AddWithValue("@v1", userid);
                     Ins.cmd.Parameters.AddWithValue("@v2", ticks);
                     num = Convert.ToInt32(Ins.cmd.ExecuteScalar());
                     if (num == 0)
                     {
                         Ins.cmd.CommandText = "insert into rzb values(@v1,@v2,@v3)";
+                        Ins.cmd.Parameters.Clear();
                         Ins.cmd.Parameters.AddWithValue("@v1", userid);
                         Ins.cmd.Parameters.AddWithValue("@v2", ticks);
                         Ins.cmd.Parameters.AddWithValue("@v3", DateTime.Now.Ticks);
@@ -281,8 +284,9 @@ namespace ExcelPlus.Net
                     Interlocked.Exchange(ref ResultTicks, ticks);
                     Interlocked.Exchange(ref ResultSize, size);
 
-                    TcpPassiveEngine.PostMessageToServer(datagram, ActionTypeOnChannelIsBusy.Continue);
                     IsWaitConfirm = true;
+                    manualEventSend.Reset();
+                    TcpPassiveEngine.PostMessageToServer(datagram, ActionTypeOnChannelIsBusy.Continue);
                     manualEventSend.WaitOne(10000);
                     Thread.Sleep(500);
                     IsWaitConfirm = false;
@@ -293,6 +297,7 @@ namespace ExcelPlus.Net
                         MethodInvoker deleteAction = () =>
                             {
                                 Ins.cmd.CommandText = "delete from fsc where id = @v1";
+                                Ins.cmd.Parameters.Clear();
                                 Ins.cmd.Parameters.AddWithValue("@v1", id);
                                 Ins.cmd.ExecuteNonQuery();
                             };
@@ -412,6 +417,7 @@ namespace ExcelPlus.Net
         public static void QueueDatagram(Datagram datagram)
         {
             Ins.cmd.CommandText = "insert into fsc values(null,@v1,@v2)";
+            Ins.cmd.Parameters.Clear();
             Ins.cmd.Parameters.AddWithValue("@v1", datagram.GetBytes());
             Ins.cmd.Parameters.AddWithValue("@v2", DateTime.Now.Ticks);
             Ins.cmd.ExecuteNonQuery();
@@ -452,9 +458,11 @@ namespace ExcelPlus.Net
         {
             realDatagram = null;
             if (TcpPassiveEngine == null) return null;
+            manualEventReal.Reset();
             TcpPassiveEngine.PostMessageToServer(datagram.GetBytes(), ActionTypeOnChannelIsBusy.Continue);
             manualEventReal.WaitOne(5000, false);
             manualEventReal.Reset();
+            if (realDatagram == null) return null;
             return new Datagram(realDatagram).Data;
         }
         public static bool PostMessageToServer(Datagram datagram)
