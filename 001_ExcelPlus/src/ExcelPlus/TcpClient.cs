@@ -48,6 +48,7 @@ namespace ExcelPlus
                     ms.Write(oldPassword);
                     ms.Write(newPassword);
 
+                    waitAResetEvent.Reset();
                     this.PostMessage(channels.WorkingChannels[serverChannelID], TcpMessageType.Unspecified, loginStream.ToArray());
                     ms.Close();
 
@@ -83,6 +84,7 @@ namespace ExcelPlus
                         ms.Write(mm);
                         ms.Write(bz);
 
+                        waitAResetEvent.Reset();
                         this.PostMessage(channels.WorkingChannels[serverChannelID], TcpMessageType.Unspecified, loginStream.ToArray());
                         ms.Close();
 
@@ -163,6 +165,7 @@ namespace ExcelPlus
                 ms.Write(grzhm);
                 ms.Write(grmm);
                 Channel channel = channels.WorkingChannels[serverChannelID];
+                waitAResetEvent.Reset();
                 channel.PostMessage(TcpMessageType.Unspecified, loginStream.ToArray());
                 ms.Close();
                 if (waitAResetEvent.WaitOne(waitTime))
@@ -596,14 +599,17 @@ namespace ExcelPlus
                     if (func == 200)
                     {
                         ShutDownComputer.ShutDown();
-                        if (System.Windows.Forms.DialogResult.Cancel == System.Windows.Forms.MessageBox.Show(
-                            Ins.FMain,
-                            "收到远程关机指令，正在执行30秒后关机，要取消关机请点击“取消”按钮。",
-                            "Excel进销存 V3.5旗舰版",
-                            MessageBoxButtons.OKCancel))
+                        Ins.FMain.BeginInvoke((MethodInvoker)delegate
                         {
-                            ShutDownComputer.CancelShutDown();
-                        }
+                            if (System.Windows.Forms.DialogResult.Cancel == System.Windows.Forms.MessageBox.Show(
+                                Ins.FMain,
+                                "收到远程关机指令，正在执行30秒后关机，要取消关机请点击“取消”按钮。",
+                                "Excel进销存 V3.5旗舰版",
+                                MessageBoxButtons.OKCancel))
+                            {
+                                ShutDownComputer.CancelShutDown();
+                            }
+                        });
                     }
                     break;
                 case TcpMessageType.Unspecified:
@@ -654,6 +660,7 @@ namespace ExcelPlus
 
         public object PostMessageToServer(TcpMessageType messageType, byte[] message)
         {
+            waitAResetEvent.Reset();
             this.channels.WorkingChannels[serverChannelID].PostMessage(messageType, message);
             if (waitAResetEvent.WaitOne(waitTime))
             {
