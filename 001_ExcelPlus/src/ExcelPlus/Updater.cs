@@ -171,7 +171,8 @@ namespace ExcelPlus
                         link.DownloadFile(url + item, Application.StartupPath + @"\temp\" + item);
                         if (IsZipFile(item))
                         {
-                            UnZipFile(Application.StartupPath + @"\temp\" + item, Application.StartupPath + @"\temp\");
+                            if (!UnZipFile(Application.StartupPath + @"\temp\" + item, Application.StartupPath + @"\temp\"))
+                                continue;
                             File.Delete(Application.StartupPath + @"\temp\" + item);
                         }
 
