@@ -198,7 +198,11 @@ namespace ExcelPlus.UserControls
                     // A new grey copy is built on every paint while disabled. It is drawn at
                     // offset (2, 2) like the resting state, and imgAttr holds a default identity
                     // ColorMatrix.
-                    e.Graphics.DrawImage(GrayImage(new Bitmap(img)), new Rectangle(2, 2, img.Width, img.Height), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, imgAttr);
+                    using (Bitmap srcBmp = new Bitmap(img))
+                    using (Image grayImg = GrayImage(srcBmp))
+                    {
+                        e.Graphics.DrawImage(grayImg, new Rectangle(2, 2, img.Width, img.Height), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, imgAttr);
+                    }
                 }
                 // The caption sits under the picture, ImgMargin below it.
                 TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(0, img.Height + 2 * ImgMargin, Width, Height - img.Height - 2 * ImgMargin), Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.HorizontalCenter);
