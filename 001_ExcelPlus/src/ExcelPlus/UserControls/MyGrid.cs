@@ -387,6 +387,11 @@ namespace ExcelPlus.UserControls
         /// <param name="step"></param>
         void HandHScroll(int step)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<int>(HandHScroll), step);
+                return;
+            }
             LeftCol += step;
         }
 
@@ -396,6 +401,11 @@ namespace ExcelPlus.UserControls
         /// <param name="step"></param>
         void HandVScroll(int step)
         {
+            if (InvokeRequired)
+            {
+                Invoke(new Action<int>(HandVScroll), step);
+                return;
+            }
             TopRow += step;
         }
 
@@ -405,10 +415,9 @@ namespace ExcelPlus.UserControls
         /// <param name="ob"></param>
         void MouseHandProcess(object ob)
         {
-            // This runs on a thread-pool thread and scrolls the grid directly, which depends on
-            // CheckForIllegalCrossThreadCalls being set to false in the constructor. isRun is a
-            // plain field with no locking, so two work items can start if moves arrive close
-            // together.
+            // This runs on a thread-pool thread; the scroll helpers hand each grid change to the
+            // UI thread through Invoke. isRun is a plain field with no locking, so two work items
+            // can start if moves arrive close together.
             mouseHandInfo.isRun = true;
             while (mouseHandInfo.handState == MouseHandStateEnum.Mouse_Move)
             {
