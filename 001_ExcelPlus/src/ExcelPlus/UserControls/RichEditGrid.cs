@@ -741,7 +741,7 @@ namespace ExcelPlus.UserControls
                 case OpName.DeleteRow:
                     {
                         SelectCells(op.range1.FirstRow, op.range1.FirstCol, op.range1.LastRow, op.range1.LastCol);
-                        this.Selection.InsertRows();
+                        this.Selection.DeleteByRow();
                         this.SelectCells(op.NewRange);
                         break;
                     }
