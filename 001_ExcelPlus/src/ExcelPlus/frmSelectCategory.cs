@@ -99,7 +99,7 @@ namespace ExcelPlus
         private void btn_ok_Click(object sender, EventArgs e)
         {
             // A null Tag converts to 0, and a non-numeric string Tag throws.
-            n = Convert.ToInt32(tv.SelectedNode.Tag);
+            n = Convert.ToInt32(tv.SelectedNode == null ? null : tv.SelectedNode.Tag);
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
