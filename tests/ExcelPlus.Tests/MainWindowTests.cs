@@ -268,6 +268,7 @@ namespace ExcelPlus.Tests
             try
             {
                 Call(Main, "TcpClient_MessageReceived", null, push, 2, 8);
+                Application.DoEvents();
                 Assert.True(Field<Control>(hub, "btn_cgdhd").Enabled);
                 Assert.False(Field<Control>(hub, "btn_cgrkd").Enabled);
             }

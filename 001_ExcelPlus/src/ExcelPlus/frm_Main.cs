@@ -70,8 +70,8 @@ namespace ExcelPlus
             {
                 if ((Updater.BeginUpdate() > 0))
                 {
-                    Close();
                     Process.Start(Application.StartupPath + "//AutoUpdate.exe");
+                    Environment.Exit(0);
                 }
             }
 
@@ -189,13 +189,16 @@ namespace ExcelPlus
             catch
             {
             }
-            foreach (Control c in Ins.FMain.MdiChildren)
+            this.BeginInvoke((MethodInvoker)delegate
             {
-                if (c is IAuthority)
+                foreach (Control c in Ins.FMain.MdiChildren)
                 {
-                    (c as IAuthority).SetAuthority();
+                    if (c is IAuthority)
+                    {
+                        (c as IAuthority).SetAuthority();
+                    }
                 }
-            }
+            });
         }
         #endregion
 
