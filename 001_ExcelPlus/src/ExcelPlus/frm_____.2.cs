@@ -90,9 +90,8 @@ namespace ExcelPlus
                 for (int index = 0; index < this.headNames.Length; ++index)
                 {
                     // Column 5 (生日) is stored as a whole-number OLE Automation date and is shown
-                    // as a short date. A NULL here would make Convert.ToInt32 return 0, which
-                    // shows as 1899-12-30.
-                    if (index == 5)
+                    // as a short date. A NULL here is shown as an empty cell.
+                    if (index == 5 && !(Stt.reader.GetValue(index) is DBNull))
                         this.grid1.Cell(num1, index + 1).Text = DateTime.FromOADate(Convert.ToInt32(Stt.reader.GetValue(index))).ToShortDateString();
                     else
                         this.grid1.Cell(num1, index + 1).Text = Convert.ToString(Stt.reader.GetValue(index));
