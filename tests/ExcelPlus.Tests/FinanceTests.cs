@@ -154,6 +154,11 @@ namespace ExcelPlus.Tests
             Assert.Equal(1, Answer(() => Click(lent, "btn_exe")));
             Assert.Equal(-400m, Num("select je from jkjcb where id=@p0 and djzt=4", Bill(lent)));
             Assert.Equal(balance - 400, Num("select zhye from yhzhb where id=@p0", account));
+            Authority[] rights = AuthorityManage.Authorities;
+            AuthorityManage.Authorities = new Authority[0];
+            lent.SetAuthority();
+            AuthorityManage.Authorities = rights;
+            Assert.False(Get<ToolStripMenuItem>(lent, "查看单据VToolStripMenuItem").Enabled || Get<ToolStripMenuItem>(lent, "反向审核KToolStripMenuItem").Enabled);
             lent.Close();
 
             qwerqwp borrowed = Open<qwerqwp>(hub, "借款借入");
@@ -314,6 +319,7 @@ namespace ExcelPlus.Tests
                 ledger = Open<qwetagr>(hub, "btn_yfkzz_Click");
                 Assert.True(Get<qwerh>(ledger, "grid1").CanCopy);
                 Assert.Equal("frm_应付款总账", ledger.Text);
+                Assert.False(Get<ToolStripMenuItem>(ledger, "反向审核KToolStripMenuItem").Enabled);
             }
             finally
             {

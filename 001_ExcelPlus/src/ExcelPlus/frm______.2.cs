@@ -82,6 +82,9 @@ namespace ExcelPlus
             //和打印相关的禁用
             导出EToolStripMenuItem.Enabled = false;
             打印PToolStripMenuItem.Enabled = false;
+            查看单据VToolStripMenuItem.Enabled = false;
+            布局LToolStripMenuItem.Enabled = false;
+            反向审核KToolStripMenuItem.Enabled = false;
 
             //始终让这些按钮可用
             btn_close.Enabled = true;

@@ -123,6 +123,9 @@ namespace ExcelPlus
 
             导出EToolStripMenuItem.Enabled = false;
             打印PToolStripMenuItem.Enabled = false;
+            查看单据VToolStripMenuItem.Enabled = false;
+            布局LToolStripMenuItem.Enabled = false;
+            反向审核KToolStripMenuItem.Enabled = false;
 
 
             btn_close.Enabled = true;

@@ -78,6 +78,9 @@ namespace ExcelPlus
 			}
 			this.导出EToolStripMenuItem.Enabled = false;
 			this.打印PToolStripMenuItem.Enabled = false;
+			this.查看单据VToolStripMenuItem.Enabled = false;
+			this.布局LToolStripMenuItem.Enabled = false;
+			this.反向审核KToolStripMenuItem.Enabled = false;
 			this.btn_close.Enabled = true;
 			this.btn_return.Enabled = true;
 			this.btn_menu1.Enabled = true;

@@ -154,6 +154,9 @@ namespace ExcelPlus
             grid2.Locked = true;
             导出EToolStripMenuItem.Enabled = false;
             打印PToolStripMenuItem.Enabled = false;
+            查看单据VToolStripMenuItem.Enabled = false;
+            布局LToolStripMenuItem.Enabled = false;
+            反向审核KToolStripMenuItem.Enabled = false;
             btn_close.Enabled = true;
             btn_return.Enabled = true;
             btn_menu1.Enabled = true;

@@ -209,6 +209,9 @@ namespace ExcelPlus
             this.grid2.Locked = true;
             this.导出EToolStripMenuItem.Enabled = false;
             this.打印PToolStripMenuItem.Enabled = false;
+            this.查看单据VToolStripMenuItem.Enabled = false;
+            this.布局LToolStripMenuItem.Enabled = false;
+            this.反向审核KToolStripMenuItem.Enabled = false;
             // Close, return and the two menu buttons stay usable for every user, even without any
             // permission.
             this.btn_close.Enabled = true;
