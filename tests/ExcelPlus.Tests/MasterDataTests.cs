@@ -294,7 +294,7 @@ namespace ExcelPlus.Tests
                 Modal<ghnchg>(() => Click(dialog, "btn_pp"), aux =>
                 {
                     Assert.Same(aux.TabControl.Items[0], aux.TabControl.SelectedItem);
-                    aux.Grid.Cell(aux.Grid.Rows - 1, 2).Text = "农夫";
+                    aux.Grid.Cell(aux.Grid.Rows - 1, 2).Text = "农夫 山泉";
                     Click(aux, "btn_save");
                 });
                 Modal<qwerqm>(() => Click(dialog, "btn_gys"), gys =>
@@ -305,7 +305,7 @@ namespace ExcelPlus.Tests
                 Assert.Same(tree, ((Control)Get(dialog, "panel1")).Controls[0]);
                 ((ComboBox)Get(dialog, "cmb_spmc")).Text = "矿泉水";
                 ((TextBox)Get(dialog, "txt_ggxh")).Text = "550ml";
-                ((ComboBox)Get(dialog, "cmb_pp")).SelectedItem = "农夫";
+                ((ComboBox)Get(dialog, "cmb_pp")).SelectedItem = "农夫 山泉";
                 ((ComboBox)Get(dialog, "cmb_dw")).SelectedItem = "瓶";
                 ComboBox gys2 = (ComboBox)Get(dialog, "cmb_gys");
                 gys2.SelectedItem = gys2.Items.Cast<string>().Single(s => s.EndsWith(",水厂"));
@@ -328,7 +328,7 @@ namespace ExcelPlus.Tests
             int id = Convert.ToInt32(Scalar("select max(id) from spzlb"));
             object[] row = Row("select * from spzlb where id = @id", id - 1, 28);
             int gysid = Convert.ToInt32(Scalar("select id from dwhzb where dwmc = '水厂'"));
-            Assert.Equal(new object[] { 7L, "矿泉水", qwer.GetInitials("农夫矿泉水瓶550ml"), "550ml", "瓶", "农夫" }, new[] { row[3], row[5], row[6], row[7], row[8], row[9] });
+            Assert.Equal(new object[] { 7L, "矿泉水", qwer.GetInitials("农夫 山泉矿泉水瓶550ml"), "550ml", "瓶", "农夫 山泉" }, new[] { row[3], row[5], row[6], row[7], row[8], row[9] });
             Assert.Equal(24.0, row[2]);
             Assert.Equal(new object[] { (long)gysid, 1.2, 2.0 }, row.Skip(12).Take(3).ToArray());
             Assert.Equal(1L, row[23]);
@@ -347,7 +347,7 @@ namespace ExcelPlus.Tests
             g.Cell(RowOf(g, id), Array.IndexOf(g.Fields, "sj") + 2).Text = "2.5";
             Click(form, "btn_save");
             Assert.Equal(2.5, Scalar("select sj from spzlb where id = @id", id));
-            Assert.Equal(qwer.GetInitials("农夫纯净水瓶550ml"), Scalar("select pybm from spzlb where id = @id", id));
+            Assert.Equal(qwer.GetInitials("农夫 山泉纯净水瓶550ml"), Scalar("select pybm from spzlb where id = @id", id));
             Delete(form, RowOf(g, id));
             form.Close();
         }

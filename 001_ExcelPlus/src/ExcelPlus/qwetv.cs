@@ -935,7 +935,7 @@ namespace ExcelPlus
             }
             try
             {
-                headValues[9] = (cmb_pp.SelectedItem as string).Split(chars)[0];
+                headValues[9] = cmb_pp.SelectedItem as string;
             }
             catch
             {
