@@ -16,24 +16,32 @@ namespace TcpServer
             memory = new byte[size];
             freeAddress = new Address[count];
             usedAddress = new Address[count];
+            freeAddress[0] = new Address { Offset = 0, Length = size };
+            free = 1;
         }
 
         public int Alloc(int size)
         {
-            int i = free;
+            int i = 0;
             foreach (Address addr in freeAddress)
             {
+                if (addr == null)
+                {
+                    break;
+                }
                 if (addr.Length > size)
                 {
-                    usedAddress[used].Offset = addr.Offset;
-                    usedAddress[used].Length = size;
+                    usedAddress[used] = new Address { Offset = addr.Offset, Length = size };
                     addr.Offset = addr.Offset + size;
                     addr.Length = addr.Length - size;
                     Interlocked.Increment(ref used);
-                    return addr.Offset;
+                    return addr.Offset - size;
                 }
                 else if (addr.Length == size)
                 {
+                    usedAddress[used] = addr;
+                    freeAddress[i] = freeAddress[free - 1];
+                    freeAddress[free - 1] = null;
                     Interlocked.Increment(ref used);
                     Interlocked.Decrement(ref free);
                     return addr.Offset;
@@ -41,7 +49,7 @@ namespace TcpServer
                 else
                 {
                     i++;
-                    if (i > free)
+                    if (i >= free)
                     {
                         break;
                     }
