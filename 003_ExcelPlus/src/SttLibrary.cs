@@ -406,6 +406,19 @@ namespace ExcelPlus
                 else
                 {
                     reader.Close();
+                    stringBuilder.Append("select jj from spzlb where id = ");
+                    stringBuilder.Append(spid);
+                    cmd.CommandText = stringBuilder.ToString();
+                    double jj = ToDouble(cmd.ExecuteScalar());
+                    ClearStringBuider();
+                    stringBuilder.Append("update spkcb set sl = ");
+                    stringBuilder.Append(change);
+                    stringBuilder.Append(",je = ");
+                    stringBuilder.Append(change * jj);
+                    stringBuilder.Append(" where id = ");
+                    stringBuilder.Append(id);
+                    cmd.CommandText = stringBuilder.ToString();
+                    cmd.ExecuteNonQuery();
                     return true;
                 }
             }
