@@ -57,7 +57,7 @@ namespace ExcelPlus.Tests
             Assert.Equal(new object[] { 4L, 25.0, 0.0 }, Row("select djzt,ywje,wcje from cgrkdhzb where id = @0", id));
             Assert.Equal("4-执行", ((Label)Get(bill, "lbl_djzt")).Text);
 
-            OpenFromLedger(new qwetagr(), bill, supplier, "RK", "25");
+            OpenFromLedger(new frm_应付款总账(), bill, supplier, "RK", "25");
             bill.Close();
         }
 

@@ -149,7 +149,7 @@ namespace ExcelPlus.Tests
             Assert.True(Tile(hub, "借款借出").Enabled && Tile(hub, "借款借入").Enabled);
             decimal balance = Num("select zhye from yhzhb where id=@p0", account);
 
-            qwerqwo lent = Open<qwerqwo>(hub, "借款借出");
+            frm_借款借出 lent = Open<frm_借款借出>(hub, "借款借出");
             Fill(lent, "借出", "测试工行", "400");
             Assert.Equal(1, Answer(() => Click(lent, "btn_exe")));
             Assert.Equal(-400m, Num("select je from jkjcb where id=@p0 and djzt=4", Bill(lent)));
@@ -161,7 +161,7 @@ namespace ExcelPlus.Tests
             Assert.False(Get<ToolStripMenuItem>(lent, "查看单据VToolStripMenuItem").Enabled || Get<ToolStripMenuItem>(lent, "反向审核KToolStripMenuItem").Enabled);
             lent.Close();
 
-            qwerqwp borrowed = Open<qwerqwp>(hub, "借款借入");
+            frm_借款借入 borrowed = Open<frm_借款借入>(hub, "借款借入");
             Fill(borrowed, "借入", "测试工行", "250");
             Answer(() => Click(borrowed, "btn_exe"));
             Assert.Equal(250m, Num("select je from jkjrb where id=@p0 and djzt=4", Bill(borrowed)));
@@ -175,7 +175,7 @@ namespace ExcelPlus.Tests
         public void BorrowBillAuditsReversesBrowsesAndDeletes()
         {
             frm_picCaiwu hub = Hub<frm_picCaiwu>(Fun.FMain.G_财务);
-            qwerqwp first = Open<qwerqwp>(hub, "借款借入");
+            frm_借款借入 first = Open<frm_借款借入>(hub, "借款借入");
             Fill(first, "归还借款", "测试工行", "1,234.50");
             Click(first, "btn_save");
             Assert.Equal(-1234.5m, Num("select je from jkjrb where id=@p0 and djzt=1", Bill(first)));
@@ -188,7 +188,7 @@ namespace ExcelPlus.Tests
             first.Close();
 
             // a new window starts a new bill; 前单 goes back to the saved one, 后单 forward again
-            qwerqwp bill = Open<qwerqwp>(hub, "借款借入");
+            frm_借款借入 bill = Open<frm_借款借入>(hub, "借款借入");
             int blank = Bill(bill);
             Assert.True(blank > id);
             Click(bill, "btn_forward");
@@ -207,10 +207,10 @@ namespace ExcelPlus.Tests
         public void LoanNeedsAnAccountToExecuteAndAMissingBillKeepsTheLookups()
         {
             frm_picCaiwu hub = Hub<frm_picCaiwu>(Fun.FMain.G_财务);
-            foreach (Form bill in new Form[] { Open<qwerqwo>(hub, "借款借出"), Open<qwerqwp>(hub, "借款借入") })
+            foreach (Form bill in new Form[] { Open<frm_借款借出>(hub, "借款借出"), Open<frm_借款借入>(hub, "借款借入") })
             {
-                string table = bill is qwerqwo ? "jkjcb" : "jkjrb";
-                Fill(bill, bill is qwerqwo ? "收回借款" : "借入", null, "80");
+                string table = bill is frm_借款借出 ? "jkjcb" : "jkjrb";
+                Fill(bill, bill is frm_借款借出 ? "收回借款" : "借入", null, "80");
                 Assert.Equal(1, Answer(() => Click(bill, "btn_exe")));
                 Assert.True(Num("select djzt from " + table + " where id=@p0", Bill(bill)) < 2);
 
@@ -259,7 +259,7 @@ namespace ExcelPlus.Tests
         public void LedgersListTotalsDetailAndOpenTheBill()
         {
             frm_picAccount hub = Hub<frm_picAccount>(Fun.FMain.G_总账);
-            qwetaga balanceSheet = Open<qwetaga>(hub, "btn_zcfzb_Click");
+            frm_资产负债表 balanceSheet = Open<frm_资产负债表>(hub, "btn_zcfzb_Click");
             frm_picSYJY results = Open<frm_picSYJY>(hub, "btn_jyyjb_Click");
             Func<Form, decimal[]> figures = f => Enumerable.Range(1, Get<FlexCell.Grid>(f, "grid1").Rows - 2).Select(r => Fun.ToDecimal(Get<FlexCell.Grid>(f, "grid1").Cell(r, 2).Text)).ToArray();
             decimal[] sheet = figures(balanceSheet), statement = figures(results);
@@ -287,10 +287,10 @@ namespace ExcelPlus.Tests
             FlexCell.Grid detail = Ledger(hub, "btn_ysjckzz_Click", partner.ToString(), new[] { 500m, 200m, 300m }, out ledger);
             Assert.Equal(new[] { 500m, 0m, 500m, 0m, 200m, 300m }, Cells(detail, 1, 3, 4, 5).Concat(Cells(detail, 2, 3, 4, 5)));
             DoubleClick(ledger, detail, 1);
-            Assert.Equal(lent, Bill(Fun.FMain.MdiChildren.OfType<qwerqwo>().Single()));
+            Assert.Equal(lent, Bill(Fun.FMain.MdiChildren.OfType<frm_借款借出>().Single()));
             detail = Ledger(hub, "btn_yhjrkzz_Click", partner.ToString(), new[] { 300m, 100m, 200m }, out ledger);
             DoubleClick(ledger, detail, 1);
-            Assert.Equal(borrowed, Bill(Fun.FMain.MdiChildren.OfType<qwerqwp>().Single()));
+            Assert.Equal(borrowed, Bill(Fun.FMain.MdiChildren.OfType<frm_借款借入>().Single()));
             detail = Ledger(hub, "btn_qtsrzz_Click", income.ToString(), new[] { 2m, 812.5m }, out ledger);
             Assert.Equal(new[] { 800m, 800m, 12.5m, 812.5m }, Cells(detail, 1, 4, 5).Concat(Cells(detail, 2, 4, 5)));
             Assert.Equal("总账测试单位", detail.Cell(1, 3).Text);
@@ -316,7 +316,7 @@ namespace ExcelPlus.Tests
                 AuthorityManage.Authorities = new[] { new Authority(502, AuthorityEnum.Read | AuthorityEnum.Copy) };
                 frm_picAccount hub = Hub<frm_picAccount>(Fun.FMain.G_总账);
                 Assert.False(Get<Control>(hub, "btn_yskzz").Enabled);
-                ledger = Open<qwetagr>(hub, "btn_yfkzz_Click");
+                ledger = Open<frm_应付款总账>(hub, "btn_yfkzz_Click");
                 Assert.True(Get<qwerh>(ledger, "grid1").CanCopy);
                 Assert.Equal("frm_应付款总账", ledger.Text);
                 Assert.False(Get<ToolStripMenuItem>(ledger, "反向审核KToolStripMenuItem").Enabled);

@@ -148,7 +148,7 @@ namespace ExcelPlus.Tests
             Assert.True(EnterOpening("btn_qcyfk", supplier, 3, 7, "1000"));
             Assert.True(EnterOpening("btn_qcjck", debtor, 2, 5, "800"));
 
-            Assert.Equal("1000", LedgerBalance<qwetagr>("btn_yfkzz", supplier));
+            Assert.Equal("1000", LedgerBalance<frm_应付款总账>("btn_yfkzz", supplier));
             // money lent: 本期借出金额 and 期末应收回金额 of the 借出 ledger, not a repayment
             Assert.Equal("800", LedgerBalance<frm_借出款总账>("btn_ysjckzz", debtor));
         }

@@ -315,7 +315,7 @@ namespace ExcelPlus
             // second one.
             if (!Ins.BringMdiFormToFront(FormEnum.pic借款借出, ID))
             {
-                qwerqwo lform = new qwerqwo();
+                frm_借款借出 lform = new frm_借款借出();
                 lform.Show();
                 lform.LoadDataTable(ID);
             }

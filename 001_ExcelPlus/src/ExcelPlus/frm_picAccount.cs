@@ -96,7 +96,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic应付款总账))
             {
-                qwetagr frm = new qwetagr();
+                frm_应付款总账 frm = new frm_应付款总账();
                 frm.Show();
             }
         }
@@ -136,7 +136,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic借入款总账))
             {
-                qwerqwz frm = new qwerqwz();
+                frm_借入款总账 frm = new frm_借入款总账();
                 frm.Show();
             }
         }
@@ -154,7 +154,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.pic资产负债表))
             {
-                qwetaga frm = new qwetaga();
+                frm_资产负债表 frm = new frm_资产负债表();
                 frm.Show();
             }
         }

@@ -8,8 +8,8 @@ namespace ExcelPlus
         public frm_picCaiwu()
             : base(FormEnum.nav财务)
         {
-            AddButton("借款借出", "借款借出", Properties.Resources.price1, FormEnum.pic借款借出, () => new qwerqwo());
-            AddButton("借款借入", "借款借入", Properties.Resources.visa2, FormEnum.pic借款借入, () => new qwerqwp());
+            AddButton("借款借出", "借款借出", Properties.Resources.price1, FormEnum.pic借款借出, () => new frm_借款借出());
+            AddButton("借款借入", "借款借入", Properties.Resources.visa2, FormEnum.pic借款借入, () => new frm_借款借入());
         }
     }
 }

@@ -13,7 +13,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 namespace ExcelPlus
 {
-    public class qwerqwz : BaseForm, IAuthority
+    public class frm_借入款总账 : BaseForm, IAuthority
     {
         const int zFieldCount = 8; //字段数量
         const int zForeignKeys = 2; //外键数量;
@@ -54,7 +54,7 @@ namespace ExcelPlus
         private MyButton btn_save;
         private MyButton btn_audit;
         private readonly string stringDjNum = "JR";
-        public qwerqwz()
+        public frm_借入款总账()
             : base(FormEnum.pic借入款总账)
         {
             InitializeComponent();
@@ -323,7 +323,7 @@ namespace ExcelPlus
             }
             //如果该窗体已经打开，则什么都不做
             if (Ins.BringMdiFormToFront(FormEnum.pic借款借入,jshh)) return;
-            qwerqwp frm = new qwerqwp();
+            frm_借款借入 frm = new frm_借款借入();
             frm.Show();
             frm.LoadDataTable(jshh);
         }
@@ -565,7 +565,7 @@ namespace ExcelPlus
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(qwerqwz));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frm_借入款总账));
             this.grid2 = new qwerh();
             this.splitContainer1 = new MySplitContainer();
             this.grid1 = new qwerh();
@@ -946,13 +946,13 @@ namespace ExcelPlus
             this.toolStripMenuItem1.Name = "toolStripMenuItem1";
             this.toolStripMenuItem1.Size = new Size(187, 6);
             // 
-            // qwerqwz
+            // frm_借入款总账
             // 
             this.AutoScaleDimensions = new SizeF(6F, 12F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(1062, 629);
             this.Controls.Add(this.splitContainer2);
-            this.Name = "qwerqwz";
+            this.Name = "frm_借入款总账";
             this.Text = "frm_借入款总账";
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);

@@ -15,7 +15,7 @@ namespace ExcelPlus
 	/// <summary>
 	/// 资产负债表
 	/// </summary>
-	public class qwetaga : BaseForm, IAuthority
+	public class frm_资产负债表 : BaseForm, IAuthority
 	{
 		private const int zFieldCount = 8;//字段数
 		private const int zForeignKeys = 2;//外键数
@@ -56,7 +56,7 @@ namespace ExcelPlus
 		private MyButton btn_save;
 		private MyButton btn_audit;
 
-		public qwetaga() : base(FormEnum.pic资产负债表)
+		public frm_资产负债表() : base(FormEnum.pic资产负债表)
 		{
 			InitializeComponent();
 					
@@ -569,7 +569,7 @@ namespace ExcelPlus
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(qwetaga));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_资产负债表));
 			this.splitContainer1 = new MySplitContainer();
 			this.grid1 = new qwerh();
 			this.splitContainer2 = new MySplitContainer();
@@ -921,13 +921,13 @@ namespace ExcelPlus
 			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
 			this.toolStripMenuItem1.Size = new Size(187, 6);
 			// 
-			// qwetaga
+			// frm_资产负债表
 			// 
 			this.AutoScaleDimensions = new SizeF(6F, 12F);
 			this.AutoScaleMode = AutoScaleMode.Font;
 			this.ClientSize = new Size(1062, 629);
 			this.Controls.Add(this.splitContainer2);
-			this.Name = "qwetaga";
+			this.Name = "frm_资产负债表";
 			this.Text = "frm_资产负债表";
 			this.splitContainer1.Panel1.ResumeLayout(false);
 			this.splitContainer1.ResumeLayout(false);

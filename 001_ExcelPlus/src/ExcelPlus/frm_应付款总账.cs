@@ -12,7 +12,7 @@ namespace ExcelPlus
     using System.Drawing.Printing;
     using System.Windows.Forms;
 
-    public class qwetagr : BaseForm, IAuthority
+    public class frm_应付款总账 : BaseForm, IAuthority
     {
         private const int zFieldCount = 8;
         private const int zForeignKeys = 2;
@@ -58,7 +58,7 @@ namespace ExcelPlus
         private MyButton btn_save;
         private MyButton btn_audit;
 
-        public qwetagr()
+        public frm_应付款总账()
             : base(FormEnum.pic应付款总账)
         {
             this.InitializeComponent();
@@ -419,7 +419,7 @@ namespace ExcelPlus
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(qwetagr));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(frm_应付款总账));
             this.grid2 = new ExcelPlus.UserControls.qwerh();
             this.splitContainer1 = new MySplitContainer();
             this.grid1 = new ExcelPlus.UserControls.qwerh();
@@ -708,7 +708,7 @@ namespace ExcelPlus
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x426, 0x275);
             base.Controls.Add(this.splitContainer2);
-            base.Name = "qwetagr";
+            base.Name = "frm_应付款总账";
             this.Text = "frm_应付款总账";
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);

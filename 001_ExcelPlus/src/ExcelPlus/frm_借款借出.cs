@@ -17,9 +17,9 @@ using ExcelPlus.UserControls;
 
 namespace ExcelPlus
 {
-	public class qwerqwo : BaseForm, IAuthority, ISelectBill
+	public class frm_借款借出 : BaseForm, IAuthority, ISelectBill
 	{
-		public qwerqwo() : base(FormEnum.pic借款借出)
+		public frm_借款借出() : base(FormEnum.pic借款借出)
 		{
 			this.InitializeComponent();
 			base.Load += this.frm_借款借出_Load;
@@ -1564,7 +1564,7 @@ namespace ExcelPlus
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.ClientSize = new Size(1062, 629);
 			base.Controls.Add(this.splitContainer2);
-			base.Name = "qwerqwo";
+			base.Name = "frm_借款借出";
 			this.Text = "frm_借贷";
 			this.splitContainer1.Panel1.ResumeLayout(false);
 			this.splitContainer1.Panel1.PerformLayout();

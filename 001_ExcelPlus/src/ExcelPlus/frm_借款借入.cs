@@ -11,13 +11,13 @@ namespace ExcelPlus
     /// 借款（借入）单，jkjrb(id,fsrq,djzt,jbrid,dwid,zhid,je,bz)：借入记正数、归还借款记负数，业务类型由金额的正负得出；
     /// 执行时账户余额加上该数
     /// </summary>
-    public class qwerqwp : BillForm
+    public class frm_借款借入 : BillForm
     {
         readonly int jrlxid, hklxid;
         MyTextBox txt_ywlx, txt_dfdw, txt_jbr, txt_zrzh, txt_je;
         Label lbl_zhmc;
 
-        public qwerqwp()
+        public frm_借款借入()
             : base(FormEnum.pic借款借入, "借款借入", "jkjrb")
         {
             Stt.cmd.CommandText = "select id from ywlxb where mc = '借入'";
