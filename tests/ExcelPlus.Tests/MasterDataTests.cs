@@ -47,8 +47,8 @@ namespace ExcelPlus.Tests
         T Open<T>(string handler) where T : MasterForm
         {
             fixture.Main.G_资料();
-            qwerqj hub = fixture.Main.MdiChildren.OfType<qwerqj>().Single();
-            typeof(qwerqj).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hub, new object[] { null, EventArgs.Empty });
+            frm_picZiliao hub = fixture.Main.MdiChildren.OfType<frm_picZiliao>().Single();
+            typeof(frm_picZiliao).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(hub, new object[] { null, EventArgs.Empty });
             return fixture.Main.MdiChildren.OfType<T>().Single();
         }
 
@@ -153,7 +153,7 @@ namespace ExcelPlus.Tests
         [Fact]
         public void DeletingAsksFirstAndKeepsLaterEditsOnTheirRows()
         {
-            qwerqb form = Open<qwerqb>("btn_depot_Click");
+            frm_仓库资料 form = Open<frm_仓库资料>("btn_depot_Click");
             MasterGrid g = form.Grid;
             Click(form, "btn_add");
             g.Cell(g.Rows - 1, 2).Text = "待删";
@@ -179,7 +179,7 @@ namespace ExcelPlus.Tests
         public void SuppliersAreDwhzbRowsOfTheSupplierTypeWithTheirInitials()
         {
             Exec("insert into dwhzb(dwmc, dwlxid) values('某客户', 2)");
-            qwerqm form = Open<qwerqm>("btn_custom_Click");
+            frm_供应商资料 form = Open<frm_供应商资料>("btn_custom_Click");
             MasterGrid g = form.Grid;
             Assert.DoesNotContain(Enumerable.Range(1, g.Rows - 1), r => g.Text(r, "dwmc") == "某客户");
 
@@ -201,7 +201,7 @@ namespace ExcelPlus.Tests
         [Fact]
         public void MembersKeepTypeBirthdayAndStateAndLeaveTheWalkInRowOut()
         {
-            qwerqwu form = Open<qwerqwu>("btn_hyzl_Click");
+            frm_会员资料 form = Open<frm_会员资料>("btn_hyzl_Click");
             MasterGrid g = form.Grid;
             Assert.DoesNotContain(Enumerable.Range(1, g.Rows - 1), r => g.Id(r) == 1);
 
@@ -230,7 +230,7 @@ namespace ExcelPlus.Tests
         [Fact]
         public void ABirthdayThatIsNoDateIsRefusedAndNothingIsWritten()
         {
-            qwerqwu form = Open<qwerqwu>("btn_hyzl_Click");
+            frm_会员资料 form = Open<frm_会员资料>("btn_hyzl_Click");
             MasterGrid g = form.Grid;
             object count = Scalar("select count(*) from hyzlb");
             Click(form, "btn_add");
@@ -248,7 +248,7 @@ namespace ExcelPlus.Tests
         public void ALookupColumnOffersTheNamesOfTheTableItPointsTo()
         {
             Exec("insert into hylxb(mc) values('未用类型')");
-            qwerqwu form = Open<qwerqwu>("btn_hyzl_Click");
+            frm_会员资料 form = Open<frm_会员资料>("btn_hyzl_Click");
             MasterGrid g = form.Grid;
             Click(form, "btn_add");
             g.Cell(g.Rows - 1, 4).SetFocus();
@@ -262,7 +262,7 @@ namespace ExcelPlus.Tests
         [Fact]
         public void AuxiliaryDataEditsBrandsUnitsAndMemberTypesOnTheirTabs()
         {
-            ghnchg form = Open<ghnchg>("btn_fzzl_Click");
+            frm_辅助资料 form = Open<frm_辅助资料>("btn_fzzl_Click");
             form.TabControl.SelectedItem = form.TabControl.Items[1];
             AddChangeDelete(form, "jldwzlb", "mc", "箱", "盒");
             form.TabControl.SelectedItem = form.TabControl.Items[0];
@@ -286,18 +286,18 @@ namespace ExcelPlus.Tests
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             new System.Drawing.Bitmap(2, 2).Save(ms, System.Drawing.Imaging.ImageFormat.Png);
             byte[] png = ms.ToArray();
-            qweth form = Open<qweth>("btn_goods_Click");
+            frm_商品资料 form = Open<frm_商品资料>("btn_goods_Click");
             CategoryTreeView tree = (CategoryTreeView)Get(form, "tree");
             int before = Convert.ToInt32(Scalar("select count(*) from spzlb"));
-            Modal<qwetv>(() => Click(form, "btn_add"), dialog =>
+            Modal<frm_添加商品资料>(() => Click(form, "btn_add"), dialog =>
             {
-                Modal<ghnchg>(() => Click(dialog, "btn_pp"), aux =>
+                Modal<frm_辅助资料>(() => Click(dialog, "btn_pp"), aux =>
                 {
                     Assert.Same(aux.TabControl.Items[0], aux.TabControl.SelectedItem);
                     aux.Grid.Cell(aux.Grid.Rows - 1, 2).Text = "农夫 山泉";
                     Click(aux, "btn_save");
                 });
-                Modal<qwerqm>(() => Click(dialog, "btn_gys"), gys =>
+                Modal<frm_供应商资料>(() => Click(dialog, "btn_gys"), gys =>
                 {
                     gys.Grid.Cell(gys.Grid.Rows - 1, 2).Text = "水厂";
                     Click(gys, "btn_save");
@@ -314,7 +314,7 @@ namespace ExcelPlus.Tests
                 ((TextBox)Get(dialog, "txt_sj")).Text = "2";
                 ((TextBox)Get(dialog, "txt_bzsl")).Text = "24";
                 ((CheckBox)Get(dialog, "ck_cydz")).Checked = true;
-                typeof(qwetv).GetField("picBuffer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, png);
+                typeof(frm_添加商品资料).GetField("picBuffer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, png);
                 Click(dialog, "btn_save");
                 Assert.Equal("矿泉水", ((ComboBox)Get(dialog, "cmb_spmc")).Text);
                 Assert.Equal("", ((TextBox)Get(dialog, "txt_bzsl")).Text);
@@ -355,11 +355,11 @@ namespace ExcelPlus.Tests
         [Fact]
         public void CategoriesAreStoredInNvAsTheStockWindowReadsThemAndFilterTheGoods()
         {
-            qweth form = Open<qweth>("btn_goods_Click");
+            frm_商品资料 form = Open<frm_商品资料>("btn_goods_Click");
             CategoryTreeView tree = (CategoryTreeView)Get(form, "tree");
             FlowLayoutPanel buttons = (FlowLayoutPanel)Get(form, "treeButtons");
             Action<string> press = text => Click(buttons.Controls.Cast<Control>().Single(b => b.Text == text));
-            MethodInfo rename = typeof(qweth).GetMethod("tree_AfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo rename = typeof(frm_商品资料).GetMethod("tree_AfterLabelEdit", BindingFlags.Instance | BindingFlags.NonPublic);
             Action<string> label = text => rename.Invoke(form, new object[] { tree, new NodeLabelEditEventArgs(tree.SelectedNode, text) });
             int first = Convert.ToInt32(tree.Tag) + 1;
             press("添加");

@@ -152,7 +152,7 @@ namespace ExcelPlus
         {
             if (!Ins.BringMdiFormToFront(FormEnum.nav资料))
             {
-                qwerqj f = new qwerqj();
+                frm_picZiliao f = new frm_picZiliao();
                 f.Show();
             }
          

@@ -16,7 +16,7 @@ namespace ExcelPlus
     /// Dialog for adding product rows to spzlb. Field values are gathered into headValues, where
     /// index 0 is the row id and indexes 1 to 27 follow the table's column order.
     /// </summary>
-    public class qwetv : FixedDialogBlack
+    public class frm_添加商品资料 : FixedDialogBlack
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.CheckBox ck_zxzdsj;
@@ -68,7 +68,7 @@ namespace ExcelPlus
         private byte[] picBuffer;
         private CategoryTreeView tv;
         private object[] headValues;
-        private qweth form;
+        private frm_商品资料 form;
 
 
         private AutoHidePanel panel1;
@@ -96,7 +96,7 @@ namespace ExcelPlus
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(qwetv));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_添加商品资料));
             this.ck_zxzdsj = new System.Windows.Forms.CheckBox();
             this.ck_zxzgjj = new System.Windows.Forms.CheckBox();
             this.btn_saveClear = new System.Windows.Forms.Button();
@@ -598,7 +598,7 @@ namespace ExcelPlus
             this.label6.TabIndex = 191;
             this.label6.Text = "新店录资料时可以用“商品分类”临时保存数量";
             // 
-            // qwetv
+            // frm_添加商品资料
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None; // mono的字体缩放会使输入框错开qweaas画出的各行
@@ -654,7 +654,7 @@ namespace ExcelPlus
             this.Location = new System.Drawing.Point(0, 0);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "qwetv";
+            this.Name = "frm_添加商品资料";
             this.ShowInTaskbar = false;
             this.Text = "添加商品资料";
             this.Load += new System.EventHandler(this.frm_添加商品资料_Load);
@@ -663,7 +663,7 @@ namespace ExcelPlus
             this.PerformLayout();
         }
 
-        public qwetv(CategoryTreeView tv, qweth form)
+        public frm_添加商品资料(CategoryTreeView tv, frm_商品资料 form)
         {
             InitializeComponent();
             // Double-buffered painting.
@@ -1088,7 +1088,7 @@ namespace ExcelPlus
         #region 快速新增
         private void btn_pp_Click(object sender, EventArgs e)
         {
-            ghnchg form = new ghnchg(0);//新增从模式
+            frm_辅助资料 form = new frm_辅助资料(0);//新增从模式
             // The same dialog is opened on tab 0 for brand and tab 1 for unit. The lists are
             // refilled afterwards so new entries appear.
             form.TabControl.SelectedItem = form.TabControl.Items[0];
@@ -1098,7 +1098,7 @@ namespace ExcelPlus
 
         private void btn_dw_Click(object sender, EventArgs e)
         {
-            ghnchg form = new ghnchg(0);//新增从模式
+            frm_辅助资料 form = new frm_辅助资料(0);//新增从模式
             form.TabControl.SelectedItem = form.TabControl.Items[1];
             form.ShowDialog();
             FillData();
@@ -1106,7 +1106,7 @@ namespace ExcelPlus
 
         private void btn_gys_Click(object sender, EventArgs e)
         {
-            qwerqm form = new qwerqm(0);//新增从模式
+            frm_供应商资料 form = new frm_供应商资料(0);//新增从模式
             form.ShowDialog();
             // Refills only the supplier list after the dialog closes.
             FillData_gys();

@@ -6,11 +6,11 @@ namespace ExcelPlus
     /// <summary>
     /// 辅助资料：每页一张表，0 品牌 ppzlb，1 计量单位 jldwzlb，2 会员类型 hylxb；按钮作用于当前页
     /// </summary>
-    public class ghnchg : MasterForm
+    public class frm_辅助资料 : MasterForm
     {
         public TabStrip TabControl;
 
-        public ghnchg()
+        public frm_辅助资料()
             : this(new TabStrip(), false)
         {
         }
@@ -18,12 +18,12 @@ namespace ExcelPlus
         /// <summary>
         /// 新增从模式：调用者先选好页
         /// </summary>
-        public ghnchg(int mode)
+        public frm_辅助资料(int mode)
             : this(new TabStrip(), true)
         {
         }
 
-        ghnchg(TabStrip tabs, bool dialog)
+        frm_辅助资料(TabStrip tabs, bool dialog)
             : base(FormEnum.pic辅助资料, "辅助资料", AddPage(tabs, "品牌", new MasterGrid("ppzlb", "mc:品牌")), tabs, dialog)
         {
             TabControl = tabs;

@@ -9,15 +9,15 @@ namespace ExcelPlus
 {
     /// <summary>
     /// 商品资料：左侧商品分类树(选中分类只列该类及其子类的商品，可添加、改名、删除分类)，
-    /// 右侧spzlb表格；新增在添加商品资料对话框(qwetv)中进行
+    /// 右侧spzlb表格；新增在添加商品资料对话框(frm_添加商品资料)中进行
     /// </summary>
-    public class qweth : MasterForm
+    public class frm_商品资料 : MasterForm
     {
         CategoryTreeView tree;
         Panel treePanel;
         FlowLayoutPanel treeButtons;
 
-        public qweth()
+        public frm_商品资料()
             : base(FormEnum.pic商品资料, "商品资料", new MasterGrid("spzlb", "spfl:商品分类:r", "sptm:商品条码:n", "spmc:商品名称",
                 "pybm:拼音编码:a", "ggxh:规格型号", "dw:单位", "pp:品牌", "gysid:供应商:dwhzb.dwmc", "jj:进价:n", "sj:售价:n",
                 "kcxx:库存下限:n", "kcsx:库存上限:n", "chid:拆后商品:n", "chsl:包装数量:n", "cydz:参与打折:c", "cyjf:参与积分:c",
@@ -142,7 +142,7 @@ namespace ExcelPlus
         /// </summary>
         protected override void Add()
         {
-            qwetv form = new qwetv(tree, this);
+            frm_添加商品资料 form = new frm_添加商品资料(tree, this);
             form.ShowDialog(this);
             tree.Parent = treePanel;
             tree.BringToFront();

@@ -3,9 +3,9 @@ namespace ExcelPlus
     /// <summary>
     /// 供应商资料：dwhzb中单位类型为"供应商"的行，拼音编码由单位名称算出
     /// </summary>
-    public class qwerqm : MasterForm
+    public class frm_供应商资料 : MasterForm
     {
-        public qwerqm()
+        public frm_供应商资料()
             : this(false)
         {
         }
@@ -13,12 +13,12 @@ namespace ExcelPlus
         /// <summary>
         /// 新增从模式
         /// </summary>
-        public qwerqm(int mode)
+        public frm_供应商资料(int mode)
             : this(true)
         {
         }
 
-        qwerqm(bool dialog)
+        frm_供应商资料(bool dialog)
             : base(FormEnum.pic供应商资料, "供应商资料", new MasterGrid("dwhzb", "dwmc:单位名称", "pybm:拼音编码:a", "dwlxid::dwlxb.mc")
                 { Where = "dwlxid = (select id from dwlxb where mc = '供应商')" }, null, dialog)
         {

@@ -12,7 +12,7 @@ namespace ExcelPlus {
     /// Master-data page with eight buttons. Each opens one screen and is enabled only when the user
     /// holds the permission named by the button's caption.
     /// </summary>
-    public class qwerqj : BaseForm, IAuthority {
+    public class frm_picZiliao : BaseForm, IAuthority {
         private System.ComponentModel.IContainer components;
         private UserControls.ImageButton btn_khzl;
         private UserControls.ImageButton btn_ygzl;
@@ -34,7 +34,7 @@ namespace ExcelPlus {
         /// relative to the page centre when the page resizes.
         /// </summary>
         private void InitializeComponent() {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(qwerqj));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_picZiliao));
             this.btn_khzl = new ExcelPlus.UserControls.ImageButton();
             this.btn_ygzl = new ExcelPlus.UserControls.ImageButton();
             this.btn_ckzl = new ExcelPlus.UserControls.ImageButton();
@@ -167,7 +167,7 @@ namespace ExcelPlus {
             this.btn_spzl.Text = "商品资料";
             this.btn_spzl.Click += new System.EventHandler(this.btn_goods_Click);
             // 
-            // qwerqj
+            // frm_picZiliao
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -181,7 +181,7 @@ namespace ExcelPlus {
             this.Controls.Add(this.btn_ckzl);
             this.Controls.Add(this.btn_spzl);
             this.Controls.Add(this.btn_ygzl);
-            this.Name = "qwerqj";
+            this.Name = "frm_picZiliao";
             this.Text = "frm_picPurchase";
             this.Load += new System.EventHandler(this.frm_picPurchase_Load);
             this.ResumeLayout(false);
@@ -191,7 +191,7 @@ namespace ExcelPlus {
         /// The buttons exist once InitializeComponent returns. SetAuthority reads them later, on
         /// Load.
         /// </summary>
-        public qwerqj()
+        public frm_picZiliao()
             : base(FormEnum.nav资料) {
             InitializeComponent();
         }
@@ -219,7 +219,7 @@ namespace ExcelPlus {
             } else {
                 this.btn_hyzl.Enabled = false;
             }
-            // btn_khzl maps to the 供应商资料 permission and opens qwerqm.
+            // btn_khzl maps to the 供应商资料 permission and opens frm_供应商资料.
             if (AuthorityManage.GetOPAuthorityIndex("供应商资料", out index)) {
                 this.btn_khzl.Enabled = true;
             } else {
@@ -253,37 +253,37 @@ namespace ExcelPlus {
         /// </summary>
         private void btn_goods_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic商品资料)) {
-                qweth FRM = new qweth();
+                frm_商品资料 FRM = new frm_商品资料();
                 FRM.Show();
             }
         }
         private void btn_custom_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic供应商资料)) {
-                qwerqm FRM = new qwerqm();
+                frm_供应商资料 FRM = new frm_供应商资料();
                 FRM.Show();
             }
         }
         private void btn_depot_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic仓库资料)) {
-                qwerqb FRM = new qwerqb();
+                frm_仓库资料 FRM = new frm_仓库资料();
                 FRM.Show();
             }
         }
         private void btn_employee_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic员工资料)) {
-                qwetagi FRM = new qwetagi();
+                frm_员工资料 FRM = new frm_员工资料();
                 FRM.Show();
             }
         }
         private void btn_zcxm_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic支出项目)) {
-                qwetago FRM = new qwetago();
+                frm_支出项目 FRM = new frm_支出项目();
                 FRM.Show();
             }
         }
         private void btn_srxm_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic收入项目)) {
-                qwetk FRM = new qwetk();
+                frm_收入项目 FRM = new frm_收入项目();
                 FRM.Show();
             }
         }
@@ -291,14 +291,14 @@ namespace ExcelPlus {
 
         private void btn_fzzl_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic辅助资料)) {
-                ghnchg FRM = new ghnchg();
+                frm_辅助资料 FRM = new frm_辅助资料();
                 FRM.Show();
             }
         }
 
         private void btn_hyzl_Click(object sender, EventArgs e) {
             if (!Ins.BringMdiFormToFront(FormEnum.pic会员资料)) {
-                qwerqwu FRM = new qwerqwu();
+                frm_会员资料 FRM = new frm_会员资料();
                 FRM.Show();
             }
         }
