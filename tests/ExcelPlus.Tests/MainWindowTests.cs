@@ -244,7 +244,7 @@ namespace ExcelPlus.Tests
             Assert.False(closed);
 
             Key(Keys.F9);
-            qwetx helper = Main.Frm输入小帮手;
+            frm_InputHelper helper = Main.Frm输入小帮手;
             Key(Keys.F9);
             Assert.Same(helper, Main.Frm输入小帮手);
             Assert.True(helper.Visible);

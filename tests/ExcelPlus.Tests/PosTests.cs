@@ -183,7 +183,7 @@ namespace ExcelPlus.Tests
             frm_POS销售 pos = Open();
             Assert.Equal(1, answered);
             Assert.False(Get<TextBox>(pos, "txt_sptm").Enabled);
-            When<DrameLio.qwetz>(f =>
+            When<DrameLio.frm_收银设置>(f =>
             {
                 foreach (string box in new[] { "txt_jbr", "txt_shck", "txt_xjzh" }) Get<MyTextBox>(f, box).Id = 1;
                 Get<MyTextBox>(f, "txt_fkzh").Id = 2;
@@ -207,7 +207,7 @@ namespace ExcelPlus.Tests
             Scan(pos, "txt_sptm", "6970000000017");     // EAN-13
             Scan(pos, "txt_sptm", "69700001");          // EAN-8
             Scan(pos, "txt_sptm", "69700001");
-            When<qwetg>(f => { Fill(f, "薯"); });       // empty entry opens the goods search
+            When<frm_查找商品>(f => { Fill(f, "薯"); });       // empty entry opens the goods search
             Scan(pos, "txt_sptm", "");
             Assert.Equal("3.00", Cell(pos, 2, 4));
             Scan(pos, "txt_hytm", card.ToString());    // a card number, not a row id
@@ -219,17 +219,17 @@ namespace ExcelPlus.Tests
 
             qwerh grid = Get<qwerh>(pos, "grid1");
             grid.Range(1, 0, 1, 0).SelectCells();
-            When<qwerqww>(f => Fill(f, "2"));
+            When<frm_修改数量>(f => Fill(f, "2"));
             Click(pos, "修改数量");                     // 可乐 ×2: 100 points for the gift
             Click(pos, "设为赠品");
             grid.Range(2, 0, 2, 0).SelectCells();
-            When<qwerqwq>(f => Fill(f, "5"));
+            When<frm_修改单价>(f => Fill(f, "5"));
             Click(pos, "修改单价");                     // 薯片 3 × 5 = 15
-            When<qwerqwe>(f => Fill(f, "1"));
+            When<frm_整单优惠>(f => Fill(f, "1"));
             Click(pos, "整单优惠");                     // (15 - 1) × 0.9 = 12.60 due, 1 point
             Assert.Equal(12.6m, pos.d_zje - pos.d_yhe - pos.hyyh);
 
-            When<qwetl>(f => Fill(f, "10", "0", "5"));  // cash 10, card 5: change 2.40
+            When<frm_收款>(f => Fill(f, "10", "0", "5"));  // cash 10, card 5: change 2.40
             Click(pos, "开始结算");
             int id = LastSale();
             Assert.Equal(new[] { 1, member, 1, 2.4m, 12.6m, 12.6m },
@@ -250,7 +250,7 @@ namespace ExcelPlus.Tests
 
             File.Delete(receipt);
             Scan(pos, "txt_sptm", "69700001");
-            When<qwetl>(f => Fill(f, "6"));
+            When<frm_收款>(f => Fill(f, "6"));
             Click(pos, "开始结算");
             Assert.Equal(id + 1, LastSale());
             text = File.ReadAllText(receipt);
@@ -272,7 +272,7 @@ namespace ExcelPlus.Tests
             Click(pos, "重打小票");
             Assert.False(File.Exists(receipt));
             Scan(pos, "txt_sptm", "69700001");
-            When<qwetl>(f => Fill(f, "6"));
+            When<frm_收款>(f => Fill(f, "6"));
             Click(pos, "开始结算");
             File.Delete(receipt);
             Click(pos, "重打小票");
@@ -284,20 +284,20 @@ namespace ExcelPlus.Tests
         [Fact]
         public void PaymentAndNumberDialogsRefuseWhatCannotBePaid()
         {
-            qwetl pay = new qwetl(0, 1, false, 0, 0, 10);
-            When<qwetl>(f => { Ok(); Fill(f, "8"); Ok(); Fill(f, "x"); Fill(f, "12"); });
+            frm_收款 pay = new frm_收款(0, 1, false, 0, 0, 10);
+            When<frm_收款>(f => { Ok(); Fill(f, "8"); Ok(); Fill(f, "x"); Fill(f, "12"); });
             Assert.Equal(DialogResult.OK, pay.ShowDialog());
             Assert.Equal(2, answered);                       // a walk-in short by 2, then not a number
             Assert.Equal(new[] { 12, 10, 2m }, new[] { pay.d_cash, pay.d_recv_cash, pay.d_zl });
 
-            pay = new qwetl(0, 5, true, 20, 30, 100);
-            When<qwetl>(f => { Ok(); Fill(f, "0", "0", "25"); Ok(); Fill(f, "40", "0", "20"); Fill(f, "50", "0", "20"); });
+            pay = new frm_收款(0, 5, true, 20, 30, 100);
+            When<frm_收款>(f => { Ok(); Fill(f, "0", "0", "25"); Ok(); Fill(f, "40", "0", "20"); Fill(f, "50", "0", "20"); });
             Assert.Equal(DialogResult.OK, pay.ShowDialog());
             Assert.Equal(4, answered);                       // over the card balance, then past the overdraft of 30
             Assert.Equal(new[] { 50, 0, 20m }, new[] { pay.d_recv_cash, pay.d_zl, pay.d_car_use });
 
-            pay = new qwetl(1, 1, false, 0, 0, 10);
-            When<qwetl>(f => Fill(f, "0"));
+            pay = new frm_收款(1, 1, false, 0, 0, 10);
+            When<frm_收款>(f => Fill(f, "0"));
             Assert.Equal(DialogResult.OK, pay.ShowDialog()); // 允许临时会员透支
         }
 
@@ -339,7 +339,7 @@ namespace ExcelPlus.Tests
             frm_POS销售 pos = Open();
             frm_picPurchaseInStock bill = new frm_picPurchaseInStock();
             Fun.TopForm = bill;
-            qwetx helper = new qwetx();
+            frm_InputHelper helper = new frm_InputHelper();
             helper.Show();
             FlexCell.Grid list = Get<FlexCell.Grid>(helper, "grid2");
             Assert.Equal("进价", list.Cell(0, 3).Text);
@@ -404,14 +404,14 @@ namespace ExcelPlus.Tests
             Scan(pos, "txt_sptm", "6970000000024");     // price 0 and no points: ReSum passes over it
             Assert.Equal(0, pos.card_mark_use);
             Scan(pos, "txt_sptm", "69700001");
-            When<qwerqwe>(f => Fill(f, "2"));
+            When<frm_整单优惠>(f => Fill(f, "2"));
             Click(pos, "整单优惠");
             Ok();
             Click(pos, "全部清除");
             Assert.Equal(new[] { 0, 0, 1m }, new[] { pos.d_yhe, pos.d_zje, pos.hyid });
 
             Scan(pos, "txt_sptm", "69700001");
-            When<qwetl>(f => Fill(f, "6"));
+            When<frm_收款>(f => Fill(f, "6"));
             Click(pos, "开始结算");
             Assert.Equal(clerk, Num("select jbrid from xsckdhzb where id=@p0", LastSale()));
             Assert.Equal(6, Num("select ywje from xsckdhzb where id=@p0", LastSale()));

@@ -18,7 +18,7 @@ namespace ExcelPlus
         public decimal qcwhjk;
         public decimal jyk;
     }
-    public class qwett : FixedDialog
+    public class frm_期初应付款 : FixedDialog
     {
         private IContainer components;
         private CheckBox checkBox1;
@@ -55,7 +55,7 @@ namespace ExcelPlus
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(qwett));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_期初应付款));
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.grid1 = new FlexCell.Grid();
             this.SuspendLayout();
@@ -105,7 +105,7 @@ namespace ExcelPlus
             this.grid1.TabIndex = 4;
             this.grid1.UncheckedImage = ((System.Drawing.Bitmap)(resources.GetObject("grid1.UncheckedImage")));
             // 
-            // qwett
+            // frm_期初应付款
             // 
             this.AcceptButton = this.btn_ok;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -115,7 +115,7 @@ namespace ExcelPlus
             this.Controls.Add(this.grid1);
             this.Controls.Add(this.checkBox1);
             this.Location = new System.Drawing.Point(0, 0);
-            this.Name = "qwett";
+            this.Name = "frm_期初应付款";
             this.Text = "期初应付款";
             this.Controls.SetChildIndex(this.btn_ok, 0);
             this.Controls.SetChildIndex(this.checkBox1, 0);
@@ -127,7 +127,7 @@ namespace ExcelPlus
         }
 
 
-        public qwett()
+        public frm_期初应付款()
         {
             InitializeComponent();
             this.Load += new EventHandler(frm_期初应付款_Load);

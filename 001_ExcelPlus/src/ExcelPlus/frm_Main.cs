@@ -339,7 +339,7 @@ namespace ExcelPlus
             return base.ProcessCmdKey(ref msg, keyData);
         }
         protected internal static BottomLabel label_Common;
-        public qwetx Frm输入小帮手
+        public frm_InputHelper Frm输入小帮手
         {
             get { return frmInputHellper; }
             set { frmInputHellper = value; }
@@ -349,7 +349,7 @@ namespace ExcelPlus
         {
             if (frmInputHellper == null || frmInputHellper.IsDisposed)
             {
-                frmInputHellper = new qwetx();
+                frmInputHellper = new frm_InputHelper();
                 frmInputHellper.Show();
             }
             else
@@ -376,7 +376,7 @@ namespace ExcelPlus
         #endregion Event
         #region Dirty
         public frmNetMonitor FNetMonitor;
-        private qwetx frmInputHellper;
+        private frm_InputHelper frmInputHellper;
         public frm_POS销售 frm_POS销售;
         int ExStyle;
         System.Windows.Forms.MdiClient mdi;

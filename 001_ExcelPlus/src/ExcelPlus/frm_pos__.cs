@@ -845,7 +845,7 @@ namespace ExcelPlus {
         /// 按下商品条码输入框旁的搜索商品的按钮
         /// </summary>
         private void btn_sptm_Click(object sender, EventArgs e) {
-            qwetg frm = new qwetg(this);
+            frm_查找商品 frm = new frm_查找商品(this);
             frm.ShowDialog(this);
         }
 
@@ -936,7 +936,7 @@ namespace ExcelPlus {
         }
 
         private void btn_input_Click(object sender, EventArgs e) {
-            qwetx frm = new qwetx();
+            frm_InputHelper frm = new frm_InputHelper();
             frm.Show();
         }
 
@@ -1295,7 +1295,7 @@ namespace ExcelPlus {
                 decimal dj;
                 int r = grid1.ActiveCell.Row;
                 decimal.TryParse(grid1.Cell(r, c_dhl).Text, out dj);
-                qwerqww frm = new qwerqww(grid1.Cell(r, c_dhl).Text);
+                frm_修改数量 frm = new frm_修改数量(grid1.Cell(r, c_dhl).Text);
                 if (DialogResult.OK == frm.ShowDialog()) {
                     decimal dj2 = frm.NewQuantity;
                     int id;
@@ -1310,7 +1310,7 @@ namespace ExcelPlus {
             if (grid1.ActiveCell.Row > 0) {
                 //可以修改已有的出库单商品信息
                 int r = grid1.ActiveCell.Row;
-                qwerqwq frm = new qwerqwq(grid1.Cell(r, c_dhj).Text);
+                frm_修改单价 frm = new frm_修改单价(grid1.Cell(r, c_dhj).Text);
                 if (DialogResult.OK == frm.ShowDialog()) {
                     grid1.Cell(r, c_dhj).Text = frm.NewPrice.ToString("f2");
                 }
@@ -1318,7 +1318,7 @@ namespace ExcelPlus {
         }
 
         private void toolStripButton整单优惠_Click(object sender, EventArgs e) {
-            qwerqwe frm = new qwerqwe(d_zje, d_yhe);
+            frm_整单优惠 frm = new frm_整单优惠(d_zje, d_yhe);
             if (DialogResult.OK == frm.ShowDialog()) {
                 d_yhe = frm.Yhe;
                 if (IsAvailCard) {
@@ -1334,7 +1334,7 @@ namespace ExcelPlus {
         private void toolStripButton开始结算_Click(object sender, EventArgs e) {
             // More than 2 rows means at least one item besides the header and the empty entry row.
             if (grid1.Rows > 2) {//最后一行是空行，不作计算
-                qwetl frm = new qwetl(lshytz, hyid, hysfsx,hyjyk, card_overdraft_avail, d_zje - d_yhe - hyyh);
+                frm_收款 frm = new frm_收款(lshytz, hyid, hysfsx,hyjyk, card_overdraft_avail, d_zje - d_yhe - hyyh);
                 if (DialogResult.OK == frm.ShowDialog()) {
                     decimal cash, bank;
                     int posPrint = frm.posPrint;
@@ -1462,7 +1462,7 @@ namespace ExcelPlus {
         }
 
         private void toolStripButton收银设置_Click(object sender, EventArgs e) {
-            qwetz frm = new qwetz();
+            frm_收银设置 frm = new frm_收银设置();
             if (DialogResult.OK == frm.ShowDialog()) {
                 InitializeSettings();
             }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace ExcelPlus
 {
     /// <summary>
-    /// 期初设置：打开期初应付款(qwett)与期初借出款(qwetw)
+    /// 期初设置：打开期初应付款(frm_期初应付款)与期初借出款(frm_期初借出款)
     /// </summary>
     public class frm_期初 : FixedDialogBlack
     {
@@ -15,9 +15,9 @@ namespace ExcelPlus
             Text = "期初设置";
             ClientSize = new Size(270, 60);
             btn_qcyfk = new Button { Text = "期初应付款", Bounds = new Rectangle(15, 15, 110, 30) };
-            btn_qcyfk.Click += delegate { new qwett().ShowDialog(this); };
+            btn_qcyfk.Click += delegate { new frm_期初应付款().ShowDialog(this); };
             btn_qcjck = new Button { Text = "期初借出款", Bounds = new Rectangle(145, 15, 110, 30) };
-            btn_qcjck.Click += delegate { new qwetw().ShowDialog(this); };
+            btn_qcjck.Click += delegate { new frm_期初借出款().ShowDialog(this); };
             Controls.Add(btn_qcyfk);
             Controls.Add(btn_qcjck);
         }

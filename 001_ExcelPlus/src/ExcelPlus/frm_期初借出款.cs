@@ -11,7 +11,7 @@ namespace ExcelPlus
     /// Dialog for opening balances lent to partners: one grid row per partner, with only the amount
     /// and remark columns editable; confirming writes the edited rows to jkjcb.
     /// </summary>
-    public class qwetw : FixedDialog
+    public class frm_期初借出款 : FixedDialog
     {
         private string[] headNames;
         //0     1       2       3       4       5       6
@@ -30,7 +30,7 @@ namespace ExcelPlus
 
         private FlexCell.Grid grid1;
 
-        public qwetw()
+        public frm_期初借出款()
         {
             InitializeComponent();
             this.Load += new EventHandler(frm_期初借出款_Load);
@@ -196,7 +196,7 @@ namespace ExcelPlus
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(qwetw));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_期初借出款));
             this.grid1 = new FlexCell.Grid();
             this.SuspendLayout();
             // 
@@ -232,7 +232,7 @@ namespace ExcelPlus
             this.grid1.TabIndex = 4;
             this.grid1.UncheckedImage = ((System.Drawing.Bitmap)(resources.GetObject("grid1.UncheckedImage")));
             // 
-            // qwetw
+            // frm_期初借出款
             // 
             this.AcceptButton = this.btn_ok;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -241,7 +241,7 @@ namespace ExcelPlus
             this.ClientSize = new System.Drawing.Size(700, 445);
             this.Controls.Add(this.grid1);
             this.Location = new System.Drawing.Point(0, 0);
-            this.Name = "qwetw";
+            this.Name = "frm_期初借出款";
             this.Text = "期初借出款";
 
             this.Controls.SetChildIndex(this.btn_ok, 0);

@@ -10,9 +10,9 @@ using System.Collections.Generic;
 using FlexCell;
 namespace ExcelPlus
 {
-    public class qwetx : FixedDialogBlack
+    public class frm_InputHelper : FixedDialogBlack
     {
-		public qwetx()
+		public frm_InputHelper()
 		{
 			InitializeComponent();
 			// This default gives the queries a price column before ReSetHeader is called.
@@ -439,7 +439,7 @@ namespace ExcelPlus
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager resources = new ComponentResourceManager(typeof(qwetx));
+			ComponentResourceManager resources = new ComponentResourceManager(typeof(frm_InputHelper));
 			this.btn_ok = new Button();
 			this.mySplitContainer1 = new MySplitContainer();
 			this.label7 = new Label();
@@ -576,7 +576,7 @@ namespace ExcelPlus
 			this.grid2.TabIndex = 0;
 			this.grid2.UncheckedImage = (Bitmap)resources.GetObject("grid2.UncheckedImage");
 			// 
-			// qwetx
+			// frm_InputHelper
 			// 
 			this.AcceptButton = this.btn_ok;
 			this.AutoScaleDimensions = new SizeF(6F, 12F);
@@ -587,7 +587,7 @@ namespace ExcelPlus
 			this.Icon = (Icon)resources.GetObject("$this.Icon");
 			this.Location = new Point(0, 0);
 			this.MinimizeBox = false;
-			this.Name = "qwetx";
+			this.Name = "frm_InputHelper";
 			this.ShowInTaskbar = false;
 			this.Text = "快速输入商品";
 			this.TopMost = true;

@@ -3,9 +3,9 @@ namespace ExcelPlus
     /// <summary>
     /// 修改单价
     /// </summary>
-    public class qwerqwq : NumberDialog
+    public class frm_修改单价 : NumberDialog
     {
-        public qwerqwq(string dj)
+        public frm_修改单价(string dj)
             : base("修改单价", "单价：", dj)
         {
         }

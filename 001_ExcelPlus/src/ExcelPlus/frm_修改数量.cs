@@ -3,9 +3,9 @@ namespace ExcelPlus
     /// <summary>
     /// 修改数量
     /// </summary>
-    public class qwerqww : NumberDialog
+    public class frm_修改数量 : NumberDialog
     {
-        public qwerqww(string sl)
+        public frm_修改数量(string sl)
             : base("修改数量", "数量：", sl)
         {
         }

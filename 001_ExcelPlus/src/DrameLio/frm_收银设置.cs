@@ -18,7 +18,7 @@ namespace DrameLio
     /// account and card account ids, plus the overdraft flag, from settings, and writes them back
     /// on OK.
     /// </summary>
-    public class qwetz : FixedDialog
+    public class frm_收银设置 : FixedDialog
     {
         private IContainer components = null;
         private Label label1;
@@ -200,7 +200,7 @@ namespace DrameLio
             base.Controls.Add(this.label2);
             base.Controls.Add(this.label1);
             base.Location = new Point(0, 0);
-            base.Name = "qwetz";
+            base.Name = "frm_收银设置";
             this.Text = "收银设置";
             this.Load += new EventHandler(this.frm_收银设置_Load);
             base.Controls.SetChildIndex(this.label1, 0);
@@ -315,7 +315,7 @@ namespace DrameLio
             this.txt_xjzh.TextChangedEvent += new MyTextBox.TextChangedEventHandler(this.txt_xjzh_TextChangedEvent);
         }
 
-        public qwetz()
+        public frm_收银设置()
         {
             this.InitializeComponent();
         }

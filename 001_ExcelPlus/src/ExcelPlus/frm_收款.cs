@@ -6,7 +6,7 @@ namespace ExcelPlus
     /// 收款：现金、刷卡和会员卡结余款付款。未付清的部分记为欠款：会员以可用透支额度为限，
     /// 非会员须在收银设置中允许临时会员透支。找零不存入会员卡(充值由会员充值办理)，d_car_in 总为0。
     /// </summary>
-    public class qwetl : PosDialog
+    public class frm_收款 : PosDialog
     {
         TextBox txt_cash, txt_bank, txt_card, txt_zl;
         CheckBox ck_print;
@@ -16,7 +16,7 @@ namespace ExcelPlus
         public int posPrint;
         public decimal d_recv_cash, d_bank, d_car_use, d_car_in, d_cash, d_zl;
 
-        public qwetl(int lshytz, int hyid, bool hysfsx, decimal hyjyk, decimal overdraftAvail, decimal due)
+        public frm_收款(int lshytz, int hyid, bool hysfsx, decimal hyjyk, decimal overdraftAvail, decimal due)
             : base("收款")
         {
             this.lshytz = lshytz;
