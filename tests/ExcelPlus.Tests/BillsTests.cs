@@ -120,7 +120,7 @@ namespace ExcelPlus.Tests
             Assert.Equal(new object[] { 4L, (long)member, 12.0, 0.0 }, Row("select djzt,hyid,ywje,wcje from xsckdhzb where id = @0", id));
             // executed: the helper's goods no longer reach it
             sale.InputHelper(Helper(4m, 1));
-            Assert.Equal(1, ((qwerh)Get(sale, "grid1")).Count(1).Count);
+            Assert.Equal(1, ((MyGrid)Get(sale, "grid1")).Count(1).Count);
 
             OpenFromLedger(new frm_应收款总账(), sale, member, "CK", "12");
             sale.Close();
@@ -147,7 +147,7 @@ namespace ExcelPlus.Tests
             AuthorityManage.Authorities = all;
             Assert.True(((Button)Get(bill, "btn_next")).Enabled);
             Assert.False(((Button)Get(bill, "btn_save")).Enabled || ((Button)Get(bill, "btn_audit")).Enabled || ((Button)Get(bill, "btn_exe")).Enabled);
-            Assert.True(((qwerh)Get(bill, "grid1")).Locked);
+            Assert.True(((MyGrid)Get(bill, "grid1")).Locked);
             bill.Close();
         }
 
@@ -200,9 +200,9 @@ namespace ExcelPlus.Tests
             Assert.Equal(text, t.Text);
         }
 
-        fgsfdgs Helper(decimal price, decimal quantity)
+        CallBackArgs Helper(decimal price, decimal quantity)
         {
-            var args = new fgsfdgs();
+            var args = new CallBackArgs();
             args.Id.Add(goods);
             args.Price.Add(price);
             args.Quantity.Add(quantity);

@@ -238,7 +238,7 @@ namespace ExcelPlus.Tests
         static FlexCell.Grid Ledger(Form hub, string handler, string id, decimal[] figures, out Form ledger)
         {
             ledger = Open<Form>(hub, handler);
-            qwerh grid1 = Get<qwerh>(ledger, "grid1"), grid2 = Get<qwerh>(ledger, "grid2");
+            MyGrid grid1 = Get<MyGrid>(ledger, "grid1"), grid2 = Get<MyGrid>(ledger, "grid2");
             int row = Row(grid1, id);
             Assert.Equal(figures, Cells(grid1, row, Enumerable.Range(3, figures.Length).ToArray()));
             string total = ledger is OtherLedger ? "zje" : "qmyfk";
@@ -317,7 +317,7 @@ namespace ExcelPlus.Tests
                 frm_picAccount hub = Hub<frm_picAccount>(Fun.FMain.G_总账);
                 Assert.False(Get<Control>(hub, "btn_yskzz").Enabled);
                 ledger = Open<frm_应付款总账>(hub, "btn_yfkzz_Click");
-                Assert.True(Get<qwerh>(ledger, "grid1").CanCopy);
+                Assert.True(Get<MyGrid>(ledger, "grid1").CanCopy);
                 Assert.Equal("frm_应付款总账", ledger.Text);
                 Assert.False(Get<ToolStripMenuItem>(ledger, "反向审核KToolStripMenuItem").Enabled);
             }

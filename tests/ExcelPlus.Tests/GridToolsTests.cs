@@ -109,12 +109,12 @@ namespace ExcelPlus.Tests
         }
 
         // Runs a test on a newly opened 库存盘点单 and closes it without the save prompt.
-        static void WithSheet(Action<frm_库存盘点单, qwerh> test)
+        static void WithSheet(Action<frm_库存盘点单, MyGrid> test)
         {
             frm_库存盘点单 f = Open<frm_库存盘点单>();
             try
             {
-                test(f, Get<qwerh>(f, "grid1"));
+                test(f, Get<MyGrid>(f, "grid1"));
             }
             finally
             {
@@ -150,7 +150,7 @@ namespace ExcelPlus.Tests
                 Assert.Equal(2, g.ActiveCell.Row);
 
                 // The quick input adds to the row that already holds the goods.
-                fgsfdgs more = new fgsfdgs();
+                CallBackArgs more = new CallBackArgs();
                 more.Id.Add(id);
                 more.Quantity.Add(5);
                 f.InputHelper(more);
@@ -213,7 +213,7 @@ namespace ExcelPlus.Tests
             string file = Path.GetTempFileName();
             try
             {
-                qwerh g = Get<qwerh>(f, "grid1");
+                MyGrid g = Get<MyGrid>(f, "grid1");
                 int c = Get<int>(f, "c_sl");
                 Rectangle head = g.Cell(0, c).Bounds;
                 MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, head.X + head.Width / 2, head.Y + head.Height / 2, 0);

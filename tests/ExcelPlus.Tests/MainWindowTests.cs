@@ -212,8 +212,8 @@ namespace ExcelPlus.Tests
             ButtonPanel panel = Field<ButtonPanel>(Main, "buttonPanel1");
             for (int i = 0; i < hubs.Length; i++)
             {
-                panel.DrawButton((qwero)panel.Controls[i]);
-                panel.DrawButton((qwero)panel.Controls[i]);
+                panel.DrawButton((NavButton)panel.Controls[i]);
+                panel.DrawButton((NavButton)panel.Controls[i]);
                 Assert.Single(Main.MdiChildren.OfType<BaseForm>(), f => f.EnumForm == hubs[i]);
             }
         }

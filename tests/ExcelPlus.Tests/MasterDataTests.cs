@@ -188,12 +188,12 @@ namespace ExcelPlus.Tests
             Click(form, "btn_save");
             int id = Convert.ToInt32(Scalar("select max(id) from dwhzb"));
             Assert.Equal("供应商", Scalar("select mc from dwlxb where id = (select dwlxid from dwhzb where id = @id)", id));
-            Assert.Equal(qwer.GetInitials("华联超市"), Scalar("select pybm from dwhzb where id = @id", id));
+            Assert.Equal(Pinyin.GetInitials("华联超市"), Scalar("select pybm from dwhzb where id = @id", id));
 
             Click(form, "btn_edit");
             g.Cell(RowOf(g, id), 2).Text = "联华超市";
             Click(form, "btn_save");
-            Assert.Equal(qwer.GetInitials("联华超市"), g.Text(RowOf(g, id), "pybm"));
+            Assert.Equal(Pinyin.GetInitials("联华超市"), g.Text(RowOf(g, id), "pybm"));
             Delete(form, RowOf(g, id));
             form.Close();
         }
@@ -328,7 +328,7 @@ namespace ExcelPlus.Tests
             int id = Convert.ToInt32(Scalar("select max(id) from spzlb"));
             object[] row = Row("select * from spzlb where id = @id", id - 1, 28);
             int gysid = Convert.ToInt32(Scalar("select id from dwhzb where dwmc = '水厂'"));
-            Assert.Equal(new object[] { 7L, "矿泉水", qwer.GetInitials("农夫 山泉矿泉水瓶550ml"), "550ml", "瓶", "农夫 山泉" }, new[] { row[3], row[5], row[6], row[7], row[8], row[9] });
+            Assert.Equal(new object[] { 7L, "矿泉水", Pinyin.GetInitials("农夫 山泉矿泉水瓶550ml"), "550ml", "瓶", "农夫 山泉" }, new[] { row[3], row[5], row[6], row[7], row[8], row[9] });
             Assert.Equal(24.0, row[2]);
             Assert.Equal(new object[] { (long)gysid, 1.2, 2.0 }, row.Skip(12).Take(3).ToArray());
             Assert.Equal(1L, row[23]);
@@ -347,7 +347,7 @@ namespace ExcelPlus.Tests
             g.Cell(RowOf(g, id), Array.IndexOf(g.Fields, "sj") + 2).Text = "2.5";
             Click(form, "btn_save");
             Assert.Equal(2.5, Scalar("select sj from spzlb where id = @id", id));
-            Assert.Equal(qwer.GetInitials("农夫 山泉纯净水瓶550ml"), Scalar("select pybm from spzlb where id = @id", id));
+            Assert.Equal(Pinyin.GetInitials("农夫 山泉纯净水瓶550ml"), Scalar("select pybm from spzlb where id = @id", id));
             Delete(form, RowOf(g, id));
             form.Close();
         }

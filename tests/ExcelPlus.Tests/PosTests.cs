@@ -41,7 +41,7 @@ namespace ExcelPlus.Tests
 
         static int Goods(long sptm, string spmc, decimal sj, int sxjf)
         {
-            Exec("insert into spzlb(sptm,spmc,pybm,dw,pp,jj,sj,sxjf) values(@p0,@p1,@p2,'个','测试',1,@p3,@p4)", sptm, spmc, "CS" + qwer.GetInitials(spmc) + "G", sj, sxjf);
+            Exec("insert into spzlb(sptm,spmc,pybm,dw,pp,jj,sj,sxjf) values(@p0,@p1,@p2,'个','测试',1,@p3,@p4)", sptm, spmc, "CS" + Pinyin.GetInitials(spmc) + "G", sj, sxjf);
             int id = Stt.Last_Insert_RowID();
             Stt.SPRK(1, id, 100, 100);
             return id;
@@ -132,7 +132,7 @@ namespace ExcelPlus.Tests
             if (pos.headArray.Length == 0)
             {
                 // issue 4's frm_fieldLayout.LayoutField is still a placeholder: lay the grid out as its default does
-                Get<qwerh>(pos, "grid1").Cols = pos.headNames.Length + 1;
+                Get<MyGrid>(pos, "grid1").Cols = pos.headNames.Length + 1;
                 pos.headArray = Enumerable.Range(0, pos.headNames.Length).ToArray();
                 pos.SetNewColumn();
             }
@@ -148,7 +148,7 @@ namespace ExcelPlus.Tests
 
         static string Cell(frm_POS销售 pos, int row, int field)
         {
-            return Get<qwerh>(pos, "grid1").Cell(row, Array.IndexOf(pos.headArray, field) + 1).Text;
+            return Get<MyGrid>(pos, "grid1").Cell(row, Array.IndexOf(pos.headArray, field) + 1).Text;
         }
 
         static void Click(frm_POS销售 pos, string button)
@@ -217,7 +217,7 @@ namespace ExcelPlus.Tests
             Call(pos, "btn_hytm_Click", null, null);
             Assert.Equal(member, pos.hyid);
 
-            qwerh grid = Get<qwerh>(pos, "grid1");
+            MyGrid grid = Get<MyGrid>(pos, "grid1");
             grid.Range(1, 0, 1, 0).SelectCells();
             When<frm_修改数量>(f => Fill(f, "2"));
             Click(pos, "修改数量");                     // 可乐 ×2: 100 points for the gift

@@ -265,7 +265,7 @@ namespace ExcelPlus.Tests
             Grid grid = Field<Grid>(sheet, "grid1");
             Assert.Equal("盘点仓", Field<MyTextBox>(sheet, "txt_pdck").Text);
             Pick(sheet, 1, sp1, sp2);
-            sheet.InputHelper(new fgsfdgs { Id = { sp3 }, Price = { 0 }, Quantity = { 5 } });
+            sheet.InputHelper(new CallBackArgs { Id = { sp3 }, Price = { 0 }, Quantity = { 5 } });
             Assert.Equal(new[] { "10", "", "20" }, new[] { 1, 2, 3 }.Select(r => grid.Cell(r, Field<int>(sheet, "c_zmsl")).Text));
             grid.Cell(1, Field<int>(sheet, "c_pdsl")).Text = "7";
             grid.Cell(2, Field<int>(sheet, "c_pdsl")).Text = "3";

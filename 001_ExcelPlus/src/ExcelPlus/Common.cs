@@ -2,7 +2,7 @@ namespace ExcelPlus
 {
     public interface IInputHelper
     {
-        void InputHelper(fgsfdgs args);
+        void InputHelper(CallBackArgs args);
     }
 
     public interface IAuthority

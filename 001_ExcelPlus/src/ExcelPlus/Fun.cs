@@ -259,7 +259,7 @@ namespace ExcelPlus
         /// </summary>
         public static string GetDJCaps(string billName)
         {
-            return qwer.GetInitials(billName.Substring(2, 2)).ToUpper();
+            return Pinyin.GetInitials(billName.Substring(2, 2)).ToUpper();
         }
 
         public static void GridAutoWidth(FlexCell.Grid grid)

@@ -19,7 +19,7 @@ namespace ExcelPlus
         static readonly string[] goodsFields = { "id", "sptm", "pybm", "spmc", "ggxh", "dw" };
         readonly string mxb, price;
         readonly int stock;
-        qwerh grid1 = new qwerh();
+        MyGrid grid1 = new MyGrid();
         MyGridInput gridInput = new MyGridInput();
         MyTextBox txt_ck;
         Label lbl_sum = new Label();
@@ -129,7 +129,7 @@ namespace ExcelPlus
         /// <summary>
         /// 快速录入：已有的商品加数量，其余按录入的单价和数量添在最后
         /// </summary>
-        public void InputHelper(fgsfdgs e)
+        public void InputHelper(CallBackArgs e)
         {
             if (grid1.Locked) return;
             for (int i = 0; i < e.Id.Count; i++)

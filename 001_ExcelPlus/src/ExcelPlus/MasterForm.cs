@@ -17,7 +17,7 @@ namespace ExcelPlus
     /// 类型：空 文字；n 数字；c 复选(1/0)；d 日期(存OLE日期整数)；r 只显示不保存；a 只显示，由窗体算出后保存；
     /// "表.列" 显示该表的名称，按名称存回其编号。标题为空的列隐藏。
     /// </summary>
-    class MasterGrid : qwerh
+    class MasterGrid : MyGrid
     {
         public readonly string Table;
         public readonly string[] Fields, Kinds;

@@ -15,8 +15,8 @@ namespace ExcelPlus
     public class OtherLedger : BaseForm, IAuthority
     {
         readonly string table, itemTable, rightName, stringDjNum;
-        qwerh grid1 = new qwerh();
-        qwerh grid2 = new qwerh();
+        MyGrid grid1 = new MyGrid();
+        MyGrid grid2 = new MyGrid();
         StringFormat stringFormat = new StringFormat();
         decimal zbs, zje;
 
@@ -50,7 +50,7 @@ namespace ExcelPlus
             Load += delegate { SetAuthority(); LoadDataTable(); };
         }
 
-        static void SetHeader(qwerh grid, params string[] names)
+        static void SetHeader(MyGrid grid, params string[] names)
         {
             grid.Cols = names.Length + 1;
             grid.Rows = 1;

@@ -22,7 +22,7 @@ namespace ExcelPlus
         /// </summary>
         private readonly string stringDjNum = "JC";
         private IContainer components;
-        private qwerh grid2;
+        private MyGrid grid2;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer2;
         private MyButton btn_forward;
@@ -44,7 +44,7 @@ namespace ExcelPlus
         private ToolStripMenuItem 添加行AToolStripMenuItem;
         private ToolStripMenuItem 删除行RToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;
-        private qwerh grid1;
+        private MyGrid grid1;
         private MyButton btn_menu2;
         private MyButton btn_menu1;
         private MyButton btn_next;
@@ -382,9 +382,9 @@ namespace ExcelPlus
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_借出款总账));
-            this.grid2 = new ExcelPlus.UserControls.qwerh();
+            this.grid2 = new ExcelPlus.UserControls.MyGrid();
             this.splitContainer1 = new MySplitContainer();
-            this.grid1 = new ExcelPlus.UserControls.qwerh();
+            this.grid1 = new ExcelPlus.UserControls.MyGrid();
             this.splitContainer2 = new MySplitContainer();
             this.btn_menu2 = new ExcelPlus.MyButton();
             this.btn_menu1 = new ExcelPlus.MyButton();

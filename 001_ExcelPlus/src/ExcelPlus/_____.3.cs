@@ -60,7 +60,7 @@ namespace ExcelPlus
         /// Adds picked products with their counted quantities. A product already on the sheet only
         /// has its counted quantity updated, and it gets no new row.
         /// </summary>
-        public void InputHelper(fgsfdgs e)
+        public void InputHelper(CallBackArgs e)
         {
             grid1.AutoRedraw = false;
             grid1.CellChanging -= grid1_CellChanging;

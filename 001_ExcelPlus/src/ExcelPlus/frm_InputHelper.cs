@@ -249,7 +249,7 @@ namespace ExcelPlus
 			// then narrow grid2 to the selected product's variants.
 			key2 = grid1.Cell(row, 1).Text.Trim() + grid1.Cell(row, 2).Text.Trim() + grid1.Cell(row, 3).Text.Trim()
 				+ '%' + grid1.Cell(row, 4).Text.Trim();
-			key2 = qwer.GetInitials(key2);
+			key2 = Pinyin.GetInitials(key2);
 			if (string.IsNullOrEmpty(key1)) {
 				grid2.Rows = 1;
 				return;
@@ -373,7 +373,7 @@ namespace ExcelPlus
 		}
 		#endregion
 		#region 确定按钮事件
-        fgsfdgs args;
+        CallBackArgs args;
 		/// <summary>
 		/// Acts only when the top form implements IInputHelper. A row is skipped if its quantity is
 		/// missing or zero, or if its id is not an integer. A price that does not parse is passed
@@ -389,7 +389,7 @@ namespace ExcelPlus
 			}
 			
 			if(Ins.TopForm is IInputHelper) {
-				args = new fgsfdgs();
+				args = new CallBackArgs();
 				decimal quantity,price;
 				for (int j = 1; j < grid2.Rows; j++) {
 					if (!decimal.TryParse(grid2.Cell(j, 4).Text.Trim(), out quantity)) {
@@ -608,7 +608,7 @@ namespace ExcelPlus
     /// <summary>
     /// Id, Price and Quantity are parallel lists, and index i of each describes the same item.
     /// </summary>
-    public class fgsfdgs {
+    public class CallBackArgs {
     	private List<int> id = new List<int>();
 		public List<int> Id
 		{

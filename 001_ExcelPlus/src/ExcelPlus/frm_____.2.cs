@@ -18,7 +18,7 @@ namespace ExcelPlus
         private bool threadPause;
         private ManualResetEvent mreset;
         private IContainer components;
-        private UserControls.qwerh grid1;
+        private UserControls.MyGrid grid1;
         private TextBox txt_msg;
         private Label label3;
         private Button btn_send;
@@ -277,7 +277,7 @@ namespace ExcelPlus
             this.label12 = new Label();
             this.label8 = new Label();
             this.lbl_msg_avail = new Label();
-            this.grid1 = new UserControls.qwerh();
+            this.grid1 = new UserControls.MyGrid();
             this.panel1.SuspendLayout();
             this.SuspendLayout();
             this.txt_msg.Anchor = AnchorStyles.Top | AnchorStyles.Right;

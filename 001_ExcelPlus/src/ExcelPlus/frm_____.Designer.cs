@@ -25,7 +25,7 @@ namespace ExcelPlus
             this.label1 = new System.Windows.Forms.Label();
             this.cmb_ck = new System.Windows.Forms.ComboBox();
             this.splitContainer3 = new MySplitContainer();
-            this.grid1 = new ExcelPlus.UserControls.qwerh();
+            this.grid1 = new ExcelPlus.UserControls.MyGrid();
             this.btn_menu1 = new MyButton();
             this.pictureBox1 = new MyPictureBox();
             this.btn_close = new MyButton();
@@ -368,7 +368,7 @@ namespace ExcelPlus
         private MySplitContainer splitContainer2;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer3;
-        private ExcelPlus.UserControls.qwerh grid1;
+        private ExcelPlus.UserControls.MyGrid grid1;
         private ExcelPlus.UserControls.CategoryTreeView treeView1;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox cmb_ck;

@@ -48,7 +48,7 @@ namespace ExcelPlus
         int c_sptp;
         string clause;
 
-        public void InputHelper(fgsfdgs e)
+        public void InputHelper(CallBackArgs e)
         {
             // Redraw stays off while many cells change and is turned back on with a single
             // Refresh.

@@ -30,7 +30,7 @@ namespace ExcelPlus
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_库存盘点单));
-            this.grid1 = new ExcelPlus.UserControls.qwerh();
+            this.grid1 = new ExcelPlus.UserControls.MyGrid();
             this.btn_menu1 = new ExcelPlus.MyButton();
             this.btn_forward = new ExcelPlus.MyButton();
             this.menu2 = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -725,7 +725,7 @@ namespace ExcelPlus
 
         #endregion
 
-        private ExcelPlus.UserControls.qwerh grid1;
+        private ExcelPlus.UserControls.MyGrid grid1;
         private MyButton btn_menu1;
         private MyButton btn_forward;
         private System.Windows.Forms.ContextMenuStrip menu2;

@@ -22,9 +22,9 @@ namespace ExcelPlus
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_应收款总账));
-            this.grid2 = new ExcelPlus.UserControls.qwerh();
+            this.grid2 = new ExcelPlus.UserControls.MyGrid();
             this.splitContainer1 = new MySplitContainer();
-            this.grid1 = new ExcelPlus.UserControls.qwerh();
+            this.grid1 = new ExcelPlus.UserControls.MyGrid();
             this.splitContainer2 = new MySplitContainer();
             this.btn_menu2 = new MyButton();
             this.btn_menu1 = new MyButton();
@@ -434,7 +434,7 @@ namespace ExcelPlus
 
         }
 
-        private ExcelPlus.UserControls.qwerh grid2;
+        private ExcelPlus.UserControls.MyGrid grid2;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer2;
         private MyButton btn_forward;
@@ -456,7 +456,7 @@ namespace ExcelPlus
         private ToolStripMenuItem 添加行AToolStripMenuItem;
         private ToolStripMenuItem 删除行RToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;
-        private ExcelPlus.UserControls.qwerh grid1;
+        private ExcelPlus.UserControls.MyGrid grid1;
         private MyButton btn_menu2;
         private MyButton btn_menu1;
         private MyButton btn_next;

@@ -22,7 +22,7 @@ namespace ExcelPlus
             "select sum(je) from qtsrb where djzt = 4",
             "select sum(je) from qtzcb where djzt = 4",
         };
-        qwerh grid1 = new qwerh();
+        MyGrid grid1 = new MyGrid();
         StringFormat stringFormat = new StringFormat();
         decimal jlr;
 

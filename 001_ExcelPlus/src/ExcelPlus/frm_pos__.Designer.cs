@@ -22,7 +22,7 @@ namespace ExcelPlus {
         private System.Windows.Forms.Label lbl_ysk;
         private ExcelPlus.UserControls.MyButtonFlat btn_jbr;
         private ExcelPlus.UserControls.MyTextBox txt_jbr;
-        private ExcelPlus.UserControls.qwerh grid1;
+        private ExcelPlus.UserControls.MyGrid grid1;
         private System.Windows.Forms.Panel panel_ysk;
         private System.Windows.Forms.Panel panel_hz;
         private System.Windows.Forms.Panel panel3;
@@ -121,7 +121,7 @@ namespace ExcelPlus {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_POS销售));
             this.lbl_djbh = new ExcelPlus.UserControls.MyDateTimePicker();
             this.splitContainer3 = new ExcelPlus.MySplitContainer();
-            this.grid1 = new ExcelPlus.UserControls.qwerh();
+            this.grid1 = new ExcelPlus.UserControls.MyGrid();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.设为赠品ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.取消赠品ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();

@@ -1039,7 +1039,7 @@ namespace ExcelPlus {
         /// 批量添加选中的商品
         /// </summary>
         /// <param name="e">选中商品的编号、数量和价格</param>
-        public void InputHelper(fgsfdgs e) {
+        public void InputHelper(CallBackArgs e) {
             // The grid first grows by the number of picked goods. New goods fill rows starting at
             // the current entry row. Goods already in the grid only get their quantity raised, and
             // the unused rows are trimmed at the end. Example: picking 3 items with 1 already

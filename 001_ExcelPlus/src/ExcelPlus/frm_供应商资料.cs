@@ -29,7 +29,7 @@ namespace ExcelPlus
             switch (g.Fields[i])
             {
                 case "pybm":
-                    return qwer.GetInitials(g.Text(row, "dwmc"));
+                    return Pinyin.GetInitials(g.Text(row, "dwmc"));
                 case "dwlxid":
                     return "供应商";
             }

@@ -25,7 +25,7 @@ namespace ExcelPlus
         decimal bqyfk;
         decimal qmyfk;
         private IContainer components;
-        private qwerh grid2;
+        private MyGrid grid2;
         private MySplitContainer splitContainer1;
         private MySplitContainer splitContainer2;
         private MyButton btn_forward;
@@ -47,7 +47,7 @@ namespace ExcelPlus
         private ToolStripMenuItem 添加行AToolStripMenuItem;
         private ToolStripMenuItem 删除行RToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem1;
-        private qwerh grid1;
+        private MyGrid grid1;
         private MyButton btn_menu2;
         private MyButton btn_menu1;
         private MyButton btn_next;
@@ -566,9 +566,9 @@ namespace ExcelPlus
         {
             this.components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(frm_借入款总账));
-            this.grid2 = new qwerh();
+            this.grid2 = new MyGrid();
             this.splitContainer1 = new MySplitContainer();
-            this.grid1 = new qwerh();
+            this.grid1 = new MyGrid();
             this.splitContainer2 = new MySplitContainer();
             this.btn_menu2 = new MyButton();
             this.btn_menu1 = new MyButton();

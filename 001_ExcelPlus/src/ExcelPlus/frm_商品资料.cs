@@ -132,7 +132,7 @@ namespace ExcelPlus
         {
             if (g.Fields[i] == "pybm")
             {
-                return qwer.GetInitials(g.Text(row, "pp") + g.Text(row, "spmc") + g.Text(row, "dw") + g.Text(row, "ggxh"));
+                return Pinyin.GetInitials(g.Text(row, "pp") + g.Text(row, "spmc") + g.Text(row, "dw") + g.Text(row, "ggxh"));
             }
             return base.CellValue(g, row, i);
         }

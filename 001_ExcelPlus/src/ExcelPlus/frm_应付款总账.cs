@@ -50,8 +50,8 @@ namespace ExcelPlus
         private int djFsrqIndex = 1;
         private int djStateIndex = 2;
         private IContainer components;
-        private ExcelPlus.UserControls.qwerh grid1;
-        private ExcelPlus.UserControls.qwerh grid2;
+        private ExcelPlus.UserControls.MyGrid grid1;
+        private ExcelPlus.UserControls.MyGrid grid2;
         private MyButton btn_menu2;
         private MyButton btn_menu1;
         private MyButton btn_next;
@@ -420,9 +420,9 @@ namespace ExcelPlus
         {
             this.components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(frm_应付款总账));
-            this.grid2 = new ExcelPlus.UserControls.qwerh();
+            this.grid2 = new ExcelPlus.UserControls.MyGrid();
             this.splitContainer1 = new MySplitContainer();
-            this.grid1 = new ExcelPlus.UserControls.qwerh();
+            this.grid1 = new ExcelPlus.UserControls.MyGrid();
             this.splitContainer2 = new MySplitContainer();
             this.btn_menu2 = new MyButton();
             this.btn_menu1 = new MyButton();

@@ -38,7 +38,7 @@ namespace ExcelPlus
         private TabCombox cmb_pp;
         private System.Windows.Forms.Button btn_spfl;
         private TabCombox cmb_dw;
-        private qweaas stylePanel1;
+        private StylePanel stylePanel1;
         private System.Windows.Forms.Label label7;
         private System.Windows.Forms.Label label8;
         private System.Windows.Forms.PictureBox pictureBox1;
@@ -139,7 +139,7 @@ namespace ExcelPlus
             this.txt_jj = new TabTextBox();
             this.txt_ggxh = new TabTextBox();
             this.cmb_gys = new TabCombox();
-            this.stylePanel1 = new qweaas();
+            this.stylePanel1 = new StylePanel();
             this.label3 = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
@@ -897,7 +897,7 @@ namespace ExcelPlus
         {
             // Initials of brand, name, unit and spec in the order given by label7. A null
             // selection adds nothing to the text.
-            txt_pybm.Text = qwer.GetInitials((cmb_pp.SelectedItem as string) + cmb_spmc.Text + cmb_dw.SelectedItem +txt_ggxh.Text);
+            txt_pybm.Text = Pinyin.GetInitials((cmb_pp.SelectedItem as string) + cmb_spmc.Text + cmb_dw.SelectedItem +txt_ggxh.Text);
         }
         #endregion
 

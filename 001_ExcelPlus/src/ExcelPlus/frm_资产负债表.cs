@@ -49,7 +49,7 @@ namespace ExcelPlus
 		private ToolStripMenuItem 添加行AToolStripMenuItem;
 		private ToolStripMenuItem 删除行RToolStripMenuItem;
 		private ToolStripSeparator toolStripMenuItem1;
-		private qwerh grid1;
+		private MyGrid grid1;
 		private MyButton btn_menu2;
 		private MyButton btn_menu1;
 		private MyButton btn_next;
@@ -571,7 +571,7 @@ namespace ExcelPlus
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frm_资产负债表));
 			this.splitContainer1 = new MySplitContainer();
-			this.grid1 = new qwerh();
+			this.grid1 = new MyGrid();
 			this.splitContainer2 = new MySplitContainer();
 			this.btn_menu2 = new MyButton();
 			this.btn_menu1 = new MyButton();

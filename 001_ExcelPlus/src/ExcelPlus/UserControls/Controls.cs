@@ -34,16 +34,16 @@ namespace ExcelPlus.UserControls
         {
             for (int i = 0; i < names.Length; i++)
             {
-                qwero b = new qwero();
+                NavButton b = new NavButton();
                 b.Text = names[i];
                 b.Bounds = new Rectangle(0, i * 56, 175, 54);
                 Controls.Add(b);
             }
         }
 
-        public void DrawButton(qwero button)
+        public void DrawButton(NavButton button)
         {
-            foreach (qwero b in Controls)
+            foreach (NavButton b in Controls)
             {
                 if (b != button && b.ButtonState != 0)
                 {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace ExcelPlus.UserControls
 {
-    class qwerz : RichEditGrid
+    class MyScrollGrid : RichEditGrid
     {
         List<int> selectedRows = null;
         StringFormat stringFormat;
@@ -36,7 +36,7 @@ namespace ExcelPlus.UserControls
             }
         }
 
-        public qwerz()
+        public MyScrollGrid()
         {
             form = Ins.FMain;
             selectedRows = new List<int>();
@@ -531,7 +531,7 @@ namespace ExcelPlus.UserControls
     /// <summary>
     /// 可显示行数的表格
     /// </summary>
-    class qwerh : qwerz
+    class MyGrid : MyScrollGrid
     {
         /// <summary>
         /// 当增加行时，触发该事件
@@ -550,7 +550,7 @@ namespace ExcelPlus.UserControls
         [DefaultValue(false), Description("是否禁用自动增加行")]
         public bool DisalbeAutoAddRow { get; set; }
 
-        public qwerh()
+        public MyGrid()
         {
             DisplayFocusRect = false;
             DisplayRowNumber = true;

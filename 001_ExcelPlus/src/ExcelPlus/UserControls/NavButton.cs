@@ -10,7 +10,7 @@ namespace ExcelPlus.UserControls
 	/// <summary>
 	/// 带图片和文本的导航按钮控件。
 	/// </summary>
-	public class qwero : System.Windows.Forms.Control
+	public class NavButton : System.Windows.Forms.Control
 	{
 		//状态：0-默认，1-按下，2－鼠标进入和在控件上移动
 		private int buttonState;
@@ -89,7 +89,7 @@ namespace ExcelPlus.UserControls
 		/// <summary>
 		/// 构造函数
 		/// </summary>
-		public qwero()
+		public NavButton()
 		{
 			imgAttr = new ImageAttributes();
 			colorMatrix = new ColorMatrix(floatColorMatrix);

@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace ExcelPlus
 {
-    internal class qweaas : System.Windows.Forms.Control
+    internal class StylePanel : System.Windows.Forms.Control
     {
         /// <summary>
         /// The brush fields are never assigned; painting uses the stock Brushes and Pens, which
@@ -36,7 +36,7 @@ namespace ExcelPlus
         private int mx = 0;
         private int fact = 0;
 
-        public qweaas()
+        public StylePanel()
         {
             // UserPaint with AllPaintingInWmPaint and OptimizedDoubleBuffer makes OnPaint draw the
             // entire control into a buffer, so the many lines and fills do not flicker on repaint.
