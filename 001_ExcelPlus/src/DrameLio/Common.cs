@@ -140,11 +140,11 @@ namespace DrameLio
             Stt.stringBuilder.Append("select zhye from yhzhb where id = ");
             Stt.stringBuilder.Append(zhid);
             Stt.cmd.CommandText = Stt.stringBuilder.ToString();
-            decimal useless = Ins.ToDecimal(Stt.cmd.ExecuteScalar());
-            useless += change;
+            decimal money = Ins.ToDecimal(Stt.cmd.ExecuteScalar());
+            money += change;
             Stt.ClearStringBuider();
             Stt.stringBuilder.Append("update yhzhb set zhye = ");
-            Stt.stringBuilder.Append(useless);
+            Stt.stringBuilder.Append(money);
             Stt.stringBuilder.Append(" where id = ");
             Stt.stringBuilder.Append(zhid);
             Stt.cmd.CommandText = Stt.stringBuilder.ToString();
@@ -162,11 +162,11 @@ namespace DrameLio
             Stt.stringBuilder.Append("select jyk from hyzlb where id = ");
             Stt.stringBuilder.Append(hyid);
             Stt.cmd.CommandText = Stt.stringBuilder.ToString();
-            decimal useless = Ins.ToDecimal(Stt.cmd.ExecuteScalar());
-            useless += change;
+            decimal jyk = Ins.ToDecimal(Stt.cmd.ExecuteScalar());
+            jyk += change;
             Stt.ClearStringBuider();
             Stt.stringBuilder.Append("update hyzlb set jyk = ");
-            Stt.stringBuilder.Append(useless);
+            Stt.stringBuilder.Append(jyk);
             Stt.stringBuilder.Append(" where id = ");
             Stt.stringBuilder.Append(hyid);
             Stt.cmd.CommandText = Stt.stringBuilder.ToString();
@@ -200,11 +200,11 @@ namespace DrameLio
             Stt.stringBuilder.Append("select jyk from dwhzb where id = ");
             Stt.stringBuilder.Append(dwid);
             Stt.cmd.CommandText = Stt.stringBuilder.ToString();
-            decimal useless = Ins.ToDecimal(Stt.cmd.ExecuteScalar());
-            useless += change;
+            decimal jyk = Ins.ToDecimal(Stt.cmd.ExecuteScalar());
+            jyk += change;
             Stt.ClearStringBuider();
             Stt.stringBuilder.Append("update dwhzb set jyk = ");
-            Stt.stringBuilder.Append(useless);
+            Stt.stringBuilder.Append(jyk);
             Stt.stringBuilder.Append(" where id = ");
             Stt.stringBuilder.Append(dwid);
             Stt.cmd.CommandText = Stt.stringBuilder.ToString();
@@ -263,14 +263,14 @@ namespace DrameLio
             if (reader.Read())
             {
                 int id = Convert.ToInt32(reader.GetValue(0));
-                decimal useless = Ins.ToDecimal(reader.GetValue(1));
+                decimal oldsl = Ins.ToDecimal(reader.GetValue(1));
                 decimal olje = Ins.ToDecimal(reader.GetValue(2));
                 reader.Close();
                 Stt.ClearStringBuider();
                 if (sl != 0)
                 {
                     Stt.stringBuilder.Append("update spkcb set sl = ");
-                    Stt.stringBuilder.Append(useless + sl);
+                    Stt.stringBuilder.Append(oldsl + sl);
                     Stt.stringBuilder.Append(",je = ");
                     Stt.stringBuilder.Append(olje + je);
                     Stt.stringBuilder.Append(" where id = ");
@@ -316,8 +316,8 @@ namespace DrameLio
             Stt.stringBuilder.Append(" and spid = ");
             Stt.stringBuilder.Append(spid);
             Stt.cmd.CommandText = Stt.stringBuilder.ToString();
-            object useless = Stt.cmd.ExecuteScalar();
-            if (Ins.ToInt32(useless) == 0 || useless == null || useless == DBNull.Value)
+            object obj = Stt.cmd.ExecuteScalar();
+            if (Ins.ToInt32(obj) == 0 || obj == null || obj == DBNull.Value)
             {
                 Stt.ClearStringBuider();
                 Stt.stringBuilder.Append("insert into spkcb values(null,");
@@ -372,10 +372,10 @@ namespace DrameLio
                 Stt.stringBuilder.Append("select jj from spzlb where id = ");
                 Stt.stringBuilder.Append(spid);
                 Stt.cmd.CommandText = Stt.stringBuilder.ToString();
-                useless = Stt.cmd.ExecuteScalar();
+                obj = Stt.cmd.ExecuteScalar();
                 try
                 {
-                    newdj = Convert.ToDecimal(useless);
+                    newdj = Convert.ToDecimal(obj);
                 }
                 catch
                 {
@@ -404,10 +404,10 @@ namespace DrameLio
             cmd.CommandText = "select sl from spkcb where spid = @spid and ckid = @ckid limit 1";
             cmd.Parameters.AddWithValue("@spid", spid);
             cmd.Parameters.AddWithValue("@ckid", ckid);
-            decimal useless = Ins.ToDecimal(cmd.ExecuteScalar());
-            if (useless < num)
+            decimal sl = Ins.ToDecimal(cmd.ExecuteScalar());
+            if (sl < num)
             {
-                return useless + UnBoxing(ckid, spid, (num - useless));
+                return sl + UnBoxing(ckid, spid, (num - sl));
             }
             return num;
         }
@@ -496,13 +496,13 @@ namespace DrameLio
             if (reader.Read())
             {
                 int pk = Convert.ToInt32(reader.GetValue(0));
-                decimal useless = Ins.ToDecimal(reader.GetValue(1));
+                decimal oldmantisa = Ins.ToDecimal(reader.GetValue(1));
                 decimal olje = Ins.ToDecimal(reader.GetValue(2));
                 Stt.ClearStringBuider();
                 if (change != 0)
                 {
                     Stt.stringBuilder.Append("update spkcb set sl = ");
-                    Stt.stringBuilder.Append(useless + change);
+                    Stt.stringBuilder.Append(oldmantisa + change);
                     Stt.stringBuilder.Append(",je = ");        //总价不变
                     Stt.stringBuilder.Append(olje);
                     Stt.stringBuilder.Append(" where id = ");
