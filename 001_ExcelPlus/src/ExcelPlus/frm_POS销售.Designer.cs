@@ -1165,7 +1165,7 @@ namespace ExcelPlus {
             this.ClientSize = new System.Drawing.Size(1019, 562);
             this.Controls.Add(this.splitContainer1);
             this.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.Name = "qwerqk";
+            this.Name = "frm_POS销售";
             this.Text = "frm_销售单";
             this.splitContainer3.Panel1.ResumeLayout(false);
             this.splitContainer3.Panel2.ResumeLayout(false);
