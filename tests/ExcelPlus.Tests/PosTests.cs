@@ -129,13 +129,6 @@ namespace ExcelPlus.Tests
             Call(Tile(hub, "收银"), "OnClick", EventArgs.Empty);
             frm_POS销售 pos = Fun.FMain.frm_POS销售;
             Call(pos, "OnLoad", EventArgs.Empty);
-            if (pos.headArray.Length == 0)
-            {
-                // issue 4's frm_fieldLayout.LayoutField is still a placeholder: lay the grid out as its default does
-                Get<MyGrid>(pos, "grid1").Cols = pos.headNames.Length + 1;
-                pos.headArray = Enumerable.Range(0, pos.headNames.Length).ToArray();
-                pos.SetNewColumn();
-            }
             return pos;
         }
 
