@@ -50,9 +50,8 @@ namespace ExcelPlus
 		/// </summary>
 		public void DisableControl(Control control)
 		{
-			foreach (object obj in control.Controls)
+			foreach (Control control2 in control.Controls)
 			{
-				Control control2 = (Control)obj;
 				if (control2 is IDisable)
 				{
 					control2.Enabled = false;
@@ -71,9 +70,8 @@ namespace ExcelPlus
 		/// </summary>
 		public void SetAuthority()
 		{
-			foreach (object obj in this.Controls)
+			foreach (Control control in this.Controls)
 			{
-				Control control = (Control)obj;
 				this.DisableControl(control);
 			}
 			this.导出EToolStripMenuItem.Enabled = false;
