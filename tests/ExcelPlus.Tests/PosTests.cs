@@ -356,6 +356,25 @@ namespace ExcelPlus.Tests
         }
 
         [Fact]
+        public void QuickInputOnAMemberSaleCountsPointsPerUnitAndRefreshesTheTotals()
+        {
+            frm_POS销售 pos = Open();
+            Scan(pos, "txt_hytm", card.ToString());
+            Fun.TopForm = pos;
+            Call(Fun.FMain, "ProcessCmdKey", Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F9, IntPtr.Zero), Keys.F9);
+            frm_InputHelper helper = Fun.FMain.Frm输入小帮手;
+            Get<TextBox>(helper, "txt_key").Text = "csklg";
+            Message msg = Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.Add, IntPtr.Zero);
+            for (int i = 0; i < 2; i++) Call(helper, "ProcessCmdKey", msg, Keys.Add);
+            Call(helper, "btn_okEvent", null, EventArgs.Empty);
+            Assert.Equal("100", Cell(pos, 1, 13));            // new goods ×2: twice 可乐's 50 points
+            Call(helper, "btn_okEvent", null, EventArgs.Empty);  // the same goods again: the line holds 4
+            Assert.Equal(new[] { "4", "12.60" }, new[] { "lbl_sl", "lbl_ysk" }.Select(l => Get<Control>(pos, l).Text));
+            helper.Close();
+            pos.Close();
+        }
+
+        [Fact]
         public void APushedPosCommandIsBookedLikeACheckout()
         {
             frm_POS销售 pos = Open();

@@ -377,10 +377,11 @@ namespace ExcelPlus {
                 }
                 // A row whose amount is exactly 0 is a gift row, since 设为赠品 sets the amount to
                 // 0.00. Its 所需积分 is the number of points deducted at checkout. The loop stops
-                // before the last row because that row is the empty entry row.
+                // before the last row because that row is the empty entry row. A blank amount, as
+                // in the rows InputHelper adds before it fills them, reads as 0.
                 card_mark_use = 0;
                 for (int r = 1; r < grid1.Rows - 1; r++) {
-                    if ((decimal.Parse(grid1.Cell(r, c_je).Text) == 0)) {
+                    if ((Ins.ToDecimal(grid1.Cell(r, c_je).Text) == 0)) {
                         card_mark_use += (int)Ins.ToDecimal(grid1.Cell(r, c_sxjf).Text);
                     }
                 }
@@ -1078,13 +1079,13 @@ namespace ExcelPlus {
                         grid1.Cell(targetRow, c_ggxh).Text = Convert.ToString(Stt.reader.GetValue(3));
                         grid1.Cell(targetRow, c_dw).Text = Convert.ToString(Stt.reader.GetValue(4));
                         grid1.Cell(targetRow, c_dhj).Text = e.Price[i].ToString();
-                        grid1.Cell(targetRow, c_dhl).Text = e.Quantity[i].ToString();
-                        grid1.Cell(targetRow, c_hid).Text = ckdhzb_id.ToString();
                         string sxjf = Convert.ToString(Stt.reader.GetValue(5));
                         if (sxjf[0] != '0') {
                             grid1.Cell(targetRow, c_sxjf).Text = sxjf;
                             grid1.Cell(targetRow, c_sxjf).Tag = sxjf;
                         }
+                        grid1.Cell(targetRow, c_dhl).Text = e.Quantity[i].ToString();
+                        grid1.Cell(targetRow, c_hid).Text = ckdhzb_id.ToString();
                     }
                     Stt.reader.Close();
                     targetRow++;
