@@ -190,6 +190,15 @@ namespace ExcelPlus.Tests
                 Key(g, Keys.Control | Keys.X);
                 Assert.Equal("甲乙", g.Cell(1, c).Text + g.Cell(2, c).Text);
 
+                // A pasted row keeps column 1 (编号) empty, after an undo and a redo as well.
+                g.Cell(1, 1).Text = "1";
+                g.Range(1, 1, 1, g.Cols - 1).SelectCells();
+                Key(g, Keys.Control | Keys.C);
+                g.Range(3, 1, 3, g.Cols - 1).SelectCells();
+                foreach (Keys k in new[] { Keys.V, Keys.Z, Keys.Y }) Key(g, Keys.Control | k);
+                Assert.Equal("甲", g.Cell(3, c).Text);
+                Assert.Equal("", g.Cell(3, 1).Text ?? "");
+
                 // Without the copy right a locked grid copies neither by key nor by menu, and pastes nothing.
                 Clipboard.SetText("x");
                 g.CanCopy = false;

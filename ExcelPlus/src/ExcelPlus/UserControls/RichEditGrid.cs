@@ -434,8 +434,8 @@ namespace ExcelPlus.UserControls
                 this.Range(range1.FirstRow,range1.FirstCol,range1.LastRow,range1.LastCol).SelectCells();
                 //记录一笔
                 this.operate.Name = OpName.Paster;
-                // range1, OldRange and NewRange all equal the pasted area. Undo and redo refill it
-                // from arrOld or arrNew.
+                // range1, OldRange and NewRange all equal the pasted area. Undo refills it from
+                // arrOld, redo from arrNew but for column 1.
                 this.operate.range1 = range1;
                 this.operate.OldRange = range1;
                 this.operate.NewRange = range1;
@@ -724,9 +724,11 @@ namespace ExcelPlus.UserControls
                     }
                 case OpName.Paster:
                     {
-                        //范围覆盖
-                        this.FillData(op.range1.FirstRow, op.range1.FirstCol,
-                            op.arrNew);
+                        // 范围覆盖: column 1 is left as Paste left it.
+                        for (int i = 0; i < op.arrNew.GetLength(0); i++)
+                            for (int j = 0; j < op.arrNew.GetLength(1); j++)
+                                if (op.range1.FirstCol + j != 1)
+                                    this.Cell(op.range1.FirstRow + i, op.range1.FirstCol + j).Text = op.arrNew[i, j];
                         //选定
                         this.SelectCells(op.NewRange);
                         break;
