@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 
 namespace ExcelPlus
 {
@@ -18,5 +19,23 @@ namespace ExcelPlus
     public class ObjectValue
     {
         public object Value;
+    }
+    /// <summary>
+    /// Only the types of a server reply may be created while the client reads one: RawData, ObjectValue, their lists and
+    /// the holder that carries DBNull (numbers, strings and blobs are not bound by type). Any other type stops
+    /// deserialization with SerializationException.
+    /// </summary>
+    public sealed class ReplyBinder : SerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            Type type = Type.GetType(typeName + ", " + assemblyName);
+            if (type != null && (type == typeof(RawData) || type == typeof(ObjectValue) || type == typeof(List<object>)
+                || type == typeof(List<List<object>>) || type.FullName == "System.UnitySerializationHolder"))
+            {
+                return type;
+            }
+            throw new SerializationException("Unexpected type: " + typeName);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using ExcelPlus.Net;
 using Xunit;
@@ -64,6 +65,24 @@ namespace ExcelPlus.Tests
             Stt.cmd.CommandText = "select zhye from yhzhb where id = @id";
             Stt.cmd.Parameters.AddWithValue("@id", id);
             Assert.Equal(125.5m, Fun.ToDecimal(Stt.cmd.ExecuteScalar()));
+        }
+
+        [Fact]
+        public void APaymentCommandIsWrittenBackAsItWasRead()
+        {
+            var sent = new MemoryStream();
+            var bw = new BinaryWriter(sent);
+            bw.Write(1);
+            bw.Write((int)DBCommandType.InsertFK);
+            bw.Write(0); bw.Write(0); bw.Write(0);                      // database, table, tag
+            bw.Write(0); bw.Write(0);                                   // rows, columns
+            bw.Write(7); bw.Write(3); bw.Write(1); bw.Write(4); bw.Write(0); // dwid, jbrid, zhid, ywlx, xt
+            bw.Write(12.5); bw.Write(0.0); bw.Write(0);                 // je, syjyk, bz
+            var packet = new Packet();
+            packet.ReadFromStream(new BinaryReader(new MemoryStream(sent.ToArray())));
+            var back = new MemoryStream();
+            packet.WriteToStream(new BinaryWriter(back));
+            Assert.Equal(sent.ToArray(), back.ToArray());
         }
     }
 }

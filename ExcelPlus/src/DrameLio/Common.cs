@@ -740,7 +740,7 @@ namespace DrameLio
 
     public class SQLiteCommand
     {
-        private BinaryFormatter bf = new BinaryFormatter();
+        private BinaryFormatter bf = new BinaryFormatter { Binder = new ReplyBinder() };
         private ListParameters parameters = new ListParameters();
         private MemoryStream ms = new MemoryStream();
         private byte[] readBuffer = new byte[1024];
@@ -791,7 +791,7 @@ namespace DrameLio
             ms.Write(data, 0, data.Length);
             ms.Position = 0;
             ObjectValue ov = bf.Deserialize(ms) as ObjectValue;
-            return ov.Value;
+            return ov == null ? null : ov.Value;
         }
 
         /// <summary>

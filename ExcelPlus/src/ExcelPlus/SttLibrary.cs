@@ -673,7 +673,7 @@ namespace ExcelPlus
     //EXCEL+网络端
     public class SQLiteCommand
     {
-        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter { Binder = new ReplyBinder() };
 
         private ListParameters parameters = new ListParameters();
         private String commandText;
@@ -716,7 +716,7 @@ namespace ExcelPlus
             {
                 //ｆｏｒｍａｔｔｅｒ.Deserializeはobj型なので、ObjectValueに変換します。
                 result = bf.Deserialize(ms) as ObjectValue;
-                return result.Value;
+                return result == null ? null : result.Value;
             }
         }
 

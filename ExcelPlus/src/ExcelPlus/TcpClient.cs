@@ -501,6 +501,12 @@ namespace ExcelPlus
                             receiveBufferOffset += messageHeadSize - channel.MsgLengthCount;
                             count -= messageHeadSize - channel.MsgLengthCount;
 
+                            // A negative length fails in BeginReceive or the copies below and would end the program from the socket thread; the connection is closed instead.
+                            if (BitConverter.ToInt32(receiveMessageLengthBlock.ReceiveBufferBlock, channel.msgLengthOffset) < 0)
+                            {
+                                this.CloseClientSocket(channel);
+                                return;
+                            }
                             channel.BeginReceive(); //设置一条消息的初始化状态
                             channel.MsgLengthCount = messageHeadSize; //补上经代码判断需要再次调用的关键一步
 
@@ -542,6 +548,11 @@ namespace ExcelPlus
                                 receiveBufferOffset += messageHeadSize - channel.MsgLengthCount;
                                 count -= messageHeadSize - channel.MsgLengthCount;
 
+                                if (BitConverter.ToInt32(receiveMessageLengthBlock.ReceiveBufferBlock, channel.msgLengthOffset) < 0)
+                                {
+                                    this.CloseClientSocket(channel);
+                                    return;
+                                }
                                 channel.BeginReceive(); //设置一条消息的初始化状态
                                 channel.MsgLengthCount = messageHeadSize; //补上经代码判断需要再次调用的关键一步
                                 if (count >= channel.ReceiveMessageLength)

@@ -181,8 +181,8 @@ namespace ExcelPlus.Net {
         }
         public override void ReadFromStream(BinaryReader br) {
             base.ReadFromStream(br);
-            this.jbrid = br.ReadInt32();
             this.dwid = br.ReadInt32();
+            this.jbrid = br.ReadInt32();
             this.zhid = br.ReadInt32();
             this.ywlx = br.ReadInt32();
             this.xt = br.ReadInt32();

@@ -381,7 +381,7 @@ namespace ExcelPlus.Net
             byte[] data;
             try
             {
-                data = client.UploadValues("http://www.inventory-server.example/admin/cs.php", "POST", postVars);
+                data = client.UploadValues("https://www.inventory-server.example/admin/cs.php", "POST", postVars);
             }
             catch
             {
