@@ -57,6 +57,8 @@ namespace ExcelPlus.Tests
             Assert.Equal(new object[] { 4L, 25.0, 0.0 }, Row("select djzt,ywje,wcje from cgrkdhzb where id = @0", id));
             Assert.Equal("4-执行", ((Label)Get(bill, "lbl_djzt")).Text);
 
+            // an older draft, which the ledger's totals leave out, stays out of its detail too
+            Insert("insert into cgrkdhzb(fsrq,djzt,dwid,ywje,wcje) values(1,1,@0,40,0)", supplier);
             OpenFromLedger(new frm_应付款总账(), bill, supplier, "RK", "25");
             bill.Close();
         }
@@ -122,6 +124,7 @@ namespace ExcelPlus.Tests
             sale.InputHelper(Helper(4m, 1));
             Assert.Equal(1, ((MyGrid)Get(sale, "grid1")).Count(1).Count);
 
+            Insert("insert into xsckdhzb(fsrq,djzt,hyid,ywje,wcje) values(1,1,@0,40,0)", member);
             OpenFromLedger(new frm_应收款总账(), sale, member, "CK", "12");
             sale.Close();
         }

@@ -195,6 +195,13 @@ namespace ExcelPlus.Tests
             Assert.True(grid.Row(a).Visible);
             Assert.False(grid.Row(3 - a).Visible);
             Assert.True(Field<Control>(list, "btn_zncg").Enabled);
+
+            // a stored tree that can't be read is reported, and the list opens without categories
+            list.Close();
+            Sql(false, "update nv set value = @p0 where name = 'spfls'", new byte[] { 0, 0, 0, 0, 1, 2, 3 });
+            Answer(DialogResult.OK, () => list = Open<frm_商品库存>("商品库存"));
+            Assert.Empty(Field<TreeView>(list, "treeView1").Nodes);
+            list.Close();
         }
 
         [Fact]

@@ -892,10 +892,10 @@ namespace ExcelPlus
                 }
                 catch (SerializationException er)
                 {
-                    // A rejected or damaged blob is only reported in a message box.
+                    // A rejected or damaged blob is only reported in a message box, and the tree stays empty.
                     MessageBox.Show(er.ToString(), "Excel进销存 V3.5旗舰版", MessageBoxButtons.OK, MessageBoxIcon.Question );
                 }
-                objList = obj as ArrayList;
+                objList = obj as ArrayList ?? new ArrayList();
 
                 foreach (TreeNode node in objList)
                 {

@@ -306,9 +306,10 @@ namespace ExcelPlus
                     this.grid2.Rows = 1;
                     int row = 1;
                     // The amount column holds the full receipt amount and the paid column holds
-                    // what has been paid so far. Rows come in date order because the running
-                    // balance depends on that order.
-                    Stt.cmd.CommandText = "select fsrq,id,ywje,wcje,null from cgrkdhzb where wcje<ywje and dwid = @sn  order by fsrq asc";
+                    // what has been paid so far. As in the totals, only executed or opening receipts
+                    // are listed. Rows come in date order because the running balance depends on
+                    // that order.
+                    Stt.cmd.CommandText = "select fsrq,id,ywje,wcje,null from cgrkdhzb where wcje<ywje and dwid = @sn and (djzt=4 or fsrq = 0) order by fsrq asc";
                     Stt.cmd.Parameters.AddWithValue("@sn", num);
                     Stt.reader = Stt.cmd.ExecuteReader();
                     while (Stt.reader.Read())

@@ -273,10 +273,11 @@ namespace ExcelPlus
                 grid2.AutoRedraw = false;
                 grid2.Rows = 1;
                 int n = 1;
-                // Only documents not yet fully paid are listed. Ascending fsrq makes the balance
-                // accumulate in date order. The fifth column is not read.
+                // Only documents not yet fully paid are listed, and as in the totals only executed
+                // or opening ones. Ascending fsrq makes the balance accumulate in date order. The
+                // fifth column is not read.
                 Stt.cmd.CommandText = "select fsrq,id,ywje,wcje,null from xsckdhzb " +
-                                        "where wcje<ywje and hyid = @sn " +
+                                        "where wcje<ywje and hyid = @sn and (djzt=4 or fsrq = 0) " +
                                         " order by fsrq asc";
                 Stt.cmd.Parameters.AddWithValue("@sn", hymc);
                 Stt.reader = Stt.cmd.ExecuteReader();

@@ -29,13 +29,16 @@ namespace ExcelPlus.Net
         /// </summary>
         public static bool DequeueConnection(IPEndPoint ipe, string ipAccount, string ipPassword, short userId)
         {
-            // ContainsKey is checked before taking the lock, so the request can change between the
-            // check and the Remove.
-            if (ConnectionRequest.ContainsKey(ipe) && ((ipAccount == Ins.IPAccount) && (ipPassword == Ins.IPPassword)))
+            if ((ipAccount == Ins.IPAccount) && (ipPassword == Ins.IPPassword))
             {
                 bool accepted = false;
                 lock (ConnectionRequest)
                 {
+                    // Checked under the lock, so a request is accepted once.
+                    if (!ConnectionRequest.ContainsKey(ipe))
+                    {
+                        return false;
+                    }
                     if (userId == -1)
                     {
                         htUser.IP = ipe;
@@ -63,9 +66,9 @@ namespace ExcelPlus.Net
 
         public static void EnqueueConnection(IPEndPoint ipe)
         {
-            if (!ConnectionRequest.ContainsKey(ipe))
+            lock (ConnectionRequest)
             {
-                lock (ConnectionRequest)
+                if (!ConnectionRequest.ContainsKey(ipe))
                 {
                     // The value is the time the request was queued, in ticks.
                     ConnectionRequest.Add(ipe, DateTime.Now.Ticks);

@@ -49,12 +49,12 @@ namespace HaierLib.SocketLib
         /// <returns>The channel, or null if no free channel is left.</returns>
         public Channel Pop(Socket acceptSocket)
         {
-            if (FreeChannels.Count <= 0)
-            {
-                return null;
-            }
             lock (this.FreeChannels)
             {
+                if (FreeChannels.Count <= 0)
+                {
+                    return null;
+                }
                 Channel channel =  FreeChannels.Dequeue();
                 channel.AcceptSocket = acceptSocket;
                 WorkingChannels.Add(channel.ID, channel);
